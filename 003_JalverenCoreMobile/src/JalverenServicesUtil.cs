@@ -1,0 +1,214 @@
+using System;
+using System.Linq;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Jalveren.Core.Mobile.Repository;
+
+
+namespace Jalveren.Core.Mobile
+{
+    public static partial class JalverenServicesUtil
+    {
+        /// <summary>
+        /// Converts a success-or-error result into an OperationResult. Bad results get a default
+        /// value and Fail status.
+        /// </summary>
+        public static OperationResult<T> getROPOperationResult<T>(Chessie.ErrorHandling.Result<T, DomainMessage> result)
+        {
+            if (result.IsBad)
+            {
+                // A Bad result carries a list of messages; each one becomes one string, and a null
+                // entry becomes an empty string, so the array always has as many entries as the
+                // list.
+                var messages = ((Chessie.ErrorHandling.Result<T, DomainMessage>.Bad)result).Item;
+                return new OperationResult<T>(
+                    default(T),
+                    messages.Select(x => x == null ? "" : x.ToString()).ToArray(),
+                    OperationStatus.Fail
+                );
+            }
+
+            // Item1 is the value; any messages carried alongside a success are not copied, so an
+            // OK result always has an empty message array.
+            var ok = (Chessie.ErrorHandling.Result<T, DomainMessage>.Ok)result;
+            return new OperationResult<T>(
+                ok.Item1, 
+                new string[0], 
+                OperationStatus.OK
+            );
+        }
+
+        /// <summary>
+        /// The definition option must be Some, because its Value is read without a check.
+        /// </summary>
+        internal static FSharpOption<SurveyResultWorkflowWrapper> mkWorkflowWrapperOpt(SurveyResult surveyResult, FSharpOption<SurveyDefinition> arg, Unit unitVar)
+        {
+            var sd = arg.Value;
+
+            // The cast is valid only for a non-anonymous respondent, so the anonymous check must
+            // come first. Anonymous results never query the user repository.
+            var respondentOpt = surveyResult.RespondentId.IsAnonymousRespondent ? null :
+                    JalverenDb.UserRepository.getByEntityId(
+                        ((SurveyResultRespondent.DefinedRespondent)surveyResult.RespondentId).Item.Item.ToString());
+
+            // "Anonymous" marks an anonymous respondent and "---" marks a defined respondent whose
+            // user row was not found.
+            var respondentName = surveyResult.RespondentId.IsAnonymousRespondent ? "Anonymous" :
+                    respondentOpt == null ? "---" :
+                    respondentOpt.Value.qq.GetUserInfo.GetFullName;
+
+            var routeOpt = surveyResult.RouteId == null ? null
+                            : JalverenDb.RouteRepository.getByEntityId(surveyResult.RouteId.Value.Item.ToString());
+
+            // "---" means the result has no route and "----" means the route id is set but its row
+            // was not found.
+            var routeName = surveyResult.RouteId == null ? "---" 
+                            : routeOpt == null ? "----" :
+                            routeOpt.Value.qq.Name;
+
+            var locationOpt = surveyResult.LocationId == null ? null
+                            : JalverenDb.LocationRepository.getLocationByEntityId(surveyResult.LocationId.Value.Item.ToString());
+
+            // "---" means the result has no location id, and an empty string means the id is set
+            // but its row was not found.
+            var location = surveyResult.LocationId == null ? "---" 
+                            : locationOpt == null ? "" : 
+                            locationOpt.Value.qq.Name;
+            
+            // This always returns Some. None reaches callers only from the lookups in
+            // loadSurveyResultWorkflowWrapper.
+            return FSharpOption<SurveyResultWorkflowWrapper>.Some(
+                SurveyResultWorkflow.toWorkflowWrapper(
+                    sd, surveyResult, respondentName, location, routeName
+                )
+            );
+        }
+
+
+        public static FSharpOption<SurveyResultWorkflowWrapper> loadSurveyResultWorkflowWrapper(Guid surveyResultId)
+        {
+            var sro = JalverenDb.SurveyResultRepository.getByEntityIdUnwrapped(surveyResultId.ToString());
+            // A null option is None: no stored result exists for this id.
+            if (sro == null)
+                return null;
+            var sr = sro.Value;
+            var sdo = JalverenDb.SurveyDefinitionRepository.getByEntityIdUnwrapped(sr.SurveyDefinitionId.Item.ToString());
+
+            // A result whose definition is missing gives None instead of a wrapper.
+            if (sdo == null)
+                return null;
+                
+            // Unit is represented as null when called from C#.
+            var wrapper = mkWorkflowWrapperOpt(sr, sdo, null);
+            return wrapper;
+        }
+
+        /// <summary>Load workflows by status, filter by definitionId if specified.</summary>       
+        public static FSharpList<SurveyResultWorkflowWrapper> loadSurveyResultWorkflowWrappersByStatus(FSharpOption<SurveyId.T> surveyDefId, SurveyResultStatus status)
+        {
+            // A null surveyDefId is None and means no filter. Otherwise only results whose
+            // SurveyDefinitionId equals the given id are kept.
+            var filteredResults = JalverenDb.SurveyResultRepository
+                                    .getByStatus(status)
+                                    .Select(x => x.qq)
+                                    .Where(sr => 
+                                        /* no surveyDefId filter if non specified */
+                                        surveyDefId == null ? true :
+                                        
+                                        /* otherwise return those results with matching definitionId */
+                                        sr.SurveyDefinitionId.Equals(surveyDefId.Value));
+
+
+            // The query is materialised once here because the five passes below each iterate it
+            // again.
+            var filteredResultsList = filteredResults.ToList();
+
+            // Distinct makes each definition load only once: 10 results spread over 2 surveys cost
+            // 2 repository calls instead of 10. The respondent, route and location caches below
+            // follow the same rule.
+            var sdefIdList = filteredResultsList.Select(sr => sr.SurveyDefinitionId).Distinct().ToList();
+            var surveyCache = ListModule.OfSeq(sdefIdList
+                                .Aggregate(
+                                    FSharpList<FSharpOption<SurveyDefinition>>.Empty, 
+                                    (accList, sid) => {
+                                        var x = JalverenDb.SurveyDefinitionRepository
+                                                    .getByEntityId(sid.Item.ToString());
+                                        /* return either None or Some(x) to list */
+                                        return FSharpList<FSharpOption<SurveyDefinition>>.Cons(
+                                            x == null ? null : FSharpOption<SurveyDefinition>.Some(x.Value.qq), accList);
+                                    })
+                                .Where(x => x != null)
+                                .Select(x => x.Value));
+            
+            var respondentIdList = filteredResultsList
+                                        .Where(x => !x.RespondentId.IsAnonymousRespondent)
+                                        .Select(x => ((SurveyResultRespondent.DefinedRespondent)x.RespondentId).Item);
+
+            var cachedRespondents = ListModule.OfSeq(respondentIdList
+                                        .Distinct().ToList()
+                                        .Aggregate(
+                                            FSharpList<FSharpOption<User>>.Empty, 
+                                            (acc, id) => {
+                                                var x = JalverenDb.UserRepository
+                                                            .getByEntityId(id.Item.ToString());
+                                                return FSharpList<FSharpOption<User>>.Cons(
+                                                    x == null ? null : FSharpOption<User>.Some(x.Value.qq), acc);
+                                            })
+                                        .Where(x => x != null)
+                                        .Select(x => x.Value));
+            
+
+            var _routeIdNoEmptyResults = filteredResultsList.Where(sr => sr.RouteId != null).Select(sr => sr.RouteId.Value).Distinct();
+            
+            var cachedRoutes = ListModule.OfSeq(_routeIdNoEmptyResults
+                                .Aggregate(
+                                    FSharpList<FSharpOption<Route>>.Empty,
+                                    (acc, id) => {
+                                        var x = JalverenDb.RouteRepository
+                                                    .getByEntityId(id.Item.ToString());
+                                        return FSharpList<FSharpOption<Route>>.Cons(
+                                            x == null ? null : FSharpOption<Route>.Some(x.Value.qq), acc);
+                                    })
+                                .Where(x => x != null)
+                                .Select(x => x.Value));
+
+            var _locationIdsNoEmptyResults = filteredResultsList.Where(x => x.LocationId != null).Select(x => x.LocationId.Value).Distinct();
+            var cachedLocations = ListModule.OfSeq(_locationIdsNoEmptyResults
+                                .Aggregate(
+                                    FSharpList<FSharpOption<LocationItem>>.Empty,
+                                    (acc, id) => {
+                                        var x = JalverenDb.LocationRepository
+                                                    .getLocationByEntityId(id.Item.ToString());
+                                        return FSharpList<FSharpOption<LocationItem>>.Cons(
+                                            x == null ? null : FSharpOption<LocationItem>.Some(x.Value.qq), acc);
+                                    })
+                                .Where(x => x != null)
+                                .Select(x => x.Value));
+
+            // Cons prepends, so the returned list is in reverse repository order: results A, B, C
+            // come back as wrappers for C, B, A. The cache lists above are reversed in the same
+            // way, which does not matter because they are only searched.
+            var workflowList = filteredResultsList
+                                    .Aggregate(
+                                        FSharpList<FSharpOption<SurveyResultWorkflowWrapper>>.Empty,
+                                        (accList, sr) => {
+                                            // A failed lookup returns null (None). The result is
+                                            // then dropped by the null filter below rather than
+                                            // failing the whole load.
+                                            var sdo = SeqModule.TryFind(
+                                                FSharpFunc<SurveyDefinition, bool>.FromConverter(x => x.Id.Equals(sr.SurveyDefinitionId)),
+                                                surveyCache);
+                                            
+                                            /* if survey def cannot be found, ignore it */
+                                            if (sdo == null)
+                                                return FSharpList<FSharpOption<SurveyResultWorkflowWrapper>>.Cons(null, accList);
+                                            
+                                            return mkWorkflowWrapperFromCaches(cachedRespondents, cachedRoutes, cachedLocations, accList, sr, sdo, null);
+                                        })
+                                    .Where(x => x != null)
+                                    .Select(x => x.Value);
+
+            return ListModule.OfSeq(workflowList);
+        }
+    }
+}
