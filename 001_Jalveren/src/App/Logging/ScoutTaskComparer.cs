@@ -53,8 +53,8 @@ namespace App.Logging
                                         if (value <= 0)
                                         {
                                             comp = LanguagePrimitives.GenericComparer;
-                                            ClientIdKey objTemp5 = _this.ScoutTaskClient;
-                                            ClientIdKey objTemp6 = obj.ScoutTaskClient;
+                                            ClientId.T objTemp5 = _this.ScoutTaskClient;
+                                            ClientId.T objTemp6 = obj.ScoutTaskClient;
                                             value = objTemp5.CompareTo(objTemp6, comp);
                                         }
                                     }
@@ -85,8 +85,8 @@ namespace App.Logging
                 if (value <= 0)
                 {
                     comp = LanguagePrimitives.GenericComparer;
-                    LocationIdKey objTemp3 = _this.LocationId;
-                    LocationIdKey objTemp4 = obj.LocationId;
+                    LocationId.T objTemp3 = _this.LocationId;
+                    LocationId.T objTemp4 = obj.LocationId;
                     value = objTemp3.CompareTo(objTemp4, comp);
                     if (value >= 0)
                     {
@@ -128,15 +128,15 @@ namespace App.Logging
         {
             int value;
             IComparer comp = LanguagePrimitives.GenericComparer;
-            UserIdKey objTemp = _this.Requester;
-            UserIdKey objTemp2 = obj.Requester;
+            UserId.T objTemp = _this.Requester;
+            UserId.T objTemp2 = obj.Requester;
             value = objTemp.CompareTo(objTemp2, comp);
             if (value >= 0)
             {
                 if (value <= 0)
                 {
                     comp = LanguagePrimitives.GenericComparer;
-                    // Worker reuses the UserIdKey locals from Requester and is compared in the
+                    // Worker reuses the UserId.T locals from Requester and is compared in the
                     // same way.
                     objTemp = _this.Worker;
                     objTemp2 = obj.Worker;
@@ -146,16 +146,16 @@ namespace App.Logging
                         if (value <= 0)
                         {
                             comp = LanguagePrimitives.GenericComparer;
-                            SurveyIdKey objTemp3 = _this.Survey;
-                            SurveyIdKey objTemp4 = obj.Survey;
+                            SurveyId.T objTemp3 = _this.Survey;
+                            SurveyId.T objTemp4 = obj.Survey;
                             value = objTemp3.CompareTo(objTemp4, comp);
                             if (value >= 0)
                             {
                                 if (value <= 0)
                                 {
                                     comp = LanguagePrimitives.GenericComparer;
-                                    RouteIdKey objTemp5 = _this.RouteId;
-                                    RouteIdKey objTemp6 = obj.RouteId;
+                                    RouteId.T objTemp5 = _this.RouteId;
+                                    RouteId.T objTemp6 = obj.RouteId;
                                     value = objTemp5.CompareTo(objTemp6, comp);
                                     if (value >= 0)
                                     {
@@ -207,8 +207,8 @@ namespace App.Logging
                                     {
                                         if (value <= 0)
                                         {
-                                            ClientIdKey comparerIntrinsicObjTemp5 = _this.ScoutTaskClient;
-                                            ClientIdKey comparerIntrinsicObjTemp6 = objTemp.ScoutTaskClient;
+                                            ClientId.T comparerIntrinsicObjTemp5 = _this.ScoutTaskClient;
+                                            ClientId.T comparerIntrinsicObjTemp6 = objTemp.ScoutTaskClient;
                                             value = comparerIntrinsicObjTemp5.CompareTo(comparerIntrinsicObjTemp6, comp);
                                         }
                                     }
@@ -237,8 +237,8 @@ namespace App.Logging
             {
                 if (value <= 0)
                 {
-                    LocationIdKey comparerIntrinsicObjTemp3 = _this.LocationId;
-                    LocationIdKey comparerIntrinsicObjTemp4 = objTemp.LocationId;
+                    LocationId.T comparerIntrinsicObjTemp3 = _this.LocationId;
+                    LocationId.T comparerIntrinsicObjTemp4 = objTemp.LocationId;
                     value = comparerIntrinsicObjTemp3.CompareTo(comparerIntrinsicObjTemp4, comp);
                     if (value >= 0)
                     {
@@ -275,8 +275,8 @@ namespace App.Logging
         internal static int CompareBySurveyKeysWithComparer(IComparer comp, ScoutTask _this, ScoutTask objTemp, Unit unitVar)
         {
             int value;
-            UserIdKey comparerIntrinsicObjTemp = _this.Requester;
-            UserIdKey comparerIntrinsicObjTemp2 = objTemp.Requester;
+            UserId.T comparerIntrinsicObjTemp = _this.Requester;
+            UserId.T comparerIntrinsicObjTemp2 = objTemp.Requester;
             value = comparerIntrinsicObjTemp.CompareTo(comparerIntrinsicObjTemp2, comp);
             if (value >= 0)
             {
@@ -289,15 +289,15 @@ namespace App.Logging
                     {
                         if (value <= 0)
                         {
-                            SurveyIdKey comparerIntrinsicObjTemp3 = _this.Survey;
-                            SurveyIdKey comparerIntrinsicObjTemp4 = objTemp.Survey;
+                            SurveyId.T comparerIntrinsicObjTemp3 = _this.Survey;
+                            SurveyId.T comparerIntrinsicObjTemp4 = objTemp.Survey;
                             value = comparerIntrinsicObjTemp3.CompareTo(comparerIntrinsicObjTemp4, comp);
                             if (value >= 0)
                             {
                                 if (value <= 0)
                                 {
-                                    RouteIdKey comparerIntrinsicObjTemp5 = _this.RouteId;
-                                    RouteIdKey comparerIntrinsicObjTemp6 = objTemp.RouteId;
+                                    RouteId.T comparerIntrinsicObjTemp5 = _this.RouteId;
+                                    RouteId.T comparerIntrinsicObjTemp6 = objTemp.RouteId;
                                     value = comparerIntrinsicObjTemp5.CompareTo(comparerIntrinsicObjTemp6, comp);
                                     if (value >= 0)
                                     {
@@ -365,8 +365,8 @@ namespace App.Logging
             // Second half of comparer-based task equality, from LocationId through
             // ScoutTaskClient. It returns false at the first field that differs. RespondentCode
             // uses string ==, an ordinal match in which two nulls are equal.
-            LocationIdKey objTemp = _this.LocationId;
-            LocationIdKey objTemp2 = pat.LocationId;
+            LocationId.T objTemp = _this.LocationId;
+            LocationId.T objTemp2 = pat.LocationId;
             if (objTemp.Equals(objTemp2, comp) && (_this.RespondentCode == pat.RespondentCode)
                 && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DateTime>(comp, _this.Started, pat.Started))
             {
@@ -386,8 +386,8 @@ namespace App.Logging
                             if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DateTime>(comp, comparerIntrinsicObjTemp,
                                 comparerIntrinsicObjTemp2))
                             {
-                                ClientIdKey objTemp5 = _this.ScoutTaskClient;
-                                ClientIdKey s = pat.ScoutTaskClient;
+                                ClientId.T objTemp5 = _this.ScoutTaskClient;
+                                ClientId.T s = pat.ScoutTaskClient;
                                 return objTemp5.Equals(s, comp);
                             }
                             return false;
@@ -407,24 +407,24 @@ namespace App.Logging
         /// </summary>
         internal static bool EqualsFromTaskIdToRespondent(ScoutTask _this, ScoutTask pat, IEqualityComparer comp, Unit unitVar)
         {
-            ScoutTaskIdKey objTemp = _this.ScoutTaskId;
-            ScoutTaskIdKey comparerIntrinsicObjTemp = pat.ScoutTaskId;
+            ScoutTaskId.T objTemp = _this.ScoutTaskId;
+            ScoutTaskId.T comparerIntrinsicObjTemp = pat.ScoutTaskId;
             if (objTemp.Equals(comparerIntrinsicObjTemp, comp))
             {
-                UserIdKey comparerIntrinsicObjTemp2 = _this.Requester;
-                UserIdKey r = pat.Requester;
+                UserId.T comparerIntrinsicObjTemp2 = _this.Requester;
+                UserId.T r = pat.Requester;
                 if (comparerIntrinsicObjTemp2.Equals(r, comp))
                 {
-                    UserIdKey objTemp3 = _this.Worker;
-                    UserIdKey objTemp4 = pat.Worker;
+                    UserId.T objTemp3 = _this.Worker;
+                    UserId.T objTemp4 = pat.Worker;
                     if (objTemp3.Equals(objTemp4, comp))
                     {
-                        SurveyIdKey objTemp5 = _this.Survey;
-                        SurveyIdKey objTemp6 = pat.Survey;
+                        SurveyId.T objTemp5 = _this.Survey;
+                        SurveyId.T objTemp6 = pat.Survey;
                         if (objTemp5.Equals(objTemp6, comp))
                         {
-                            RouteIdKey objTemp7 = _this.RouteId;
-                            RouteIdKey objTemp8 = pat.RouteId;
+                            RouteId.T objTemp7 = _this.RouteId;
+                            RouteId.T objTemp8 = pat.RouteId;
                             if (objTemp7.Equals(objTemp8, comp))
                             {
                                 SurveyResultRespondent g = _this.Respondent;

@@ -46,7 +46,7 @@ namespace App.Logging {
                     } else if (c_2 > 0) {
                         return c_2;
                     } else {
-                        int c_3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ScoutTaskIdKey>>(
+                        int c_3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ScoutTaskId.T>>(
                             LanguagePrimitives.GenericComparer,
                             _this.FromScoutTask, obj.FromScoutTask);
                         if (c_3 < 0) {
@@ -58,8 +58,8 @@ namespace App.Logging {
                             // comparer the caller had. Use CompareSurveyResultDetailsWith when a
                             // supplied comparer must reach nested fields.
                             comp = LanguagePrimitives.GenericComparer;
-                            ClientIdKey x_1 = _this.FromClient;
-                            ClientIdKey y_1 = obj.FromClient;
+                            ClientId.T x_1 = _this.FromClient;
+                            ClientId.T y_1 = obj.FromClient;
                             return x_1.CompareTo(y_1, comp);
                         }
                     }
@@ -84,7 +84,7 @@ namespace App.Logging {
                 return c_;
             } else {
                 int c_1 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<
-                    FSharpOption<RouteIdKey>>(LanguagePrimitives.GenericComparer,
+                    FSharpOption<RouteId.T>>(LanguagePrimitives.GenericComparer,
                     _this.FromRoute, obj.FromRoute);
                 if (c_1 < 0) {
                     return c_1;
@@ -145,15 +145,15 @@ namespace App.Logging {
                     } else if (c_2 > 0) {
                         return c_2;
                     } else {
-                        int c_3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ScoutTaskIdKey>>(
+                        int c_3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ScoutTaskId.T>>(
                             comp, _this.FromScoutTask, objTemp.FromScoutTask);
                         if (c_3 < 0) {
                             return c_3;
                         } else if (c_3 > 0) {
                             return c_3;
                         } else {
-                            ClientIdKey x_1 = _this.FromClient;
-                            ClientIdKey y_1 = objTemp.FromClient;
+                            ClientId.T x_1 = _this.FromClient;
+                            ClientId.T y_1 = objTemp.FromClient;
                             return x_1.CompareTo(y_1, comp);
                         }
                     }
@@ -176,7 +176,7 @@ namespace App.Logging {
                 return c_;
             } else {
                 int c_1 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<
-                    FSharpOption<RouteIdKey>>(comp, _this.FromRoute, objTemp.FromRoute);
+                    FSharpOption<RouteId.T>>(comp, _this.FromRoute, objTemp.FromRoute);
                 if (c_1 < 0) {
                     return c_1;
                 } else if (c_1 > 0) {
@@ -209,7 +209,7 @@ namespace App.Logging {
         /// ServerReceivedAt, coordinates, Responses, FromScoutTask and FromClient.
         /// </summary>
         internal static bool SurveyResultsEqual(SurveyResult _this, SurveyResult that, IEqualityComparer comp, Unit unitVar) {
-            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<RouteIdKey>>(comp, _this.FromRoute, that.FromRoute)) {
+            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<RouteId.T>>(comp, _this.FromRoute, that.FromRoute)) {
                 if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DateTime>(comp, _this.StartedAt, that.StartedAt)) {
                     if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.SubmittedAt, that.SubmittedAt)) {
                         if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.ServerReceivedAt, that.ServerReceivedAt)) {
@@ -220,10 +220,10 @@ namespace App.Logging {
                                 // length are equal only if every pair at the same position is
                                 // equal under comp.
                                 if (x.Equals(y, comp)) {
-                                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<ScoutTaskIdKey>>(
+                                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<ScoutTaskId.T>>(
                                         comp, _this.FromScoutTask, that.FromScoutTask)) {
-                                        ClientIdKey x_1 = _this.FromClient;
-                                        ClientIdKey y_1 = that.FromClient;
+                                        ClientId.T x_1 = _this.FromClient;
+                                        ClientId.T y_1 = that.FromClient;
                                         return x_1.Equals(y_1, comp);
                                     } else {
                                         return false;
@@ -369,8 +369,8 @@ namespace App.Logging {
             SurveyQuestionResultId.T x = _this.ResultId;
             SurveyQuestionResultId.T y = that.ResultId;
             if (x.Equals(y, comp)) {
-                SurveyItemIdWrapper x_1 = _this.SurveyItemId;
-                SurveyItemIdWrapper y_1 = that.SurveyItemId;
+                SurveyItemId.T x_1 = _this.SurveyItemId;
+                SurveyItemId.T y_1 = that.SurveyItemId;
                 if (x_1.Equals(y_1, comp)) {
                     SurveyQuestionType x_2 = _this.QuestionType;
                     SurveyQuestionType y_2 = that.QuestionType;
@@ -652,15 +652,15 @@ namespace App.Logging {
         /// Respondent. Respondent and FromClient use their own Equals methods.
         /// </summary>
         internal static bool SurveyResultsStructurallyEqual(SurveyResult _this, SurveyResult obj, Unit unitVar) {
-            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<LocationIdKey>>(_this.Location, obj.Location)) {
+            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<LocationId.T>>(_this.Location, obj.Location)) {
                 if (_this.Respondent.Equals(obj.Respondent)) {
-                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<RouteIdKey>>(_this.FromRoute, obj.FromRoute)) {
+                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<RouteId.T>>(_this.FromRoute, obj.FromRoute)) {
                         if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DateTime>(_this.StartedAt, obj.StartedAt)) {
                             if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DateTime>>(_this.SubmittedAt, obj.SubmittedAt)) {
                                 if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DateTime>>(_this.ServerReceivedAt, obj.ServerReceivedAt)) {
                                     if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Coordinates>>(_this.SubmittedLocationCoordinates, obj.SubmittedLocationCoordinates)) {
                                         if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<QuestionResponseItem>>(_this.Responses, obj.Responses)) {
-                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<ScoutTaskIdKey>>(_this.FromScoutTask, obj.FromScoutTask)) {
+                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<ScoutTaskId.T>>(_this.FromScoutTask, obj.FromScoutTask)) {
                                                 return _this.FromClient.Equals(obj.FromClient);
                                             } else {
                                                 return false;
@@ -755,9 +755,9 @@ namespace App.Logging {
         /// </summary>
         [Serializable]
         internal sealed class MatchItemId : FSharpFunc<QuestionResponseItem, bool> {
-            public SurveyItemIdWrapper id;
+            public SurveyItemId.T id;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal MatchItemId(SurveyItemIdWrapper id) {
+            internal MatchItemId(SurveyItemId.T id) {
                 this.id = id;
             }
 

@@ -32,20 +32,20 @@ namespace Jalveren.Core
     internal FSharpFunc<CustomerId.T,FSharpFunc<DomainPaging.PagingType,FSharpAsync<DomainPaging.PagingResults<Client>>>> getClientsByCustomerFunc;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FSharpFunc<ClientId.ClientIdKey,FSharpAsync<FSharpOption<Client>>> getClientFunc;
+    internal FSharpFunc<ClientId.T,FSharpAsync<FSharpOption<Client>>> getClientFunc;
 
     /// <summary>
     /// Returns a SyncableEntityType for any key, with no option wrapper, unlike getClient.
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FSharpFunc<ClientId.ClientIdKey,FSharpAsync<SyncableEntityType>> getSyncableClientFunc;
+    internal FSharpFunc<ClientId.T,FSharpAsync<SyncableEntityType>> getSyncableClientFunc;
 
     /// <summary>
     /// Curried: the client key comes first, then the code. It returns a Result synchronously, so it
     /// cannot query storage asynchronously.
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FSharpFunc<ClientId.ClientIdKey,FSharpFunc<ClientCode.T,Result<ClientCode.T,DomainMessage>>> validateClientCodeFunc;
+    internal FSharpFunc<ClientId.T,FSharpFunc<ClientCode.T,Result<ClientCode.T,DomainMessage>>> validateClientCodeFunc;
 
     /// <summary>
     /// Takes only a string, with no client or customer key.
@@ -79,19 +79,19 @@ namespace Jalveren.Core
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 3)]
-    public FSharpFunc<ClientId.ClientIdKey,FSharpAsync<FSharpOption<Client>>> getClient
+    public FSharpFunc<ClientId.T,FSharpAsync<FSharpOption<Client>>> getClient
     {
       get { return getClientFunc; }
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 4)]
-    public FSharpFunc<ClientId.ClientIdKey,FSharpAsync<SyncableEntityType>> getSyncableClient
+    public FSharpFunc<ClientId.T,FSharpAsync<SyncableEntityType>> getSyncableClient
     {
       get { return getSyncableClientFunc; }
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 5)]
-    public FSharpFunc<ClientId.ClientIdKey,FSharpFunc<ClientCode.T,Result<ClientCode.T,DomainMessage>>> validateClientCode
+    public FSharpFunc<ClientId.T,FSharpFunc<ClientCode.T,Result<ClientCode.T,DomainMessage>>> validateClientCode
     {
       get { return validateClientCodeFunc; }
     }
@@ -108,7 +108,7 @@ namespace Jalveren.Core
       get { return getByClientCodeFunc; }
     }
 
-    public ClientEntitiesStore(FSharpFunc<Client,FSharpAsync<Result<Client,DomainMessage>>> addReplaceClient, FSharpFunc<DomainPaging.PagingType,FSharpAsync<DomainPaging.PagingResults<Client>>> getAllClients, FSharpFunc<CustomerId.T,FSharpFunc<DomainPaging.PagingType,FSharpAsync<DomainPaging.PagingResults<Client>>>> getClientsByCustomer, FSharpFunc<ClientId.ClientIdKey,FSharpAsync<FSharpOption<Client>>> getClient, FSharpFunc<ClientId.ClientIdKey,FSharpAsync<SyncableEntityType>> getSyncableClient, FSharpFunc<ClientId.ClientIdKey,FSharpFunc<ClientCode.T,Result<ClientCode.T,DomainMessage>>> validateClientCode, FSharpFunc<string,FSharpAsync<ClientCode.T>> generateClientCode, FSharpFunc<ClientCode.T,FSharpAsync<FSharpOption<Client>>> getByClientCode)
+    public ClientEntitiesStore(FSharpFunc<Client,FSharpAsync<Result<Client,DomainMessage>>> addReplaceClient, FSharpFunc<DomainPaging.PagingType,FSharpAsync<DomainPaging.PagingResults<Client>>> getAllClients, FSharpFunc<CustomerId.T,FSharpFunc<DomainPaging.PagingType,FSharpAsync<DomainPaging.PagingResults<Client>>>> getClientsByCustomer, FSharpFunc<ClientId.T,FSharpAsync<FSharpOption<Client>>> getClient, FSharpFunc<ClientId.T,FSharpAsync<SyncableEntityType>> getSyncableClient, FSharpFunc<ClientId.T,FSharpFunc<ClientCode.T,Result<ClientCode.T,DomainMessage>>> validateClientCode, FSharpFunc<string,FSharpAsync<ClientCode.T>> generateClientCode, FSharpFunc<ClientCode.T,FSharpAsync<FSharpOption<Client>>> getByClientCode)
     {
       this.addReplaceClientFunc = addReplaceClient;
       this.getAllClientsFunc = getAllClients;

@@ -24,65 +24,65 @@ namespace Jalveren.Core
         /// FSharpOption&lt;User&gt;.get_IsSome rather than reading .Value or calling instance
         /// members.
         /// </summary>
-        internal FSharpFunc<UserIdKey, FSharpAsync<FSharpOption<User>>> getUserHandler;
+        internal FSharpFunc<UserId.T, FSharpAsync<FSharpOption<User>>> getUserHandler;
         internal FSharpFunc<UserType, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>> getAllPagedHandler;
         /// <summary>
         /// Curried in the order user type, client, paging, for example
         /// getByClient.Invoke(type).Invoke(client).Invoke(paging). Fixing the first one or two
         /// arguments gives a reusable partial query.
         /// </summary>
-        internal FSharpFunc<UserType, FSharpFunc<ClientIdKey, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>>> getByClientPagedHandler;
-        internal FSharpFunc<UserType, FSharpFunc<UserIdKey, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>>> getBySupervisorPagedHandler;
-        internal FSharpFunc<ClientIdKey, FSharpAsync<FSharpList<SyncableEntityType>>> syncableRespondentsByClientHandler;
+        internal FSharpFunc<UserType, FSharpFunc<ClientId.T, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>>> getByClientPagedHandler;
+        internal FSharpFunc<UserType, FSharpFunc<UserId.T, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>>> getBySupervisorPagedHandler;
+        internal FSharpFunc<ClientId.T, FSharpAsync<FSharpList<SyncableEntityType>>> syncableRespondentsByClientHandler;
         /// <summary>
         /// Unlike the Get-style lookups, this returns a plain SyncableEntityType rather than an
         /// option, so the type gives callers no "not found" case.
         /// </summary>
-        internal FSharpFunc<UserIdKey, FSharpAsync<SyncableEntityType>> getSyncableSupervisorHandler;
-        internal FSharpFunc<UserIdKey, FSharpAsync<SyncableEntityType>> getSyncableScoutHandler;
-        internal FSharpFunc<FSharpList<UserIdKey>, FSharpAsync<FSharpList<User>>> getByIdsHandler;
+        internal FSharpFunc<UserId.T, FSharpAsync<SyncableEntityType>> getSyncableSupervisorHandler;
+        internal FSharpFunc<UserId.T, FSharpAsync<SyncableEntityType>> getSyncableScoutHandler;
+        internal FSharpFunc<FSharpList<UserId.T>, FSharpAsync<FSharpList<User>>> getByIdsHandler;
         internal FSharpFunc<UserType, FSharpFunc<string, FSharpAsync<FSharpOption<User>>>> getByMobileLoginHandler;
         internal FSharpFunc<string, FSharpAsync<FSharpOption<User>>> getByMobileLoginAllTypesHandler;
-        internal FSharpFunc<FSharpList<LocationIdKey>, FSharpAsync<FSharpList<User>>> getRespondentsByLocationsHandler;
+        internal FSharpFunc<FSharpList<LocationId.T>, FSharpAsync<FSharpList<User>>> getRespondentsByLocationsHandler;
         /// <summary>
         /// This is the only user operation that returns a Result directly instead of an
         /// FSharpAsync, so callers get the validation outcome without running anything
         /// asynchronously.
         /// </summary>
-        internal FSharpFunc<UserIdKey, FSharpFunc<UserEntityCode, Chessie.ErrorHandling.Result<UserEntityCode, DomainMessage>>> validateUserCodeHandler;
+        internal FSharpFunc<UserId.T, FSharpFunc<UserEntityCode, Chessie.ErrorHandling.Result<UserEntityCode, DomainMessage>>> validateUserCodeHandler;
         /// <summary>
         /// The string argument comes before the client key; reversing the order does not compile,
         /// but passing a different string silently does.
         /// </summary>
-        internal FSharpFunc<string, FSharpFunc<ClientIdKey, FSharpAsync<UserEntityCode>>> generateUserCodeHandler;
+        internal FSharpFunc<string, FSharpFunc<ClientId.T, FSharpAsync<UserEntityCode>>> generateUserCodeHandler;
         internal FSharpFunc<UserEntityCode, FSharpAsync<FSharpOption<User>>> getByUserCodeHandler;
 
         /// Dispatch for the 'AddReplace' operation
         public FSharpFunc<User, FSharpAsync<Chessie.ErrorHandling.Result<User, DomainMessage>>> addReplace { get { return addReplaceHandler; } }
 
         /// Dispatch for the 'Get' operation
-        public FSharpFunc<UserIdKey, FSharpAsync<FSharpOption<User>>> @get { get { return getUserHandler; } }
+        public FSharpFunc<UserId.T, FSharpAsync<FSharpOption<User>>> @get { get { return getUserHandler; } }
 
         /// Dispatch for the 'GetAll' operation
         public FSharpFunc<UserType, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>> getAll { get { return getAllPagedHandler; } }
 
         /// Dispatch for the 'GetByClient' operation
-        public FSharpFunc<UserType, FSharpFunc<ClientIdKey, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>>> getByClient { get { return getByClientPagedHandler; } }
+        public FSharpFunc<UserType, FSharpFunc<ClientId.T, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>>> getByClient { get { return getByClientPagedHandler; } }
 
         /// Dispatch for the 'GetBySupervisor' operation
-        public FSharpFunc<UserType, FSharpFunc<UserIdKey, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>>> getBySupervisor { get { return getBySupervisorPagedHandler; } }
+        public FSharpFunc<UserType, FSharpFunc<UserId.T, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>>> getBySupervisor { get { return getBySupervisorPagedHandler; } }
 
         /// Dispatch for the 'GetSyncableRespondentsForClient' operation
-        public FSharpFunc<ClientIdKey, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableRespondentsForClient { get { return syncableRespondentsByClientHandler; } }
+        public FSharpFunc<ClientId.T, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableRespondentsForClient { get { return syncableRespondentsByClientHandler; } }
 
         /// Dispatch for the 'GetSyncableSupervisor' operation
-        public FSharpFunc<UserIdKey, FSharpAsync<SyncableEntityType>> getSyncableSupervisor { get { return getSyncableSupervisorHandler; } }
+        public FSharpFunc<UserId.T, FSharpAsync<SyncableEntityType>> getSyncableSupervisor { get { return getSyncableSupervisorHandler; } }
 
         /// Dispatch for the 'GetSyncableScout' operation
-        public FSharpFunc<UserIdKey, FSharpAsync<SyncableEntityType>> getSyncableScout { get { return getSyncableScoutHandler; } }
+        public FSharpFunc<UserId.T, FSharpAsync<SyncableEntityType>> getSyncableScout { get { return getSyncableScoutHandler; } }
 
         /// Dispatch for the 'GetByIds' operation
-        public FSharpFunc<FSharpList<UserIdKey>, FSharpAsync<FSharpList<User>>> getByIds { get { return getByIdsHandler; } }
+        public FSharpFunc<FSharpList<UserId.T>, FSharpAsync<FSharpList<User>>> getByIds { get { return getByIdsHandler; } }
 
         /// Dispatch for the 'GetByMobileLogin' operation
         public FSharpFunc<UserType, FSharpFunc<string, FSharpAsync<FSharpOption<User>>>> getByMobileLogin { get { return getByMobileLoginHandler; } }
@@ -91,13 +91,13 @@ namespace Jalveren.Core
         public FSharpFunc<string, FSharpAsync<FSharpOption<User>>> getByMobileLoginAllUserTypes { get { return getByMobileLoginAllTypesHandler; } }
 
         /// Dispatch for the 'GetRespondentsByLocations' operation
-        public FSharpFunc<FSharpList<LocationIdKey>, FSharpAsync<FSharpList<User>>> getRespondentsByLocations { get { return getRespondentsByLocationsHandler; } }
+        public FSharpFunc<FSharpList<LocationId.T>, FSharpAsync<FSharpList<User>>> getRespondentsByLocations { get { return getRespondentsByLocationsHandler; } }
 
         /// Dispatch for the 'ValidateUserCode' operation
-        public FSharpFunc<UserIdKey, FSharpFunc<UserEntityCode, Chessie.ErrorHandling.Result<UserEntityCode, DomainMessage>>> validateUserCode { get { return validateUserCodeHandler; } }
+        public FSharpFunc<UserId.T, FSharpFunc<UserEntityCode, Chessie.ErrorHandling.Result<UserEntityCode, DomainMessage>>> validateUserCode { get { return validateUserCodeHandler; } }
 
         /// Dispatch for the 'GenerateUserCode' operation
-        public FSharpFunc<string, FSharpFunc<ClientIdKey, FSharpAsync<UserEntityCode>>> generateUserCode { get { return generateUserCodeHandler; } }
+        public FSharpFunc<string, FSharpFunc<ClientId.T, FSharpAsync<UserEntityCode>>> generateUserCode { get { return generateUserCodeHandler; } }
 
         /// Dispatch for the 'GetByUserCode' operation
         public FSharpFunc<UserEntityCode, FSharpAsync<FSharpOption<User>>> getByUserCode { get { return getByUserCodeHandler; } }
@@ -108,7 +108,7 @@ namespace Jalveren.Core
         /// arguments still compiles but routes calls to the wrong handler. No argument is
         /// null-checked, so a null only fails when that operation is invoked.
         /// </summary>
-        public UserEntitiesStore( FSharpFunc<User, FSharpAsync<Chessie.ErrorHandling.Result<User, DomainMessage>>> addReplace, FSharpFunc<UserIdKey, FSharpAsync<FSharpOption<User>>> get, FSharpFunc<UserType, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>> getAll, FSharpFunc<UserType, FSharpFunc<ClientIdKey, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>>> getByClient, FSharpFunc<UserType, FSharpFunc<UserIdKey, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>>> getBySupervisor, FSharpFunc<ClientIdKey, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableRespondentsForClient, FSharpFunc<UserIdKey, FSharpAsync<SyncableEntityType>> getSyncableSupervisor, FSharpFunc<UserIdKey, FSharpAsync<SyncableEntityType>> getSyncableScout, FSharpFunc<FSharpList<UserIdKey>, FSharpAsync<FSharpList<User>>> getByIds, FSharpFunc<UserType, FSharpFunc<string, FSharpAsync<FSharpOption<User>>>> getByMobileLogin, FSharpFunc<string, FSharpAsync<FSharpOption<User>>> getByMobileLoginAllUserTypes, FSharpFunc<FSharpList<LocationIdKey>, FSharpAsync<FSharpList<User>>> getRespondentsByLocations, FSharpFunc<UserIdKey, FSharpFunc<UserEntityCode, Chessie.ErrorHandling.Result<UserEntityCode, DomainMessage>>> validateUserCode, FSharpFunc<string, FSharpFunc<ClientIdKey, FSharpAsync<UserEntityCode>>> generateUserCode, FSharpFunc<UserEntityCode, FSharpAsync<FSharpOption<User>>> getByUserCode)
+        public UserEntitiesStore( FSharpFunc<User, FSharpAsync<Chessie.ErrorHandling.Result<User, DomainMessage>>> addReplace, FSharpFunc<UserId.T, FSharpAsync<FSharpOption<User>>> get, FSharpFunc<UserType, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>> getAll, FSharpFunc<UserType, FSharpFunc<ClientId.T, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>>> getByClient, FSharpFunc<UserType, FSharpFunc<UserId.T, FSharpFunc<DomainPaging.PagingType, FSharpAsync<DomainPaging.PagingResults<User>>>>> getBySupervisor, FSharpFunc<ClientId.T, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableRespondentsForClient, FSharpFunc<UserId.T, FSharpAsync<SyncableEntityType>> getSyncableSupervisor, FSharpFunc<UserId.T, FSharpAsync<SyncableEntityType>> getSyncableScout, FSharpFunc<FSharpList<UserId.T>, FSharpAsync<FSharpList<User>>> getByIds, FSharpFunc<UserType, FSharpFunc<string, FSharpAsync<FSharpOption<User>>>> getByMobileLogin, FSharpFunc<string, FSharpAsync<FSharpOption<User>>> getByMobileLoginAllUserTypes, FSharpFunc<FSharpList<LocationId.T>, FSharpAsync<FSharpList<User>>> getRespondentsByLocations, FSharpFunc<UserId.T, FSharpFunc<UserEntityCode, Chessie.ErrorHandling.Result<UserEntityCode, DomainMessage>>> validateUserCode, FSharpFunc<string, FSharpFunc<ClientId.T, FSharpAsync<UserEntityCode>>> generateUserCode, FSharpFunc<UserEntityCode, FSharpAsync<FSharpOption<User>>> getByUserCode)
         {
             this.addReplaceHandler = addReplace;
             this.getUserHandler = get;
@@ -143,7 +143,7 @@ namespace Jalveren.Core
 {
     /// <summary>
     /// Same function-record shape as UserEntitiesStore, but keyed by CustomerId.T rather than
-    /// ClientIdKey. Writes report a QueryWriteResult instead of a Chessie Result.
+    /// ClientId.T. Writes report a QueryWriteResult instead of a Chessie Result.
     /// </summary>
     [Serializable]
     public sealed class SurveyCategoryEntitiesStore
@@ -153,16 +153,16 @@ namespace Jalveren.Core
         /// None comes back as null from C#'s view; check it with
         /// FSharpOption&lt;SurveyCategory&gt;.get_IsSome.
         /// </summary>
-        internal FSharpFunc<SurveyCategoryIdWrapper, FSharpAsync<FSharpOption<SurveyCategory>>> getHandler;
+        internal FSharpFunc<SurveyCategoryId.T, FSharpAsync<FSharpOption<SurveyCategory>>> getHandler;
         internal FSharpFunc<CustomerId.T, FSharpAsync<FSharpList<SurveyCategory>>> getByCustomerIdHandler;
         internal FSharpFunc<CustomerId.T, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableHandler;
-        internal FSharpFunc<FSharpList<SurveyCategoryIdWrapper>, FSharpAsync<FSharpList<SurveyCategory>>> getByIdsHandler;
+        internal FSharpFunc<FSharpList<SurveyCategoryId.T>, FSharpAsync<FSharpList<SurveyCategory>>> getByIdsHandler;
 
         /// Dispatch for the 'AddReplace' operation
         public FSharpFunc<SurveyCategory, FSharpAsync<QueryWriteResult>> addReplace { get { return addReplaceHandler; } }
 
         /// Dispatch for the 'Get' operation
-        public FSharpFunc<SurveyCategoryIdWrapper, FSharpAsync<FSharpOption<SurveyCategory>>> @get { get { return getHandler; } }
+        public FSharpFunc<SurveyCategoryId.T, FSharpAsync<FSharpOption<SurveyCategory>>> @get { get { return getHandler; } }
 
         /// Dispatch for the 'GetByCustomerId' operation
         public FSharpFunc<CustomerId.T, FSharpAsync<FSharpList<SurveyCategory>>> getByCustomerId { get { return getByCustomerIdHandler; } }
@@ -171,13 +171,13 @@ namespace Jalveren.Core
         public FSharpFunc<CustomerId.T, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncable { get { return getSyncableHandler; } }
 
         /// Dispatch for the 'GetByIds' operation
-        public FSharpFunc<FSharpList<SurveyCategoryIdWrapper>, FSharpAsync<FSharpList<SurveyCategory>>> getByIds { get { return getByIdsHandler; } }
+        public FSharpFunc<FSharpList<SurveyCategoryId.T>, FSharpAsync<FSharpList<SurveyCategory>>> getByIds { get { return getByIdsHandler; } }
 
         /// <summary>
         /// Every parameter here has a distinct type, so a misplaced argument fails to compile. As
         /// with the user store, nulls are not rejected until the operation is called.
         /// </summary>
-        public SurveyCategoryEntitiesStore( FSharpFunc<SurveyCategory, FSharpAsync<QueryWriteResult>> addReplace, FSharpFunc<SurveyCategoryIdWrapper, FSharpAsync<FSharpOption<SurveyCategory>>> get, FSharpFunc<CustomerId.T, FSharpAsync<FSharpList<SurveyCategory>>> getByCustomerId, FSharpFunc<CustomerId.T, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncable, FSharpFunc<FSharpList<SurveyCategoryIdWrapper>, FSharpAsync<FSharpList<SurveyCategory>>> getByIds)
+        public SurveyCategoryEntitiesStore( FSharpFunc<SurveyCategory, FSharpAsync<QueryWriteResult>> addReplace, FSharpFunc<SurveyCategoryId.T, FSharpAsync<FSharpOption<SurveyCategory>>> get, FSharpFunc<CustomerId.T, FSharpAsync<FSharpList<SurveyCategory>>> getByCustomerId, FSharpFunc<CustomerId.T, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncable, FSharpFunc<FSharpList<SurveyCategoryId.T>, FSharpAsync<FSharpList<SurveyCategory>>> getByIds)
         {
             this.addReplaceHandler = addReplace;
             this.getHandler = get;

@@ -24,39 +24,39 @@ namespace Jalveren.Core
     internal FSharpFunc<LocationItem,FSharpAsync<Result<LocationItem,DomainMessage>>> addReplaceFunc;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FSharpFunc<LocationId.LocationIdKey,FSharpAsync<FSharpOption<LocationItem>>> getLocationFunc;
+    internal FSharpFunc<LocationId.T,FSharpAsync<FSharpOption<LocationItem>>> getLocationFunc;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FSharpFunc<LocationId.LocationIdKey,FSharpAsync<FSharpList<LocationItem>>> getByParentIdFunc;
+    internal FSharpFunc<LocationId.T,FSharpAsync<FSharpList<LocationItem>>> getByParentIdFunc;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FSharpFunc<ClientId.ClientIdKey,FSharpAsync<FSharpList<LocationItem>>> getByClientFunc;
+    internal FSharpFunc<ClientId.T,FSharpAsync<FSharpList<LocationItem>>> getByClientFunc;
 
     /// <summary>
     /// The location lookup takes the client key first and then an optional parent key. The result
     /// pairs an optional single item with a list.
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FSharpFunc<ClientId.ClientIdKey,FSharpFunc<FSharpOption<LocationId.LocationIdKey>,FSharpAsync<Tuple<FSharpOption<LocationItem>,FSharpList<LocationItem>>>>> getByClientAndParentFunc;
+    internal FSharpFunc<ClientId.T,FSharpFunc<FSharpOption<LocationId.T>,FSharpAsync<Tuple<FSharpOption<LocationItem>,FSharpList<LocationItem>>>>> getByClientAndParentFunc;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FSharpFunc<ClientId.ClientIdKey,FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableLocationsForClientFunc;
+    internal FSharpFunc<ClientId.T,FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableLocationsForClientFunc;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FSharpFunc<FSharpList<LocationId.LocationIdKey>,FSharpAsync<FSharpList<LocationItem>>> getByIdsFunc;
+    internal FSharpFunc<FSharpList<LocationId.T>,FSharpAsync<FSharpList<LocationItem>>> getByIdsFunc;
 
     /// <summary>
     /// This is the only member here that returns a Result directly rather than through FSharpAsync,
     /// so it cannot await storage.
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FSharpFunc<LocationId.LocationIdKey,FSharpFunc<LocationEntityCode,Result<LocationEntityCode,DomainMessage>>> validateLocationCodeFunc;
+    internal FSharpFunc<LocationId.T,FSharpFunc<LocationEntityCode,Result<LocationEntityCode,DomainMessage>>> validateLocationCodeFunc;
 
     /// <summary>
     /// Needs a client key as well as the string, unlike the client-code generator.
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal FSharpFunc<string,FSharpFunc<ClientId.ClientIdKey,FSharpAsync<LocationEntityCode>>> generateLocationCodeFunc;
+    internal FSharpFunc<string,FSharpFunc<ClientId.T,FSharpAsync<LocationEntityCode>>> generateLocationCodeFunc;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal FSharpFunc<LocationEntityCode,FSharpAsync<FSharpOption<LocationItem>>> getByLocationCodeFunc;
@@ -73,49 +73,49 @@ namespace Jalveren.Core
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 1)]
-    public FSharpFunc<LocationId.LocationIdKey,FSharpAsync<FSharpOption<LocationItem>>> getLocation
+    public FSharpFunc<LocationId.T,FSharpAsync<FSharpOption<LocationItem>>> getLocation
     {
       get { return getLocationFunc; }
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 2)]
-    public FSharpFunc<LocationId.LocationIdKey,FSharpAsync<FSharpList<LocationItem>>> getByParentId
+    public FSharpFunc<LocationId.T,FSharpAsync<FSharpList<LocationItem>>> getByParentId
     {
       get { return getByParentIdFunc; }
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 3)]
-    public FSharpFunc<ClientId.ClientIdKey,FSharpAsync<FSharpList<LocationItem>>> getByClient
+    public FSharpFunc<ClientId.T,FSharpAsync<FSharpList<LocationItem>>> getByClient
     {
       get { return getByClientFunc; }
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 4)]
-    public FSharpFunc<ClientId.ClientIdKey,FSharpFunc<FSharpOption<LocationId.LocationIdKey>,FSharpAsync<Tuple<FSharpOption<LocationItem>,FSharpList<LocationItem>>>>> getByClientAndParent
+    public FSharpFunc<ClientId.T,FSharpFunc<FSharpOption<LocationId.T>,FSharpAsync<Tuple<FSharpOption<LocationItem>,FSharpList<LocationItem>>>>> getByClientAndParent
     {
       get { return getByClientAndParentFunc; }
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 5)]
-    public FSharpFunc<ClientId.ClientIdKey,FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableLocationsForClient
+    public FSharpFunc<ClientId.T,FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableLocationsForClient
     {
       get { return getSyncableLocationsForClientFunc; }
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 6)]
-    public FSharpFunc<FSharpList<LocationId.LocationIdKey>,FSharpAsync<FSharpList<LocationItem>>> getByIds
+    public FSharpFunc<FSharpList<LocationId.T>,FSharpAsync<FSharpList<LocationItem>>> getByIds
     {
       get { return getByIdsFunc; }
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 7)]
-    public FSharpFunc<LocationId.LocationIdKey,FSharpFunc<LocationEntityCode,Result<LocationEntityCode,DomainMessage>>> validateLocationCode
+    public FSharpFunc<LocationId.T,FSharpFunc<LocationEntityCode,Result<LocationEntityCode,DomainMessage>>> validateLocationCode
     {
       get { return validateLocationCodeFunc; }
     }
 
     [CompilationMapping(SourceConstructFlags.Field, 8)]
-    public FSharpFunc<string,FSharpFunc<ClientId.ClientIdKey,FSharpAsync<LocationEntityCode>>> generateLocationCode
+    public FSharpFunc<string,FSharpFunc<ClientId.T,FSharpAsync<LocationEntityCode>>> generateLocationCode
     {
       get { return generateLocationCodeFunc; }
     }
@@ -129,7 +129,7 @@ namespace Jalveren.Core
     /// <summary>
     /// Argument order matches the Field indices 0 to 9.
     /// </summary>
-    public LocationEntitiesStore(FSharpFunc<LocationItem,FSharpAsync<Result<LocationItem,DomainMessage>>> addReplace, FSharpFunc<LocationId.LocationIdKey,FSharpAsync<FSharpOption<LocationItem>>> getLocation, FSharpFunc<LocationId.LocationIdKey,FSharpAsync<FSharpList<LocationItem>>> getByParentId, FSharpFunc<ClientId.ClientIdKey,FSharpAsync<FSharpList<LocationItem>>> getByClient, FSharpFunc<ClientId.ClientIdKey,FSharpFunc<FSharpOption<LocationId.LocationIdKey>,FSharpAsync<Tuple<FSharpOption<LocationItem>,FSharpList<LocationItem>>>>> getByClientAndParent, FSharpFunc<ClientId.ClientIdKey,FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableLocationsForClient, FSharpFunc<FSharpList<LocationId.LocationIdKey>,FSharpAsync<FSharpList<LocationItem>>> getByIds, FSharpFunc<LocationId.LocationIdKey,FSharpFunc<LocationEntityCode,Result<LocationEntityCode,DomainMessage>>> validateLocationCode, FSharpFunc<string,FSharpFunc<ClientId.ClientIdKey,FSharpAsync<LocationEntityCode>>> generateLocationCode, FSharpFunc<LocationEntityCode,FSharpAsync<FSharpOption<LocationItem>>> getByLocationCode)
+    public LocationEntitiesStore(FSharpFunc<LocationItem,FSharpAsync<Result<LocationItem,DomainMessage>>> addReplace, FSharpFunc<LocationId.T,FSharpAsync<FSharpOption<LocationItem>>> getLocation, FSharpFunc<LocationId.T,FSharpAsync<FSharpList<LocationItem>>> getByParentId, FSharpFunc<ClientId.T,FSharpAsync<FSharpList<LocationItem>>> getByClient, FSharpFunc<ClientId.T,FSharpFunc<FSharpOption<LocationId.T>,FSharpAsync<Tuple<FSharpOption<LocationItem>,FSharpList<LocationItem>>>>> getByClientAndParent, FSharpFunc<ClientId.T,FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableLocationsForClient, FSharpFunc<FSharpList<LocationId.T>,FSharpAsync<FSharpList<LocationItem>>> getByIds, FSharpFunc<LocationId.T,FSharpFunc<LocationEntityCode,Result<LocationEntityCode,DomainMessage>>> validateLocationCode, FSharpFunc<string,FSharpFunc<ClientId.T,FSharpAsync<LocationEntityCode>>> generateLocationCode, FSharpFunc<LocationEntityCode,FSharpAsync<FSharpOption<LocationItem>>> getByLocationCode)
     {
       this.addReplaceFunc = addReplace;
       this.getLocationFunc = getLocation;

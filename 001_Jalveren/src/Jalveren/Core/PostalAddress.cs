@@ -61,11 +61,11 @@ namespace Jalveren.Core {
             return Result<FSharpOption<String100>, DomainMessage>.NewOk(FSharpOption<String100>.Some(ok.Item1), ok.Item2);
         }
 
-        public static GenericPostalAddress value(PostalAddressWrapper add) {
+        public static GenericPostalAddress value(T add) {
             return add.item;
         }
 
-        public static Tuple<string, string, string, string, string> valueStr(PostalAddressWrapper add) {
+        public static Tuple<string, string, string, string, string> valueStr(T add) {
             GenericPostalAddress address = add.item;
             string address1 = ((IWrappedString)address.Address1Value).Value;
             string address2 = ((IWrappedString)address.Address2Value).Value;
@@ -197,14 +197,14 @@ namespace Jalveren.Core {
         /// all defer to the wrapped address.
         /// </summary>
         [Serializable]
-        public sealed class PostalAddressWrapper : IEquatable<PostalAddressWrapper>, IStructuralEquatable, IComparable<PostalAddressWrapper>, IComparable, IStructuralComparable {
+        public sealed class T : IEquatable<T>, IStructuralEquatable, IComparable<T>, IComparable, IStructuralComparable {
             internal readonly GenericPostalAddress item;
 
-            public static PostalAddressWrapper NewPostalAddress(GenericPostalAddress item) {
-                return new PostalAddressWrapper(item);
+            public static T NewPostalAddress(GenericPostalAddress item) {
+                return new T(item);
             }
 
-            internal PostalAddressWrapper(GenericPostalAddress item) {
+            internal T(GenericPostalAddress item) {
                 this.item = item;
             }
 
@@ -216,7 +216,7 @@ namespace Jalveren.Core {
                 get { return 0; }
             }
 
-            public static PostalAddressWrapper initial {
+            public static T initial {
                 get {
                     // Built directly with NewString100, so the empty lines skip the validation in
                     // createRequiredAddressLine1 and createRequiredAddressLine2.
@@ -225,11 +225,11 @@ namespace Jalveren.Core {
             }
 
             public override string ToString() {
-                return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<PostalAddressWrapper, string>>(
-                    new PrintfFormat<FSharpFunc<PostalAddressWrapper, string>, Unit, string, string, PostalAddressWrapper>("%+A")).Invoke(this);
+                return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<T, string>>(
+                    new PrintfFormat<FSharpFunc<T, string>, Unit, string, string, T>("%+A")).Invoke(this);
             }
 
-            public int CompareTo(PostalAddressWrapper obj) {
+            public int CompareTo(T obj) {
                 if (obj == null) {
                     return 1;
                 }
@@ -239,11 +239,11 @@ namespace Jalveren.Core {
             }
 
             public int CompareTo(object obj) {
-                return CompareTo((PostalAddressWrapper)obj);
+                return CompareTo((T)obj);
             }
 
             public int CompareTo(object obj, IComparer comp) {
-                PostalAddressWrapper other = (PostalAddressWrapper)obj;
+                T other = (T)obj;
                 if (other == null) {
                     return 1;
                 }
@@ -263,14 +263,14 @@ namespace Jalveren.Core {
             }
 
             public bool Equals(object obj, IEqualityComparer comp) {
-                PostalAddressWrapper other = obj as PostalAddressWrapper;
+                T other = obj as T;
                 if (other == null) {
                     return false;
                 }
                 return item.Equals((object)other.item, comp);
             }
 
-            public bool Equals(PostalAddressWrapper obj) {
+            public bool Equals(T obj) {
                 if (obj == null) {
                     return false;
                 }
@@ -278,7 +278,7 @@ namespace Jalveren.Core {
             }
 
             public override bool Equals(object obj) {
-                PostalAddressWrapper other = obj as PostalAddressWrapper;
+                T other = obj as T;
                 if (other != null) {
                     return Equals(other);
                 }

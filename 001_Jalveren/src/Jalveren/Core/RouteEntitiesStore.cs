@@ -25,29 +25,29 @@ namespace Jalveren.Core
     /// A miss yields None, which C# sees as a null FSharpOption reference, so test for null before
     /// reading Value.
     /// </summary>
-    internal readonly FSharpFunc<RouteId.RouteIdKey, FSharpAsync<FSharpOption<Route>>> getRouteHandler;
+    internal readonly FSharpFunc<RouteId.T, FSharpAsync<FSharpOption<Route>>> getRouteHandler;
 
-    internal readonly FSharpFunc<LocationId.LocationIdKey, FSharpAsync<FSharpList<Route>>> getByParentLocationHandler;
+    internal readonly FSharpFunc<LocationId.T, FSharpAsync<FSharpList<Route>>> getByParentLocationHandler;
 
-    internal readonly FSharpFunc<ClientId.ClientIdKey, FSharpAsync<FSharpList<Route>>> getByClientIdHandler;
+    internal readonly FSharpFunc<ClientId.T, FSharpAsync<FSharpList<Route>>> getByClientIdHandler;
 
     /// <summary>
     /// Takes the same id list as getByIds but returns SyncableEntityType values, not Route records.
     /// </summary>
-    internal readonly FSharpFunc<FSharpList<RouteId.RouteIdKey>, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableRoutesHandler;
+    internal readonly FSharpFunc<FSharpList<RouteId.T>, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableRoutesHandler;
 
-    internal readonly FSharpFunc<FSharpList<RouteId.RouteIdKey>, FSharpAsync<FSharpList<Route>>> getByIdsHandler;
+    internal readonly FSharpFunc<FSharpList<RouteId.T>, FSharpAsync<FSharpList<Route>>> getByIdsHandler;
 
     /// <summary>
     /// Curried and synchronous: apply the route id, then the code. Unlike the other members, this
     /// returns a Result directly with no async step.
     /// </summary>
-    internal readonly FSharpFunc<RouteId.RouteIdKey, FSharpFunc<RouteEntityCode, Result<RouteEntityCode, DomainMessage>>> validateRouteCodeHandler;
+    internal readonly FSharpFunc<RouteId.T, FSharpFunc<RouteEntityCode, Result<RouteEntityCode, DomainMessage>>> validateRouteCodeHandler;
 
     /// <summary>
     /// Curried: the string comes first, then the client id.
     /// </summary>
-    internal readonly FSharpFunc<string, FSharpFunc<ClientId.ClientIdKey, FSharpAsync<RouteEntityCode>>> generateRouteCodeHandler;
+    internal readonly FSharpFunc<string, FSharpFunc<ClientId.T, FSharpAsync<RouteEntityCode>>> generateRouteCodeHandler;
 
     internal readonly FSharpFunc<RouteEntityCode, FSharpAsync<FSharpOption<Route>>> getByRouteCodeHandler;
 
@@ -59,7 +59,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<RouteId.RouteIdKey, FSharpAsync<FSharpOption<Route>>> getRoute
+    public FSharpFunc<RouteId.T, FSharpAsync<FSharpOption<Route>>> getRoute
     {
       get
       {
@@ -67,7 +67,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<LocationId.LocationIdKey, FSharpAsync<FSharpList<Route>>> getByParentLocation
+    public FSharpFunc<LocationId.T, FSharpAsync<FSharpList<Route>>> getByParentLocation
     {
       get
       {
@@ -75,7 +75,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<ClientId.ClientIdKey, FSharpAsync<FSharpList<Route>>> getByClientId
+    public FSharpFunc<ClientId.T, FSharpAsync<FSharpList<Route>>> getByClientId
     {
       get
       {
@@ -83,7 +83,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<FSharpList<RouteId.RouteIdKey>, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableRoutes
+    public FSharpFunc<FSharpList<RouteId.T>, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableRoutes
     {
       get
       {
@@ -91,7 +91,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<FSharpList<RouteId.RouteIdKey>, FSharpAsync<FSharpList<Route>>> getByIds
+    public FSharpFunc<FSharpList<RouteId.T>, FSharpAsync<FSharpList<Route>>> getByIds
     {
       get
       {
@@ -99,7 +99,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<RouteId.RouteIdKey, FSharpFunc<RouteEntityCode, Result<RouteEntityCode, DomainMessage>>> validateRouteCode
+    public FSharpFunc<RouteId.T, FSharpFunc<RouteEntityCode, Result<RouteEntityCode, DomainMessage>>> validateRouteCode
     {
       get
       {
@@ -107,7 +107,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<string, FSharpFunc<ClientId.ClientIdKey, FSharpAsync<RouteEntityCode>>> generateRouteCode
+    public FSharpFunc<string, FSharpFunc<ClientId.T, FSharpAsync<RouteEntityCode>>> generateRouteCode
     {
       get
       {
@@ -127,7 +127,7 @@ namespace Jalveren.Core
     /// No argument is checked, so a null is stored as given and fails only when that member is
     /// invoked.
     /// </summary>
-    public RouteEntitiesStore(FSharpFunc<Route, FSharpAsync<Result<Route, DomainMessage>>> addReplace, FSharpFunc<RouteId.RouteIdKey, FSharpAsync<FSharpOption<Route>>> getRoute, FSharpFunc<LocationId.LocationIdKey, FSharpAsync<FSharpList<Route>>> getByParentLocation, FSharpFunc<ClientId.ClientIdKey, FSharpAsync<FSharpList<Route>>> getByClientId, FSharpFunc<FSharpList<RouteId.RouteIdKey>, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableRoutes, FSharpFunc<FSharpList<RouteId.RouteIdKey>, FSharpAsync<FSharpList<Route>>> getByIds, FSharpFunc<RouteId.RouteIdKey, FSharpFunc<RouteEntityCode, Result<RouteEntityCode, DomainMessage>>> validateRouteCode, FSharpFunc<string, FSharpFunc<ClientId.ClientIdKey, FSharpAsync<RouteEntityCode>>> generateRouteCode, FSharpFunc<RouteEntityCode, FSharpAsync<FSharpOption<Route>>> getByRouteCode)
+    public RouteEntitiesStore(FSharpFunc<Route, FSharpAsync<Result<Route, DomainMessage>>> addReplace, FSharpFunc<RouteId.T, FSharpAsync<FSharpOption<Route>>> getRoute, FSharpFunc<LocationId.T, FSharpAsync<FSharpList<Route>>> getByParentLocation, FSharpFunc<ClientId.T, FSharpAsync<FSharpList<Route>>> getByClientId, FSharpFunc<FSharpList<RouteId.T>, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableRoutes, FSharpFunc<FSharpList<RouteId.T>, FSharpAsync<FSharpList<Route>>> getByIds, FSharpFunc<RouteId.T, FSharpFunc<RouteEntityCode, Result<RouteEntityCode, DomainMessage>>> validateRouteCode, FSharpFunc<string, FSharpFunc<ClientId.T, FSharpAsync<RouteEntityCode>>> generateRouteCode, FSharpFunc<RouteEntityCode, FSharpAsync<FSharpOption<Route>>> getByRouteCode)
     {
       this.addReplaceHandler = addReplace;
       this.getRouteHandler = getRoute;

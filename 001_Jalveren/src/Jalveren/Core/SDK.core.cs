@@ -193,7 +193,7 @@ namespace Jalveren.Core
         /// Forwards to the wrapped rule's Id, so every case exposes an identifier without callers
         /// unwrapping Item.
         /// </summary>
-        public QuestionRuleIdWrapper GetId => this.item.Id;
+        public QuestionRuleId.T GetId => this.item.Id;
 
         public bool Equals(GeneralRules obj)
         {
@@ -228,12 +228,12 @@ namespace Jalveren.Core
     public sealed class QuestionRequiredRule : IEquatable<QuestionRequiredRule>, IStructuralEquatable, IComparable<QuestionRequiredRule>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal QuestionRuleIdWrapper RuleIdentifier;
+        internal QuestionRuleId.T RuleIdentifier;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal string MessageText;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public QuestionRuleIdWrapper Id => this.RuleIdentifier;
+        public QuestionRuleId.T Id => this.RuleIdentifier;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string RuleMessage => this.MessageText;
@@ -242,7 +242,7 @@ namespace Jalveren.Core
         /// Neither argument is checked. A null message is allowed: it sorts before any string,
         /// hashes as 0 and equals only another null.
         /// </summary>
-        public QuestionRequiredRule(QuestionRuleIdWrapper id, string ruleMessage)
+        public QuestionRequiredRule(QuestionRuleId.T id, string ruleMessage)
         {
             this.RuleIdentifier = id;
             this.MessageText = ruleMessage;
@@ -305,7 +305,7 @@ namespace Jalveren.Core
                 int num6 = num3 >> 2;
                 int num7 = num4 + num5 + num6;
                 int num8 = num2 + num7;
-                QuestionRuleIdWrapper objB = this.RuleIdentifier;
+                QuestionRuleId.T objB = this.RuleIdentifier;
                 IEqualityComparer comparerBoxed = comp;
                 int hashCode2 = objB.GetHashCode(comparerBoxed);
                 int num9 = num8;
@@ -369,17 +369,17 @@ namespace Jalveren.Core
     public sealed class QuestionImageAttachmentEnabled : IEquatable<QuestionImageAttachmentEnabled>, IStructuralEquatable, IComparable<QuestionImageAttachmentEnabled>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal QuestionRuleIdWrapper RuleIdentifier;
+        internal QuestionRuleId.T RuleIdentifier;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal string MessageText;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public QuestionRuleIdWrapper Id => this.RuleIdentifier;
+        public QuestionRuleId.T Id => this.RuleIdentifier;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Message => this.MessageText;
 
-        public QuestionImageAttachmentEnabled(QuestionRuleIdWrapper id, string message)
+        public QuestionImageAttachmentEnabled(QuestionRuleId.T id, string message)
         {
             this.RuleIdentifier = id;
             this.MessageText = message;
@@ -438,7 +438,7 @@ namespace Jalveren.Core
                 int num6 = num3 >> 2;
                 int num7 = num4 + num5 + num6;
                 int num8 = num2 + num7;
-                QuestionRuleIdWrapper objB = this.RuleIdentifier;
+                QuestionRuleId.T objB = this.RuleIdentifier;
                 IEqualityComparer comparerBoxed = comp;
                 int hashCode2 = objB.GetHashCode(comparerBoxed);
                 int num9 = num8;
@@ -496,17 +496,17 @@ namespace Jalveren.Core
     public sealed class QuestionCommentEnabled : IEquatable<QuestionCommentEnabled>, IStructuralEquatable, IComparable<QuestionCommentEnabled>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal QuestionRuleIdWrapper RuleIdentifier;
+        internal QuestionRuleId.T RuleIdentifier;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal string MessageText;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public QuestionRuleIdWrapper Id => this.RuleIdentifier;
+        public QuestionRuleId.T Id => this.RuleIdentifier;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Message => this.MessageText;
 
-        public QuestionCommentEnabled(QuestionRuleIdWrapper id, string message)
+        public QuestionCommentEnabled(QuestionRuleId.T id, string message)
         {
             this.RuleIdentifier = id;
             this.MessageText = message;
@@ -560,7 +560,7 @@ namespace Jalveren.Core
                 int num6 = num3 >> 2;
                 int num7 = num4 + num5 + num6;
                 int num8 = num2 + num7;
-                QuestionRuleIdWrapper objB = this.RuleIdentifier;
+                QuestionRuleId.T objB = this.RuleIdentifier;
                 IEqualityComparer comparerBoxed = comp;
                 int hashCode2 = objB.GetHashCode(comparerBoxed);
                 int num9 = num8;
@@ -618,14 +618,14 @@ namespace Jalveren.Core
     public sealed class TextQuestion_RegexRule : IEquatable<TextQuestion_RegexRule>, IStructuralEquatable, IComparable<TextQuestion_RegexRule>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal QuestionRuleIdWrapper RuleIdentifier;
+        internal QuestionRuleId.T RuleIdentifier;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal string Pattern;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal string MessageText;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public QuestionRuleIdWrapper Id => this.RuleIdentifier;
+        public QuestionRuleId.T Id => this.RuleIdentifier;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Regex => this.Pattern;
@@ -637,7 +637,7 @@ namespace Jalveren.Core
         /// The pattern is stored as given. A null or malformed pattern only shows up when ApplyRule
         /// runs and the regex call throws.
         /// </summary>
-        public TextQuestion_RegexRule(QuestionRuleIdWrapper id, string regex, string ruleMessage)
+        public TextQuestion_RegexRule(QuestionRuleId.T id, string regex, string ruleMessage)
         {
             this.RuleIdentifier = id;
             this.Pattern = regex;
@@ -711,7 +711,7 @@ namespace Jalveren.Core
                 int num13 = num10 >> 2;
                 int num14 = num11 + num12 + num13;
                 int num15 = num9 + num14;
-                QuestionRuleIdWrapper objB = this.RuleIdentifier;
+                QuestionRuleId.T objB = this.RuleIdentifier;
                 IEqualityComparer comparerBoxed = comp;
                 int hashCode3 = objB.GetHashCode(comparerBoxed);
                 int num16 = num15;

@@ -16,33 +16,33 @@ namespace Jalveren.Core
   
     internal readonly FSharpFunc<ScoutTask, FSharpAsync<QueryWriteResult>> addReplaceHandler;
 
-    internal readonly FSharpFunc<ScoutTaskId.ScoutTaskIdKey, FSharpAsync<FSharpOption<ScoutTask>>> getHandler;
+    internal readonly FSharpFunc<ScoutTaskId.T, FSharpAsync<FSharpOption<ScoutTask>>> getHandler;
 
     /// <summary>
     /// Three curried steps: supervisor id, optional status, optional survey id. Both options must
     /// be applied, each as None or Some, before the async list is produced.
     /// </summary>
-    internal readonly FSharpFunc<UserId.UserIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpFunc<FSharpOption<SurveyId.SurveyIdKey>, FSharpAsync<FSharpList<ScoutTask>>>>> getBySupervisorHandler;
+    internal readonly FSharpFunc<UserId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpFunc<FSharpOption<SurveyId.T>, FSharpAsync<FSharpList<ScoutTask>>>>> getBySupervisorHandler;
 
     /// <summary>
     /// getBySurvey, getByLocation, getByScout and getByRoute share this two-step form: the key
     /// first, then an optional status.
     /// </summary>
-    internal readonly FSharpFunc<SurveyId.SurveyIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getBySurveyHandler;
+    internal readonly FSharpFunc<SurveyId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getBySurveyHandler;
 
-    internal readonly FSharpFunc<LocationId.LocationIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByLocationHandler;
+    internal readonly FSharpFunc<LocationId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByLocationHandler;
 
-    internal readonly FSharpFunc<UserId.UserIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByScoutHandler;
+    internal readonly FSharpFunc<UserId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByScoutHandler;
 
-    internal readonly FSharpFunc<RouteId.RouteIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByRouteHandler;
+    internal readonly FSharpFunc<RouteId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByRouteHandler;
 
     /// <summary>
     /// Keyed by one scout's user id rather than by a list of task ids, unlike the route and survey
     /// syncable lookups. The result is SyncableEntityType values, not ScoutTask.
     /// </summary>
-    internal readonly FSharpFunc<UserId.UserIdKey, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableTasksForScoutHandler;
+    internal readonly FSharpFunc<UserId.T, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableTasksForScoutHandler;
 
-    internal readonly FSharpFunc<FSharpList<ScoutTaskId.ScoutTaskIdKey>, FSharpAsync<FSharpList<ScoutTask>>> getByIdsHandler;
+    internal readonly FSharpFunc<FSharpList<ScoutTaskId.T>, FSharpAsync<FSharpList<ScoutTask>>> getByIdsHandler;
 
     public FSharpFunc<ScoutTask, FSharpAsync<QueryWriteResult>> addReplace
     {
@@ -55,7 +55,7 @@ namespace Jalveren.Core
     /// <summary>
     /// A missing task yields None, a null FSharpOption reference from C#.
     /// </summary>
-    public FSharpFunc<ScoutTaskId.ScoutTaskIdKey, FSharpAsync<FSharpOption<ScoutTask>>> get
+    public FSharpFunc<ScoutTaskId.T, FSharpAsync<FSharpOption<ScoutTask>>> get
     {
       get
       {
@@ -63,7 +63,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<UserId.UserIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpFunc<FSharpOption<SurveyId.SurveyIdKey>, FSharpAsync<FSharpList<ScoutTask>>>>> getBySupervisor
+    public FSharpFunc<UserId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpFunc<FSharpOption<SurveyId.T>, FSharpAsync<FSharpList<ScoutTask>>>>> getBySupervisor
     {
       get
       {
@@ -71,7 +71,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<SurveyId.SurveyIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getBySurvey
+    public FSharpFunc<SurveyId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getBySurvey
     {
       get
       {
@@ -79,7 +79,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<LocationId.LocationIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByLocation
+    public FSharpFunc<LocationId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByLocation
     {
       get
       {
@@ -87,7 +87,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<UserId.UserIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByScout
+    public FSharpFunc<UserId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByScout
     {
       get
       {
@@ -95,7 +95,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<RouteId.RouteIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByRoute
+    public FSharpFunc<RouteId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByRoute
     {
       get
       {
@@ -103,7 +103,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<UserId.UserIdKey, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableTasksForScout
+    public FSharpFunc<UserId.T, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableTasksForScout
     {
       get
       {
@@ -111,7 +111,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<FSharpList<ScoutTaskId.ScoutTaskIdKey>, FSharpAsync<FSharpList<ScoutTask>>> getByIds
+    public FSharpFunc<FSharpList<ScoutTaskId.T>, FSharpAsync<FSharpList<ScoutTask>>> getByIds
     {
       get
       {
@@ -123,7 +123,7 @@ namespace Jalveren.Core
     /// Each argument is stored in the field of the same name without validation. A null handler
     /// fails only when its property's function is invoked.
     /// </summary>
-    public ScoutTaskEntitiesStore(FSharpFunc<ScoutTask, FSharpAsync<QueryWriteResult>> addReplace, FSharpFunc<ScoutTaskId.ScoutTaskIdKey, FSharpAsync<FSharpOption<ScoutTask>>> get, FSharpFunc<UserId.UserIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpFunc<FSharpOption<SurveyId.SurveyIdKey>, FSharpAsync<FSharpList<ScoutTask>>>>> getBySupervisor, FSharpFunc<SurveyId.SurveyIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getBySurvey, FSharpFunc<LocationId.LocationIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByLocation, FSharpFunc<UserId.UserIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByScout, FSharpFunc<RouteId.RouteIdKey, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByRoute, FSharpFunc<UserId.UserIdKey, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableTasksForScout, FSharpFunc<FSharpList<ScoutTaskId.ScoutTaskIdKey>, FSharpAsync<FSharpList<ScoutTask>>> getByIds)
+    public ScoutTaskEntitiesStore(FSharpFunc<ScoutTask, FSharpAsync<QueryWriteResult>> addReplace, FSharpFunc<ScoutTaskId.T, FSharpAsync<FSharpOption<ScoutTask>>> get, FSharpFunc<UserId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpFunc<FSharpOption<SurveyId.T>, FSharpAsync<FSharpList<ScoutTask>>>>> getBySupervisor, FSharpFunc<SurveyId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getBySurvey, FSharpFunc<LocationId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByLocation, FSharpFunc<UserId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByScout, FSharpFunc<RouteId.T, FSharpFunc<FSharpOption<ScoutTaskStatus>, FSharpAsync<FSharpList<ScoutTask>>>> getByRoute, FSharpFunc<UserId.T, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableTasksForScout, FSharpFunc<FSharpList<ScoutTaskId.T>, FSharpAsync<FSharpList<ScoutTask>>> getByIds)
     {
       this.addReplaceHandler = addReplace;
       this.getHandler = get;

@@ -19,7 +19,7 @@ namespace Jalveren.Core
     public sealed class SurveyDefinition : IEquatable<SurveyDefinition>, IComparable<SurveyDefinition>, IComparable, IStructuralEquatable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal SurveyId.SurveyIdKey surveyId;
+        internal SurveyId.T surveyId;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal string surveyName;
@@ -34,7 +34,7 @@ namespace Jalveren.Core
         internal CustomerId.T owningCustomerId;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal SurveyCategoryId.SurveyCategoryIdWrapper categoryRef;
+        internal SurveyCategoryId.T categoryRef;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal FSharpList<SurveyItem> itemList;
@@ -55,7 +55,7 @@ namespace Jalveren.Core
         internal SurveyCustomLabels labelSet;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public SurveyId.SurveyIdKey Id => surveyId;
+        public SurveyId.T Id => surveyId;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Name => surveyName;
@@ -70,7 +70,7 @@ namespace Jalveren.Core
         public CustomerId.T CustomerId => owningCustomerId;
 
         [CompilationMapping(SourceConstructFlags.Field, 5)]
-        public SurveyCategoryId.SurveyCategoryIdWrapper CategoryId => categoryRef;
+        public SurveyCategoryId.T CategoryId => categoryRef;
 
         [CompilationMapping(SourceConstructFlags.Field, 6)]
         public FSharpList<SurveyItem> Items => itemList;
@@ -94,7 +94,7 @@ namespace Jalveren.Core
         /// Stores every argument as given with no validation. Null strings and lists are kept as is
         /// and affect equality, hashing and ordering.
         /// </summary>
-        public SurveyDefinition(SurveyId.SurveyIdKey id, string name, string intro, FSharpOption<SurveyOptions> mobileOptions, CustomerId.T customerId, SurveyCategoryId.SurveyCategoryIdWrapper categoryId, FSharpList<SurveyItem> items, SurveyDefinitionStatus status, SurveyGeoLocationCapture geoLocationCaptureEnforcement, SurveyGeoFencing geoFencingEnforcement, SurveyRespondentRequirement respondentRequirement, SurveyCustomLabels customLabels)
+        public SurveyDefinition(SurveyId.T id, string name, string intro, FSharpOption<SurveyOptions> mobileOptions, CustomerId.T customerId, SurveyCategoryId.T categoryId, FSharpList<SurveyItem> items, SurveyDefinitionStatus status, SurveyGeoLocationCapture geoLocationCaptureEnforcement, SurveyGeoFencing geoFencingEnforcement, SurveyRespondentRequirement respondentRequirement, SurveyCustomLabels customLabels)
         {
             surveyId = id;
             surveyName = name;
@@ -482,7 +482,7 @@ namespace Jalveren.Core
         /// Takes the first item the matcher accepts. If that item is not a question, the result is
         /// None even if a later item would qualify.
         /// </summary>
-        public FSharpOption<SurveyItem> GetQuestionById(SurveyItemId.SurveyItemIdWrapper id)
+        public FSharpOption<SurveyItem> GetQuestionById(SurveyItemId.T id)
         {
             FSharpOption<SurveyItem> fSharpOption = SeqModule.TryFind((FSharpFunc<SurveyItem, bool>)new SurveyLookups.QuestionIdMatcher(id), itemList);
             if ((object)fSharpOption == null)
@@ -503,7 +503,7 @@ namespace Jalveren.Core
         /// <summary>
         /// Same rule as GetQuestionById: a first match that is not a section gives None.
         /// </summary>
-        public FSharpOption<SurveyItem> GetSectionById(SurveyItemId.SurveyItemIdWrapper id)
+        public FSharpOption<SurveyItem> GetSectionById(SurveyItemId.T id)
         {
             FSharpOption<SurveyItem> fSharpOption = SeqModule.TryFind((FSharpFunc<SurveyItem, bool>)new SurveyLookups.SectionIdMatcher(id), itemList);
             if ((object)fSharpOption == null)
@@ -522,7 +522,7 @@ namespace Jalveren.Core
         /// <summary>
         /// Same rule as GetQuestionById: a first match that is not a form gives None.
         /// </summary>
-        public FSharpOption<SurveyItem> GetFormById(SurveyItemId.SurveyItemIdWrapper id)
+        public FSharpOption<SurveyItem> GetFormById(SurveyItemId.T id)
         {
             FSharpOption<SurveyItem> fSharpOption = SeqModule.TryFind((FSharpFunc<SurveyItem, bool>)new SurveyLookups.FormIdMatcher(id), itemList);
             if ((object)fSharpOption == null)
@@ -542,7 +542,7 @@ namespace Jalveren.Core
         /// Returns the first item the matcher accepts, of any kind. If there is no match the result
         /// is None.
         /// </summary>
-        public FSharpOption<SurveyItem> GetSurveyItem(SurveyItemId.SurveyItemIdWrapper id)
+        public FSharpOption<SurveyItem> GetSurveyItem(SurveyItemId.T id)
         {
             return SeqModule.TryFind((FSharpFunc<SurveyItem, bool>)new SurveyLookups.ItemIdMatcher(id), itemList);
         }
@@ -550,7 +550,7 @@ namespace Jalveren.Core
         /// <summary>
         /// Returns a new list without the matching items. Items on this definition is not changed.
         /// </summary>
-        public FSharpList<SurveyItem> ExcludeSurveyItem(SurveyItemId.SurveyItemIdWrapper id)
+        public FSharpList<SurveyItem> ExcludeSurveyItem(SurveyItemId.T id)
         {
             return ListModule.Filter((FSharpFunc<SurveyItem, bool>)new SurveyLookups.ItemIdExcluder(id), itemList);
         }
@@ -574,7 +574,7 @@ namespace Jalveren.Core
         /// Only questions are considered, so sections and forms under the same parent are never
         /// returned.
         /// </summary>
-        public FSharpList<SurveyItem> GetQuestionsByParentId(SurveyItemId.SurveyItemIdWrapper id)
+        public FSharpList<SurveyItem> GetQuestionsByParentId(SurveyItemId.T id)
         {
             SurveyDefinition surveyDefinition = this;
             IEnumerable<SurveyItem> source = SeqModule.Map((FSharpFunc<QuestionItem, SurveyItem>)new SurveyLookups.QuestionToItemMapper(), surveyDefinition.GetAllQuestions());
@@ -584,15 +584,15 @@ namespace Jalveren.Core
         /// <summary>
         /// Throws when no item has this id, because the lookup result is unwrapped without a check.
         /// </summary>
-        public FSharpList<SurveyItem> GetSurveyItemSiblings(SurveyItemId.SurveyItemIdWrapper id)
+        public FSharpList<SurveyItem> GetSurveyItemSiblings(SurveyItemId.T id)
         {
             SurveyDefinition surveyDefinition = this;
             SurveyItem value = OptionModule.GetValue(surveyDefinition.GetSurveyItem(id));
-            FSharpOption<SurveyItemId.SurveyItemIdWrapper> fSharpOption;
+            FSharpOption<SurveyItemId.T> fSharpOption;
             if (value is SurveyItem.SurveyForm)
             {
                 FormItem item = ((SurveyItem.SurveyForm)value).item;
-                fSharpOption = FSharpOption<SurveyItemId.SurveyItemIdWrapper>.Some(item.parentId);
+                fSharpOption = FSharpOption<SurveyItemId.T>.Some(item.parentId);
             }
             else if (value is SurveyItem.SurveyQuestion)
             {
@@ -603,12 +603,12 @@ namespace Jalveren.Core
                 if (questionParentInfo is QuestionParentInfo.ParentOfForm)
                 {
                     QuestionParentInfo.ParentOfForm parentOfForm = (QuestionParentInfo.ParentOfForm)questionParentInfo;
-                    fSharpOption = FSharpOption<SurveyItemId.SurveyItemIdWrapper>.Some(parentOfForm.item);
+                    fSharpOption = FSharpOption<SurveyItemId.T>.Some(parentOfForm.item);
                 }
                 else
                 {
                     QuestionParentInfo.ParentOfSection parentOfSection = (QuestionParentInfo.ParentOfSection)questionParentInfo;
-                    fSharpOption = FSharpOption<SurveyItemId.SurveyItemIdWrapper>.Some(parentOfSection.item);
+                    fSharpOption = FSharpOption<SurveyItemId.T>.Some(parentOfSection.item);
                 }
             }
             else
@@ -628,7 +628,7 @@ namespace Jalveren.Core
         /// Gathers the option lists of every question that has them, flattens them and returns the
         /// first option with this id.
         /// </summary>
-        public FSharpOption<QuestionOption> GetOptionQuestionOption(SurveyQuestionOptionId.SurveyQuestionOptionIdWrapper optionId)
+        public FSharpOption<QuestionOption> GetOptionQuestionOption(SurveyQuestionOptionId.T optionId)
         {
             FSharpFunc<QuestionOption, bool> predicate = (FSharpFunc<QuestionOption, bool>)new SurveyLookups.OptionIdMatcher(optionId);
             FSharpFunc<FSharpList<QuestionOption>, FSharpList<QuestionOption>> mapping = (FSharpFunc<FSharpList<QuestionOption>, FSharpList<QuestionOption>>)new SurveyLookups.OptionListFlattener();
@@ -640,7 +640,7 @@ namespace Jalveren.Core
         /// Stops at the first question, in GetAllQuestions order, that the selector accepts for
         /// this option id.
         /// </summary>
-        public FSharpOption<SurveyQuestion> GetOptionQuestionByOptionId(SurveyQuestionOptionId.SurveyQuestionOptionIdWrapper optionId)
+        public FSharpOption<SurveyQuestion> GetOptionQuestionByOptionId(SurveyQuestionOptionId.T optionId)
         {
             SurveyDefinition surveyDefinition = this;
             return Seq1.tryHead(SeqModule.Choose((FSharpFunc<QuestionItem, FSharpOption<SurveyQuestion>>)new SurveyLookups.OptionQuestionSelector(optionId), surveyDefinition.GetAllQuestions()));
@@ -650,7 +650,7 @@ namespace Jalveren.Core
         /// The question list is built when the method is called, but the selection is lazy and
         /// reruns on each enumeration of the result.
         /// </summary>
-        public IEnumerable<QuestionItem> GetSkippedQuestionsByTriggerQuestionOptionId(SurveyQuestionOptionId.SurveyQuestionOptionIdWrapper optionId)
+        public IEnumerable<QuestionItem> GetSkippedQuestionsByTriggerQuestionOptionId(SurveyQuestionOptionId.T optionId)
         {
             SurveyDefinition surveyDefinition = this;
             return SeqModule.Choose((FSharpFunc<QuestionItem, FSharpOption<QuestionItem>>)new SurveyLookups.SkippedQuestionSelector(optionId), surveyDefinition.GetAllQuestions());
@@ -660,7 +660,7 @@ namespace Jalveren.Core
         /// Throws when no item has this id. Levels count from 1, which is the starting level passed
         /// to GetItemLevel.
         /// </summary>
-        public int GetSurveyItemLevel(SurveyItemId.SurveyItemIdWrapper id)
+        public int GetSurveyItemLevel(SurveyItemId.T id)
         {
             SurveyDefinition surveyDefinition = this;
             SurveyItem value = OptionModule.GetValue(surveyDefinition.GetSurveyItem(id));

@@ -23,7 +23,7 @@ namespace Jalveren.Core
     /// <summary>
     /// A missing survey yields None, seen from C# as a null FSharpOption reference.
     /// </summary>
-    internal readonly FSharpFunc<SurveyId.SurveyIdKey, FSharpAsync<FSharpOption<SurveyDefinition>>> getHandler;
+    internal readonly FSharpFunc<SurveyId.T, FSharpAsync<FSharpOption<SurveyDefinition>>> getHandler;
 
     /// <summary>
     /// Curried: customer first, then an optional status. The status argument must still be applied,
@@ -31,9 +31,9 @@ namespace Jalveren.Core
     /// </summary>
     internal readonly FSharpFunc<CustomerId.T, FSharpFunc<FSharpOption<SurveyDefinitionStatus>, FSharpAsync<FSharpList<SurveyDefinition>>>> getByCustomerHandler;
 
-    internal readonly FSharpFunc<FSharpList<SurveyId.SurveyIdKey>, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableSurveysHandler;
+    internal readonly FSharpFunc<FSharpList<SurveyId.T>, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableSurveysHandler;
 
-    internal readonly FSharpFunc<FSharpList<SurveyId.SurveyIdKey>, FSharpAsync<FSharpList<SurveyDefinition>>> getByIdsHandler;
+    internal readonly FSharpFunc<FSharpList<SurveyId.T>, FSharpAsync<FSharpList<SurveyDefinition>>> getByIdsHandler;
 
     public FSharpFunc<SurveyDefinition, FSharpAsync<QueryWriteResult>> addReplace
     {
@@ -43,7 +43,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<SurveyId.SurveyIdKey, FSharpAsync<FSharpOption<SurveyDefinition>>> get
+    public FSharpFunc<SurveyId.T, FSharpAsync<FSharpOption<SurveyDefinition>>> get
     {
       get
       {
@@ -59,7 +59,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<FSharpList<SurveyId.SurveyIdKey>, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableSurveys
+    public FSharpFunc<FSharpList<SurveyId.T>, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableSurveys
     {
       get
       {
@@ -67,7 +67,7 @@ namespace Jalveren.Core
       }
     }
 
-    public FSharpFunc<FSharpList<SurveyId.SurveyIdKey>, FSharpAsync<FSharpList<SurveyDefinition>>> getByIds
+    public FSharpFunc<FSharpList<SurveyId.T>, FSharpAsync<FSharpList<SurveyDefinition>>> getByIds
     {
       get
       {
@@ -78,7 +78,7 @@ namespace Jalveren.Core
     /// <summary>
     /// Handlers are stored exactly as given, with no null checks.
     /// </summary>
-    public SurveyDefinitionEntitiesStore(FSharpFunc<SurveyDefinition, FSharpAsync<QueryWriteResult>> addReplace, FSharpFunc<SurveyId.SurveyIdKey, FSharpAsync<FSharpOption<SurveyDefinition>>> get, FSharpFunc<CustomerId.T, FSharpFunc<FSharpOption<SurveyDefinitionStatus>, FSharpAsync<FSharpList<SurveyDefinition>>>> getByCustomer, FSharpFunc<FSharpList<SurveyId.SurveyIdKey>, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableSurveys, FSharpFunc<FSharpList<SurveyId.SurveyIdKey>, FSharpAsync<FSharpList<SurveyDefinition>>> getByIds)
+    public SurveyDefinitionEntitiesStore(FSharpFunc<SurveyDefinition, FSharpAsync<QueryWriteResult>> addReplace, FSharpFunc<SurveyId.T, FSharpAsync<FSharpOption<SurveyDefinition>>> get, FSharpFunc<CustomerId.T, FSharpFunc<FSharpOption<SurveyDefinitionStatus>, FSharpAsync<FSharpList<SurveyDefinition>>>> getByCustomer, FSharpFunc<FSharpList<SurveyId.T>, FSharpAsync<FSharpList<SyncableEntityType>>> getSyncableSurveys, FSharpFunc<FSharpList<SurveyId.T>, FSharpAsync<FSharpList<SurveyDefinition>>> getByIds)
     {
       this.addReplaceHandler = addReplace;
       this.getHandler = get;

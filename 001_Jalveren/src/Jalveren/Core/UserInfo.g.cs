@@ -24,11 +24,11 @@ namespace Jalveren.Core
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal FSharpOption<string> workPhoneExt;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal FSharpOption<PostalAddress.PostalAddressWrapper> address;
+        internal FSharpOption<PostalAddress.T> address;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal LoginMethod login;
 
-        public UserInfo(FSharpOption<PersonalName.T> fullName, string username, FSharpOption<EmailAddress.T> email, FSharpOption<PhoneNumber.T> homePhone, FSharpOption<PhoneNumber.T> mobile, FSharpOption<PhoneNumber.T> workPhone, FSharpOption<string> workPhoneExt, FSharpOption<PostalAddress.PostalAddressWrapper> address, LoginMethod login)
+        public UserInfo(FSharpOption<PersonalName.T> fullName, string username, FSharpOption<EmailAddress.T> email, FSharpOption<PhoneNumber.T> homePhone, FSharpOption<PhoneNumber.T> mobile, FSharpOption<PhoneNumber.T> workPhone, FSharpOption<string> workPhoneExt, FSharpOption<PostalAddress.T> address, LoginMethod login)
         {
             personalName = fullName;
             this.username = username;
@@ -55,7 +55,7 @@ namespace Jalveren.Core
 
         public FSharpOption<string> WorkPhoneExt { get { return workPhoneExt; } }
 
-        public FSharpOption<PostalAddress.PostalAddressWrapper> Address { get { return address; } }
+        public FSharpOption<PostalAddress.T> Address { get { return address; } }
 
         public LoginMethod Login { get { return login; } }
 
