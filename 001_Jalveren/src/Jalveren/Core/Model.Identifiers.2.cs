@@ -11,7 +11,7 @@ namespace Jalveren.Core
     {
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 
@@ -24,7 +24,7 @@ namespace Jalveren.Core
     {
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 
@@ -37,7 +37,7 @@ namespace Jalveren.Core
     {
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 
@@ -60,7 +60,7 @@ namespace Jalveren.Core
 
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 
@@ -73,7 +73,7 @@ namespace Jalveren.Core
     {
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 
@@ -91,7 +91,7 @@ namespace Jalveren.Core
 
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 
@@ -109,7 +109,7 @@ namespace Jalveren.Core
 
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 
@@ -127,7 +127,7 @@ namespace Jalveren.Core
 
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 
@@ -140,7 +140,7 @@ namespace Jalveren.Core
     {
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 

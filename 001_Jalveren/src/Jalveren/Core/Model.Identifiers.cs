@@ -5,29 +5,31 @@ using Microsoft.FSharp.Core;
 namespace Jalveren.Core
 {
     /// <summary>
-    /// The Guid inside every identifier module's T (QuestionRuleId.T, SurveyItemId.T, CustomerId.T,
-    /// …): one single-case union per id kind, so an id of one kind cannot be passed where another
-    /// kind is expected. The field is readonly, so an instance never changes after construction.
+    /// The one value inside a single-case union: the Guid of every identifier module's T
+    /// (QuestionRuleId.T, SurveyItemId.T, CustomerId.T, …) and the text of the wrapped strings
+    /// (WrappedString.String100, PhoneNumber.T, …). Each kind is its own class, so a value of one
+    /// kind cannot be passed where another is expected. The field is readonly, so an instance never
+    /// changes after construction. The subclass carries the F# union attributes and its New* case.
     /// </summary>
     [Serializable]
-    public abstract class GuidId<TSelf> : IEquatable<TSelf>, IStructuralEquatable, IComparable<TSelf>, IComparable, IStructuralComparable where TSelf : GuidId<TSelf>
+    public abstract class SingleCaseUnion<TSelf, TItem> : IEquatable<TSelf>, IStructuralEquatable, IComparable<TSelf>, IComparable, IStructuralComparable where TSelf : SingleCaseUnion<TSelf, TItem>
     {
-        internal readonly Guid item;
+        internal readonly TItem item;
 
         /// <summary>
         /// Internal, so code outside this assembly can create an instance only through the
         /// module's New* function. No check is made on the Guid.
         /// </summary>
-        internal GuidId(Guid item)
+        internal SingleCaseUnion(TItem item)
         {
             this.item = item;
         }
 
         /// <summary>
-        /// Returns the same Guid as the module's value function.
+        /// Returns the same value as the module's value function.
         /// </summary>
         [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
-        public Guid Item
+        public TItem Item
         {
             get { return item; }
         }
@@ -39,9 +41,10 @@ namespace Jalveren.Core
 
         public override string ToString()
         {
-            // Uses the Guid's default hyphenated text after the type label, which tells the ID
-            // kinds apart in logs.
-            return GetType().DeclaringType.Name + " " + item;
+            // %+A writes the case name before the value ("QuestionRuleId 0f8f…", "String100 \"x\""),
+            // which tells the kinds apart in logs.
+            return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TSelf, string>>(
+                new PrintfFormat<FSharpFunc<TSelf, string>, Unit, string, string, TSelf>("%+A")).Invoke((TSelf)this);
         }
 
         public int CompareTo(TSelf obj)
@@ -51,7 +54,8 @@ namespace Jalveren.Core
                 // A non-null instance ranks above null, so nulls sort first.
                 return 1;
             }
-            return item.CompareTo(obj.item);
+            // F# generic comparison: Guid.CompareTo, and ordinal for strings.
+            return LanguagePrimitives.GenericComparison<TItem>(item, obj.item);
         }
 
         public int CompareTo(object obj)
@@ -71,16 +75,16 @@ namespace Jalveren.Core
                 return 1;
             }
             // Ordering is delegated to the supplied comparer, which may differ from
-            // Guid.CompareTo used by the typed overload.
+            // the generic comparison used by the typed overload.
             return comp.Compare(item, other.item);
         }
 
         public int GetHashCode(IEqualityComparer comp)
         {
-            // The hash is the fixed offset plus the comparer's hash of the Guid, so IDs that
-            // are equal under that comparer always hash alike. Changing the offset changes
-            // every stored hash, but it is the same for every id kind.
-            return -1640531527 + comp.GetHashCode(item);
+            // The hash is the fixed offset plus the comparer's hash of the value (0 for a null
+            // string), so values that are equal under that comparer always hash alike. Changing
+            // the offset changes every stored hash, but it is the same for every kind.
+            return -1640531527 + LanguagePrimitives.GenericHashWithComparer<TItem>(comp, item);
         }
 
         public override int GetHashCode()
@@ -100,7 +104,7 @@ namespace Jalveren.Core
             {
                 return false;
             }
-            return comp.Equals(item, other.item);
+            return LanguagePrimitives.GenericEqualityWithComparer<TItem>(comp, item, other.item);
         }
 
         public bool Equals(TSelf obj)
@@ -109,8 +113,9 @@ namespace Jalveren.Core
             {
                 return false;
             }
-            // Typed equality uses Guid.Equals directly and never consults a comparer.
-            return item.Equals(obj.item);
+            // Typed equality is Guid.Equals or ordinal string equality and never consults a
+            // comparer.
+            return LanguagePrimitives.GenericEqualityER<TItem>(item, obj.item);
         }
 
         public override bool Equals(object obj)
@@ -136,7 +141,7 @@ namespace Jalveren.Core
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 
@@ -158,7 +163,7 @@ namespace Jalveren.Core
 
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 
@@ -179,7 +184,7 @@ namespace Jalveren.Core
 
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 
@@ -200,7 +205,7 @@ namespace Jalveren.Core
 
         [Serializable]
         [CompilationMapping(SourceConstructFlags.SumType)]
-        public sealed class T : GuidId<T>
+        public sealed class T : SingleCaseUnion<T, Guid>
         {
             internal T(Guid item) : base(item) { }
 
