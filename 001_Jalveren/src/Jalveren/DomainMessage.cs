@@ -53,6 +53,27 @@ public partial class DomainMessage :
   }
 
   /// <summary>
+  /// The debugger view of WebSurveyError, in the same pattern as the views below, mapped at 102.
+  /// </summary>
+  [SpecialName]
+  internal class WebSurveyErrorDebugProxy {
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal DomainMessage.WebSurveyError _obj;
+    [DebuggerNonUserCode]
+    public WebSurveyErrorDebugProxy(DomainMessage.WebSurveyError obj) {
+      _obj = obj;
+    }
+    [DebuggerNonUserCode]
+    [CompilationMapping(SourceConstructFlags.Field, 102, 0)]
+    public string Item {
+      [DebuggerNonUserCode]
+      get{
+        return _obj.item;
+      }
+    }
+  }
+
+  /// <summary>
   /// Each view below wraps one message case and exposes its text as Item for the debugger. The
   /// mapping numbers on the views run 9 through 34 in declaration order, one per case. Each must
   /// stay in step with the case the view wraps.

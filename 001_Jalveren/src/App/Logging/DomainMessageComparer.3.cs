@@ -10,8 +10,17 @@ namespace App.Logging
     /// Closure classes behind a log label formatter that renders a value with %A, then " - ", then
     /// a message string.
     /// </summary>
-    internal static class DomainMessageComparer
+    internal static partial class DomainMessageComparer
     {
+        /// <summary>
+        /// The label formatter DomainMessage.ToString passes each case's text to: the value with
+        /// %A, then " - " and the text.
+        /// </summary>
+        internal static FSharpFunc<string, string> ToStringFunction<a>(a argument)
+        {
+            return new DomainMessageComparer.FormatLabelFunc<a>(argument);
+        }
+
         [Serializable]
         internal sealed class ForwardingStringFunc : FSharpFunc<string, string>
         {

@@ -9,7 +9,7 @@ namespace App.Logging
     /// gives a deterministic order, so sorting and removing duplicates produce the same result
     /// across runs.
     /// </summary>
-    internal static class DomainMessageComparer
+    internal static partial class DomainMessageComparer
     {
         /// <summary>
         /// Orders two messages by their text detail. It assumes both carry the same tag, and only
@@ -130,6 +130,21 @@ namespace App.Logging
                 // one.
                 default: return 0;
             }
+        }
+
+        /// <summary>
+        /// The hash of a message: its tag mixed with the hash of its text (tags 9 to 102), the tag
+        /// alone otherwise. Messages that AreEqual hash alike. The unitVar argument is not read.
+        /// </summary>
+        internal static int ComputeTagHash(DomainMessage message, Unit unitVar)
+        {
+            int hash = message.Tag;
+            if (hash < 9 || hash > 102)
+            {
+                return hash;
+            }
+            string item = message.GetStr();
+            return -1640531527 + ((item != null ? item.GetHashCode() : 0) + ((hash << 6) + (hash >> 2)));
         }
 
         /// <summary>

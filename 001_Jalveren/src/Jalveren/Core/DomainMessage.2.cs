@@ -69,9 +69,9 @@ using Microsoft.FSharp.Core;
                     global::System.Int32 tag = this._tag;
                     global::System.Int32 tag0027 = obj0027._tag;
                     if (tag == tag0027) {
-                        // The comparer passed in as comp is not forwarded. CompareMessages2 always
+                        // The comparer passed in as comp is not forwarded. CompareMessages always
                         // receives null in its place.
-                        return global::App.Logging.DomainMessageComparer.CompareMessages2(this, obj0027, null);
+                        return global::App.Logging.DomainMessageComparer.CompareMessages(this, obj0027, null);
                     } else {
                         return tag - tag0027;
                     }

@@ -10,7 +10,7 @@ public partial class DomainMessage : System.IEquatable<Jalveren.Core.DomainMessa
 public override string ToString() {
 // The formatter is built on every call, including for tags 0–8, 50 and the default branch, which
 // never invoke it.
-Microsoft.FSharp.Core.FSharpFunc<string, string> itemFormatter = App.Logging.UserComparers.DomainMessageComparer.ToStringFunction<Jalveren.Core.DomainMessage>(this);
+Microsoft.FSharp.Core.FSharpFunc<string, string> itemFormatter = App.Logging.DomainMessageComparer.ToStringFunction<Jalveren.Core.DomainMessage>(this);
 switch (this.Tag) {
 case 0:
 // Tags 0 to 8 are not cast to a subclass. The whole value is printed with "%A", so no single
@@ -242,7 +242,7 @@ int tag = this._tag;
 int tag_1 = objB._tag;
 // Tags are compared first, so two different cases are never equal and the comparer is only called
 // for values of the same case. The third argument is passed as null on every call.
-return tag == tag_1 && App.Logging.UserComparers.DomainMessageComparer.AreDomainMessagesEqual(this, obj, null);
+return tag == tag_1 && App.Logging.DomainMessageComparer.AreEqual(this, obj, null);
 }
 else {
 // A non-null message never equals a null one.

@@ -8,14 +8,6 @@ namespace Jalveren.Core
         public partial class SurveyCreation_InvalidSurveyName : DomainMessage
         {
             /// <summary>
-            /// This field is hidden from the debugger's field list because Item shows the same
-            /// value. No constructor appears here, so this file does not say which number this case
-            /// passes.
-            /// </summary>
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly string item;
-
-            /// <summary>
             /// There is no setter, so callers only read the detail.
             /// </summary>
             public string Item

@@ -17,24 +17,28 @@ namespace Jalveren.Core
             internal SurveyResult_BuildTextResponse_InvalidQuestionLookup(string item) : base(55)
             {
                 // There is no null or empty check, so the text is stored exactly as passed.
-                Item = item;
+                this.item = item;
             }
 
             /// <summary>
             /// This is the message text for this case. It is getter-only, so it cannot change once
             /// the case is built.
             /// </summary>
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class SurveyResult_BuildTextResponse_InvalidResponseType : DomainMessage
         {
             internal SurveyResult_BuildTextResponse_InvalidResponseType(string item) : base(56)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         /// <summary>
@@ -47,30 +51,36 @@ namespace Jalveren.Core
             /// </summary>
             internal SurveyResult_BuildTextResponse_RuleFail(string item) : base(57)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class SurveyResult_BuildSingleOptionResponse_InvalidQuestionLookup : DomainMessage
         {
             internal SurveyResult_BuildSingleOptionResponse_InvalidQuestionLookup(string item) : base(58)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class SurveyResult_BuildSingleOptionResponse_InvalidResponseType : DomainMessage
         {
             internal SurveyResult_BuildSingleOptionResponse_InvalidResponseType(string item) : base(59)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         /// <summary>
@@ -80,30 +90,36 @@ namespace Jalveren.Core
         {
             internal SurveyResult_BuildSingleOptionResponse_RuleFail(string item) : base(60)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class SurveyResult_BuildMultiOptionResponse_InvalidQuestionLookup : DomainMessage
         {
             internal SurveyResult_BuildMultiOptionResponse_InvalidQuestionLookup(string item) : base(61)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class SurveyResult_BuildMultiOptionResponse_InvalidResponseType : DomainMessage
         {
             internal SurveyResult_BuildMultiOptionResponse_InvalidResponseType(string item) : base(62)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         /// <summary>
@@ -113,30 +129,36 @@ namespace Jalveren.Core
         {
             internal SurveyResult_BuildMultiOptionResponse_RuleFail(string item) : base(63)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class SurveyResult_BuildRatingResponse_InvalidQuestionLookup : DomainMessage
         {
             internal SurveyResult_BuildRatingResponse_InvalidQuestionLookup(string item) : base(64)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class SurveyResult_BuildRatingResponse_InvalidResponseType : DomainMessage
         {
             internal SurveyResult_BuildRatingResponse_InvalidResponseType(string item) : base(65)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         /// <summary>
@@ -146,30 +168,36 @@ namespace Jalveren.Core
         {
             internal SurveyResult_BuildRatingResponse_RuleFail(string item) : base(66)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class SurveyResult_BuildDateResponse_InvalidQuestionLookup : DomainMessage
         {
             internal SurveyResult_BuildDateResponse_InvalidQuestionLookup(string item) : base(67)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class SurveyResult_BuildDateResponse_InvalidResponseType : DomainMessage
         {
             internal SurveyResult_BuildDateResponse_InvalidResponseType(string item) : base(68)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         /// <summary>
@@ -179,30 +207,36 @@ namespace Jalveren.Core
         {
             internal SurveyResult_BuildDateResponse_RuleFail(string item) : base(69)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class SurveyResult_BuildImageResponse_InvalidQuestionLookup : DomainMessage
         {
             internal SurveyResult_BuildImageResponse_InvalidQuestionLookup(string item) : base(70)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class SurveyResult_BuildImageResponse_InvalidResponseType : DomainMessage
         {
             internal SurveyResult_BuildImageResponse_InvalidResponseType(string item) : base(71)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         /// <summary>
@@ -212,10 +246,12 @@ namespace Jalveren.Core
         {
             internal SurveyResult_BuildImageResponse_RuleFail(string item) : base(72)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         /// <summary>
@@ -225,20 +261,24 @@ namespace Jalveren.Core
         {
             internal SurveyResult_UpdateResponse_InvalidStatus(string item) : base(73)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class SurveyResult_UpdateResponse_ResponseItemNotFound : DomainMessage
         {
             internal SurveyResult_UpdateResponse_ResponseItemNotFound(string item) : base(74)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         /// <summary>
@@ -249,30 +289,36 @@ namespace Jalveren.Core
         {
             internal Mobile_Error(string item) : base(75)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class GeneralUIValidation : DomainMessage
         {
             internal GeneralUIValidation(string item) : base(76)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
 
         public class MobileChangePin : DomainMessage
         {
             internal MobileChangePin(string item) : base(77)
             {
-                Item = item;
+                this.item = item;
             }
 
-            public string Item { get; }
+            internal readonly string item;
+
+            public string Item => item;
         }
     }
 }

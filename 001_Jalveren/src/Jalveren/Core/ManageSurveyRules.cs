@@ -33,7 +33,7 @@ namespace Jalveren.Core
         /// The lookup's string error is wrapped as ItemNotFound, so a missing question shows up as
         /// a domain message and not a raw string.
         /// </summary>
-        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForRequired(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_ItemNotFound (_arg1)), findQuestion(questionId, survey));
+        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForRequired(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_QuestionNotFound (_arg1)), findQuestion(questionId, survey));
         /// <summary>
         /// Any question type can take a required rule. Only non-question survey items are rejected.
         /// </summary>
@@ -99,7 +99,7 @@ namespace Jalveren.Core
         /// <summary>
         /// Removal uses the same lookup and ItemNotFound wrapping as the add methods.
         /// </summary>
-        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForRemoval(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_ItemNotFound (_arg1)), findQuestion(questionId, survey));
+        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForRemoval(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_QuestionNotFound (_arg1)), findQuestion(questionId, survey));
         /// <summary>
         /// Any question type can have a rule removed, whatever rule kind it is.
         /// </summary>
@@ -160,7 +160,7 @@ namespace Jalveren.Core
         /// The lookup is identical to the other rule kinds, and the type check follows in
         /// ExtractTextQuestionForRegex.
         /// </summary>
-        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForRegex(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_ItemNotFound (_arg1)), findQuestion(questionId, survey));
+        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForRegex(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_QuestionNotFound (_arg1)), findQuestion(questionId, survey));
         /// <summary>
         /// Only Text questions can take a pattern rule. Other question kinds and non-question items
         /// fail with InvalidQuestionType, each with its own message.
@@ -229,7 +229,7 @@ namespace Jalveren.Core
             })));
         }
 
-        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForEmail(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_ItemNotFound (_arg1)), findQuestion(questionId, survey));
+        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForEmail(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_QuestionNotFound (_arg1)), findQuestion(questionId, survey));
         /// <summary>
         /// Email rules are limited to Text questions, the same way pattern rules are.
         /// </summary>
@@ -288,7 +288,7 @@ namespace Jalveren.Core
             
         }
 
-        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForNumeric(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_ItemNotFound (_arg1)), findQuestion(questionId, survey));
+        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForNumeric(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_QuestionNotFound (_arg1)), findQuestion(questionId, survey));
         /// <summary>
         /// Number rules are also limited to Text questions, since the value is checked as text
         /// against a pattern.
@@ -350,7 +350,7 @@ namespace Jalveren.Core
             })));
         }
 
-        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForDate(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_ItemNotFound (_arg1)), findQuestion(questionId, survey));
+        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForDate(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_QuestionNotFound (_arg1)), findQuestion(questionId, survey));
         /// <summary>
         /// Date range rules are limited to Text questions, so the date arrives as text.
         /// </summary>
@@ -411,7 +411,7 @@ namespace Jalveren.Core
             })));
         }
 
-        internal static Result<SurveyItem,DomainMessage> FindSurveyItemById(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_ItemNotFound (_arg1)), findQuestion(questionId, survey));
+        internal static Result<SurveyItem,DomainMessage> FindSurveyItemById(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_QuestionNotFound (_arg1)), findQuestion(questionId, survey));
 
         /// <summary>
         /// The trigger of a skip rule must be a SingleChoice or MultiChoice question, because the
@@ -564,7 +564,7 @@ namespace Jalveren.Core
             }));
         }
 
-        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForImage(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_ItemNotFound (_arg1)), findQuestion(questionId, survey));
+        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForImage(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_QuestionNotFound (_arg1)), findQuestion(questionId, survey));
         /// <summary>
         /// Image attachment can be enabled on any question type.
         /// </summary>
@@ -620,7 +620,7 @@ namespace Jalveren.Core
                 })));
         }
 
-        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForComment(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_ItemNotFound (_arg1)), findQuestion(questionId, survey));
+        internal static Result<SurveyItem,DomainMessage> FindSurveyItemForComment(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_QuestionNotFound (_arg1)), findQuestion(questionId, survey));
         /// <summary>
         /// Comments can be enabled on any question type.
         /// </summary>
