@@ -30,7 +30,7 @@ namespace Jalveren.Core
         }
 
         /// <summary>
-        /// The lookup's string error is wrapped as ItemNotFound, so a missing question shows up as
+        /// The lookup's string error is wrapped as AddRule_QuestionNotFound, so a missing question shows up as
         /// a domain message and not a raw string.
         /// </summary>
         internal static Result<SurveyItem,DomainMessage> FindSurveyItemForRequired(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_QuestionNotFound (_arg1)), findQuestion(questionId, survey));
@@ -97,7 +97,7 @@ namespace Jalveren.Core
         }
 
         /// <summary>
-        /// Removal uses the same lookup and ItemNotFound wrapping as the add methods.
+        /// Removal uses the same lookup and AddRule_QuestionNotFound wrapping as the add methods.
         /// </summary>
         internal static Result<SurveyItem,DomainMessage> FindSurveyItemForRemoval(SurveyItemId.T questionId, SurveyDefinition survey) => ChessieExtend.mapMessages(FSharpFunc<string, DomainMessage>.FromConverter((_arg1) => DomainMessage.NewSurveyCreation_AddRule_QuestionNotFound (_arg1)), findQuestion(questionId, survey));
         /// <summary>
