@@ -592,12 +592,12 @@ namespace Jalveren.Core
             if (value is SurveyItem.SurveyForm)
             {
                 FormItem item = ((SurveyItem.SurveyForm)value).item;
-                fSharpOption = FSharpOption<SurveyItemId.T>.Some(item.parentId);
+                fSharpOption = FSharpOption<SurveyItemId.T>.Some(item.ParentId);
             }
             else if (value is SurveyItem.SurveyQuestion)
             {
                 QuestionItem item2 = ((SurveyItem.SurveyQuestion)value).item;
-                QuestionParentInfo questionParentInfo = item2.parentInfo;
+                QuestionParentInfo questionParentInfo = item2.ParentInfo;
                 // A question's parent is either a form or a section. Both give the parent id used
                 // to find siblings.
                 if (questionParentInfo is QuestionParentInfo.ParentOfForm)
@@ -616,7 +616,7 @@ namespace Jalveren.Core
                 SurveyItem.SurveySection surveySection = (SurveyItem.SurveySection)value;
                 // A section's parent id is already optional, so it is passed through as is,
                 // possibly None.
-                fSharpOption = surveySection.item.parentId;
+                fSharpOption = surveySection.item.ParentId;
             }
             // The folder decides membership and result order from the parent id. The fold starts
             // from an empty list, so no item matching the parent gives an empty result.
@@ -643,7 +643,7 @@ namespace Jalveren.Core
         public FSharpOption<SurveyQuestion> GetOptionQuestionByOptionId(SurveyQuestionOptionId.T optionId)
         {
             SurveyDefinition surveyDefinition = this;
-            return Seq1.tryHead(SeqModule.Choose((FSharpFunc<QuestionItem, FSharpOption<SurveyQuestion>>)new SurveyLookups.OptionQuestionSelector(optionId), surveyDefinition.GetAllQuestions()));
+            return SeqModule.TryHead(SeqModule.Choose((FSharpFunc<QuestionItem, FSharpOption<SurveyQuestion>>)new SurveyLookups.OptionQuestionSelector(optionId), surveyDefinition.GetAllQuestions()));
         }
 
         /// <summary>
