@@ -96,10 +96,22 @@ namespace Jalveren.Core
             return new SurveyCreation_AddSection_InvalidSurveyStatus(item);
         }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 15)]
+        public static DomainMessage NewSurveyCreation_AddSingleChoiceQuestion_InvalidParentSection(string item)
+        {
+            return new SurveyCreation_AddSingleChoiceQuestion_InvalidParentSection(item);
+        }
+
         [CompilationMapping(SourceConstructFlags.UnionCase, 16)]
         public static DomainMessage NewSurveyCreation_AddSingleChoiceQuestion_InvalidDisplayType(string item)
         {
             return new SurveyCreation_AddSingleChoiceQuestion_InvalidDisplayType(item);
+        }
+
+        [CompilationMapping(SourceConstructFlags.UnionCase, 17)]
+        public static DomainMessage NewSurveyCreation_AddSingleChoiceQuestion_InvalidsurveyStatus(string item)
+        {
+            return new SurveyCreation_AddSingleChoiceQuestion_InvalidsurveyStatus(item);
         }
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 18)]
@@ -108,10 +120,64 @@ namespace Jalveren.Core
             return new SurveyCreation_AddOptionToOptionQuestion_InvalidQuestion(item);
         }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 19)]
+        public static DomainMessage NewSurveyCreation_AddOptionToOptionQuestion_InvalidStatus(string item)
+        {
+            return new SurveyCreation_AddOptionToOptionQuestion_InvalidStatus(item);
+        }
+
+        [CompilationMapping(SourceConstructFlags.UnionCase, 20)]
+        public static DomainMessage NewSurveyCreation_AddMultiChoiceQuestion_InvalidParentSection(string item)
+        {
+            return new SurveyCreation_AddMultiChoiceQuestion_InvalidParentSection(item);
+        }
+
+        [CompilationMapping(SourceConstructFlags.UnionCase, 22)]
+        public static DomainMessage NewSurveyCreation_AddMultiChoiceQuestion_InvalidsurveyStatus(string item)
+        {
+            return new SurveyCreation_AddMultiChoiceQuestion_InvalidsurveyStatus(item);
+        }
+
+        [CompilationMapping(SourceConstructFlags.UnionCase, 23)]
+        public static DomainMessage NewSurveyCreation_AddTextQuestion_InvalidsurveyStatus(string item)
+        {
+            return new SurveyCreation_AddTextQuestion_InvalidsurveyStatus(item);
+        }
+
+        [CompilationMapping(SourceConstructFlags.UnionCase, 24)]
+        public static DomainMessage NewSurveyCreation_AddTextQuestion_InvalidParentSection(string item)
+        {
+            return new SurveyCreation_AddTextQuestion_InvalidParentSection(item);
+        }
+
+        [CompilationMapping(SourceConstructFlags.UnionCase, 25)]
+        public static DomainMessage NewSurveyCreation_AddRatingQuestion_InvalidParentSection(string item)
+        {
+            return new SurveyCreation_AddRatingQuestion_InvalidParentSection(item);
+        }
+
         [CompilationMapping(SourceConstructFlags.UnionCase, 26)]
         public static DomainMessage NewSurveyCreation_AddRatingQuestion_InvalidSurveyStatus(string item)
         {
             return new SurveyCreation_AddRatingQuestion_InvalidSurveyStatus(item);
+        }
+
+        [CompilationMapping(SourceConstructFlags.UnionCase, 27)]
+        public static DomainMessage NewSurveyCreation_AddRatingQuestion_InvalidRatingOptions(string item)
+        {
+            return new SurveyCreation_AddRatingQuestion_InvalidRatingOptions(item);
+        }
+
+        [CompilationMapping(SourceConstructFlags.UnionCase, 28)]
+        public static DomainMessage NewSurveyCreation_AddDateQuestion_InvalidParentSection(string item)
+        {
+            return new SurveyCreation_AddDateQuestion_InvalidParentSection(item);
+        }
+
+        [CompilationMapping(SourceConstructFlags.UnionCase, 29)]
+        public static DomainMessage NewSurveyCreation_AddDateQuestion_InvalidSurveyStatus(string item)
+        {
+            return new SurveyCreation_AddDateQuestion_InvalidSurveyStatus(item);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Jalveren.Core
                     // The updated question is appended after every other item instead of being put
                     // back where it was. Code that reads display order must use the item's own
                     // order value, not its position in the list.
-                    updatedSurvey = new SurveyDefinition(survey.yy, survey.yz, survey.za, survey.zb, survey.zc, survey.zd, Operators.op_Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(item, FSharpList<SurveyItem>.Empty)), survey.zf, survey.zg, survey.zh, survey.zi, survey.zj);
+                    updatedSurvey = new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, Operators.op_Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(item, FSharpList<SurveyItem>.Empty)), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels);
                 }
                 else
                 {
@@ -119,7 +119,7 @@ namespace Jalveren.Core
 
             public override Result<Jalveren.Core.SurveyDefinition, DomainMessage> Invoke(SurveyItem item)
             {
-                return Result<Jalveren.Core.SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(survey.yy, survey.yz, survey.za, survey.zb, survey.zc, survey.zd, survey.ExcludeSurveyItem(questionId), survey.zf, survey.zg, survey.zh, survey.zi, survey.zj), Microsoft.FSharp.Collections.ListModule.Empty<DomainMessage>());
+                return Result<Jalveren.Core.SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, survey.ExcludeSurveyItem(questionId), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels), Microsoft.FSharp.Collections.ListModule.Empty<DomainMessage>());
             }
         }
 
@@ -181,7 +181,7 @@ namespace Jalveren.Core
 
             public override Result<Jalveren.Core.SurveyDefinition, DomainMessage> Invoke(SurveyItemId.T emptySectionId)
             {
-                return Result<Jalveren.Core.SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(survey.yy, survey.yz, survey.za, survey.zb, survey.zc, survey.zd, survey.ExcludeSurveyItem(sectionId), survey.zf, survey.zg, survey.zh, survey.zi, survey.zj), Microsoft.FSharp.Collections.ListModule.Empty<DomainMessage>());
+                return Result<Jalveren.Core.SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, survey.ExcludeSurveyItem(sectionId), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels), Microsoft.FSharp.Collections.ListModule.Empty<DomainMessage>());
             }
         }
 
@@ -262,7 +262,7 @@ namespace Jalveren.Core
             /// </summary>
             public override Result<Jalveren.Core.SurveyDefinition, DomainMessage> Invoke(SurveyItemId.T emptyFormId)
             {
-                return Result<Jalveren.Core.SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(survey.yy, survey.yz, survey.za, survey.zb, survey.zc, survey.zd, survey.ExcludeSurveyItem(formId), survey.zf, survey.zg, survey.zh, survey.zi, survey.zj), Microsoft.FSharp.Collections.ListModule.Empty<DomainMessage>());
+                return Result<Jalveren.Core.SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, survey.ExcludeSurveyItem(formId), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels), Microsoft.FSharp.Collections.ListModule.Empty<DomainMessage>());
             }
         }
 
@@ -361,7 +361,7 @@ namespace Jalveren.Core
                 // Reordering is done by dropping the item and appending the rebuilt one, so the
                 // item moves to the end of the list. Only the order value it carries changes; its
                 // place in the list is not meant to be read as its order.
-                return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(survey.yy, survey.yz, survey.za, survey.zb, survey.zc, survey.zd, Operators.op_Append(survey.ExcludeSurveyItem(itemId), FSharpList<SurveyItem>.Cons(reordered, FSharpList<SurveyItem>.Empty)), survey.zf, survey.zg, survey.zh, survey.zi, survey.zj), Microsoft.FSharp.Collections.ListModule.Empty<DomainMessage>());
+                return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, Operators.op_Append(survey.ExcludeSurveyItem(itemId), FSharpList<SurveyItem>.Cons(reordered, FSharpList<SurveyItem>.Empty)), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels), Microsoft.FSharp.Collections.ListModule.Empty<DomainMessage>());
             }
         }
 
@@ -486,12 +486,12 @@ namespace Jalveren.Core
 
                 // The survey goes live only when the validated survey's status has tag 0. For any
                 // other status the survey comes back unchanged, still as Ok.
-                if (validatedSurvey.zf.Tag == 0)
+                if (validatedSurvey.Status.Tag == 0)
                 {
                     // The new survey is built from the captured survey, not from validatedSurvey,
                     // so only the status field changes. Changes made during validation are not
                     // carried over.
-                    liveSurvey = new SurveyDefinition(survey.yy, survey.yz, survey.za, survey.zb, survey.zc, survey.zd, survey.ze, SurveyDefinitionStatus.Live, survey.zg, survey.zh, survey.zi, survey.zj);
+                    liveSurvey = new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, survey.Items, SurveyDefinitionStatus.Live, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels);
                 }
                 else
                 {

@@ -19,12 +19,12 @@ namespace Jalveren.Core
         {
             var _arg6 = _arg5 as SurveyItem.SurveyQuestion;
             var item = _arg6.item;
-            var _arg7 = item.Type;
+            var _arg7 = item.Question;
             int newOptionIndex;
             if (_arg7.IsSingleChoice)
             {
                 var item_1 = ((SurveyQuestion.SingleChoice)_arg7).item;
-                var content = item_1.Header;
+                var content = item_1.Options;
                 // New options are numbered from one past the current count. For example, with 3
                 // existing options the first appended pair gets index 4, so existing indexes stay
                 // as they are.
@@ -33,8 +33,8 @@ namespace Jalveren.Core
                 // list is replaced, so the item keeps its position and identity in the survey.
                 return FSharpOption<SurveyItem>.Some(
                     SurveyItem.NewSurveyQuestion(
-                            new QuestionItem(item.Id, item.Parent, SurveyQuestion.NewSingleChoice(
-                                new SingleOptionQuestion(item_1.Help, ListModule.Append<QuestionOption>(item_1.Header, ManageSurvey.CreateOptionsFromPairs(items, newOptionIndex)))), item.OrderInParent, item.Visibility)));
+                            new QuestionItem(item.Id, item.ParentInfo, SurveyQuestion.NewSingleChoice(
+                                new SingleOptionQuestion(item_1.Common, ListModule.Append<QuestionOption>(item_1.Options, ManageSurvey.CreateOptionsFromPairs(items, newOptionIndex)))), item.Order, item.Rules)));
             }
             else
             {
@@ -45,13 +45,13 @@ namespace Jalveren.Core
                     newOptionIndex = content.Length + 1;
                     return FSharpOption<SurveyItem>.Some(
                     SurveyItem.NewSurveyQuestion(
-                                    new QuestionItem(item.Id, item.Parent, SurveyQuestion.NewMultiChoice(
-                                        new MultiOptionQuestion(item_1.Help, ListModule.Append<QuestionOption>(item_1.Options, ManageSurvey.CreateOptionsFromPairs(items, newOptionIndex)))), item.OrderInParent, item.Visibility)));
+                                    new QuestionItem(item.Id, item.ParentInfo, SurveyQuestion.NewMultiChoice(
+                                        new MultiOptionQuestion(item_1.Common, ListModule.Append<QuestionOption>(item_1.Options, ManageSurvey.CreateOptionsFromPairs(items, newOptionIndex)))), item.Order, item.Rules)));
                 }
                 else
                 {
                     // Non-option questions are still returned as Some. A caller that needs an
-                    // error for them has to check the type beforehand, as GetOptionQuestion does.
+                    // error for them has to check the type beforehand, as FindOptionQuestion does.
                     return FSharpOption<SurveyItem>.Some(SurveyItem.NewSurveyQuestion(item));
                 }
             }
@@ -74,42 +74,6 @@ namespace Jalveren.Core
             // Status errors arrive as strings and are turned into DomainMessage values through the
             // mapper, so callers only ever see domain errors.
             return ChessieExtend.mapMessages<string, DomainMessage, SurveyDefinitionStatus>(new ItemMessageMapper(), ManageSurvey.validateSurveyEditStatus(_arg3));
-        }
-
-        /// <summary>
-        /// Succeeds only when the id resolves to a SurveyQuestion whose type is single- or
-        /// multi-choice. Each failure reports the same InvalidQuestion message kind with a distinct
-        /// text: not found, not a question, or not an option question.
-        /// </summary>
-        internal static Result<SurveyItem, DomainMessage> GetOptionQuestion(SurveyDefinition survey, SurveyDefinition newSurvey, SurveyItemId.T questionId)
-        {
-            var _arg1 = survey.GetQuestionById(questionId);
-            FSharpOption<SurveyItem> maybeQuestion;
-            // A null FSharpOption is None, which means no item with this id exists in the survey.
-            if (_arg1 == null)
-            {
-                return Result<SurveyItem, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new[] { DomainMessage.NewSurveyCreation_AddOptionToOptionQuestion_InvalidQuestion("Question not found") }));
-            }
-            else
-            {
-                maybeQuestion = _arg1;
-                var question = maybeQuestion.Value;
-                // Sections and forms share ids with questions, so an id can resolve to an item
-                // that cannot take options.
-                if (question is SurveyItem.SurveyQuestion)
-                {
-                    var _arg2 = (SurveyItem.SurveyQuestion)question;
-                    var _arg3 = _arg2.item;
-                    var _arg4 = _arg3.Type;
-                    return _arg4.IsSingleChoice ? Result<SurveyItem, DomainMessage>.NewOk(question, ListModule.Empty<DomainMessage>()) :
-                        _arg4.IsMultiChoice ? Result<SurveyItem, DomainMessage>.NewOk(question, ListModule.Empty<DomainMessage>()) :
-                            Result<SurveyItem, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new[] { DomainMessage.NewSurveyCreation_AddOptionToOptionQuestion_InvalidQuestion("Not an option question") }));
-                }
-                else
-                {
-                    return Result<SurveyItem, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new[] { DomainMessage.NewSurveyCreation_AddOptionToOptionQuestion_InvalidQuestion("Not a question") }));
-                }
-            }
         }
 
         [CompilationArgumentCounts(new[] { 1, 1 })]
@@ -241,15 +205,15 @@ namespace Jalveren.Core
         }
 
         /// <summary>
-        /// Rebuilds a question with updateTextFunc applied to its common part, the Help field of
-        /// each question variant. All type-specific data (options, validation, rating ends) is kept
+        /// Rebuilds a question with updateTextFunc applied to its common part, the Common field
+        /// of each question variant. All type-specific data (options, validation, rating ends) is kept
         /// as it was.
         /// </summary>
         internal static FSharpOption<SurveyItem> ApplyTextUpdate(FSharpFunc<SurveyQuestionCommon, SurveyQuestionCommon> updateTextFunc, SurveyItem _arg17, Unit unitVar)
         {
             var _arg18 = _arg17 as SurveyItem.SurveyQuestion;
             var item = _arg18.item;
-            var _arg19 = item.Type;
+            var _arg19 = item.Question;
             QuestionItem modified;
             // The branches must cover every question variant. Image is the final fallback, so a
             // new variant added without its own branch here would fail on the Image cast.
@@ -258,40 +222,40 @@ namespace Jalveren.Core
                 var item_1 = ((SurveyQuestion.SingleChoice)_arg19).item;
                 // Id, Parent, OrderInParent and Visibility are carried over, so only the text
                 // content changes.
-                modified = new QuestionItem(item.Id, item.Parent, SurveyQuestion.NewSingleChoice(new SingleOptionQuestion(updateTextFunc.Invoke(item_1.Help), item_1.Header)), item.OrderInParent, item.Visibility);
+                modified = new QuestionItem(item.Id, item.ParentInfo, SurveyQuestion.NewSingleChoice(new SingleOptionQuestion(updateTextFunc.Invoke(item_1.Common), item_1.Options)), item.Order, item.Rules);
             }
             else
             {
                 if (_arg19.IsMultiChoice)
                 {
                     var item_1 = ((SurveyQuestion.MultiChoice)_arg19).item;
-                    modified = new QuestionItem(item.Id, item.Parent, SurveyQuestion.NewMultiChoice(new MultiOptionQuestion(updateTextFunc.Invoke(item_1.Help), item_1.Options)), item.OrderInParent, item.Visibility);
+                    modified = new QuestionItem(item.Id, item.ParentInfo, SurveyQuestion.NewMultiChoice(new MultiOptionQuestion(updateTextFunc.Invoke(item_1.Common), item_1.Options)), item.Order, item.Rules);
                 }
                 else
                 {
                     if (_arg19.IsSingleText)
                     {
                         var item_1 = ((SurveyQuestion.SingleText)_arg19).item;
-                        modified = new QuestionItem(item.Id, item.Parent, SurveyQuestion.NewSingleText(new SingleTextQuestion(updateTextFunc.Invoke(item_1.Help), item_1.Validation)), item.OrderInParent, item.Visibility);
+                        modified = new QuestionItem(item.Id, item.ParentInfo, SurveyQuestion.NewSingleText(new SingleTextQuestion(updateTextFunc.Invoke(item_1.Common), item_1.Validation)), item.Order, item.Rules);
                     }
                     else
                     {
                         if (_arg19.IsRating)
                         {
                             var item_1 = ((SurveyQuestion.Rating)_arg19).item;
-                            modified = new QuestionItem(item.Id, item.Parent, SurveyQuestion.NewRating(new RatingQuestion(updateTextFunc.Invoke(item_1.Help), item_1.Leftmost, item_1.Rightmost)), item.OrderInParent, item.Visibility);
+                            modified = new QuestionItem(item.Id, item.ParentInfo, SurveyQuestion.NewRating(new RatingQuestion(updateTextFunc.Invoke(item_1.Common), item_1.Min, item_1.Max)), item.Order, item.Rules);
                         }
                         else
                         {
                             if (_arg19.IsDate)
                             {
                                 var item_1 = ((SurveyQuestion.Date)_arg19).item;
-                                modified = new QuestionItem(item.Id, item.Parent, SurveyQuestion.NewDate(new DateQuestion(updateTextFunc.Invoke(item_1.Help))), item.OrderInParent, item.Visibility);
+                                modified = new QuestionItem(item.Id, item.ParentInfo, SurveyQuestion.NewDate(new DateQuestion(updateTextFunc.Invoke(item_1.Common))), item.Order, item.Rules);
                             }
                             else
                             {
                                 var item_1 = ((SurveyQuestion.Image)_arg19).item;
-                                modified = new QuestionItem(item.Id, item.Parent, SurveyQuestion.NewImage(new ImageQuestion(updateTextFunc.Invoke(item_1.Help))), item.OrderInParent, item.Visibility);
+                                modified = new QuestionItem(item.Id, item.ParentInfo, SurveyQuestion.NewImage(new ImageQuestion(updateTextFunc.Invoke(item_1.Common))), item.Order, item.Rules);
                             }
                         }
                     }
@@ -396,23 +360,23 @@ namespace Jalveren.Core
             // SurveyQuestion.
             var _arg27 = _arg26 as SurveyItem.SurveyQuestion;
             var item = _arg27.item;
-            var _arg28 = item.Type;
+            var _arg28 = item.Question;
             if (_arg28.IsSingleChoice)
             {
                 var _arg29 = displayType;
-                if (_arg29.IsDropdown)
+                if (_arg29.IsDropdownDisplayType)
                 {
                     return Result<SurveyItem, DomainMessage>.NewOk(question, ListModule.Empty<DomainMessage>());
                 }
                 else
                 {
-                    if (_arg29.IsMultipleColumns)
+                    if (_arg29.IsLongListSingleOptionDisplayType)
                     {
                         return Result<SurveyItem, DomainMessage>.NewOk(question, ListModule.Empty<DomainMessage>());
                     }
                     else
                     {
-                        if (_arg29.IsRadioButtons)
+                        if (_arg29.IsRadioListDisplayType)
                         {
                             return Result<SurveyItem, DomainMessage>.NewOk(question, ListModule.Empty<DomainMessage>());
                         }
@@ -428,13 +392,13 @@ namespace Jalveren.Core
                 if (_arg28.IsMultiChoice)
                 {
                     var _arg30 = displayType;
-                    if (_arg30.IsCheckboxes)
+                    if (_arg30.IsCheckboxListDisplayType)
                     {
                         return Result<SurveyItem, DomainMessage>.NewOk(question, ListModule.Empty<DomainMessage>());
                     }
                     else
                     {
-                        if (_arg30.IsPills)
+                        if (_arg30.IsLongListMultiOptionDisplayType)
                         {
                             return Result<SurveyItem, DomainMessage>.NewOk(question, ListModule.Empty<DomainMessage>());
                         }
@@ -449,7 +413,7 @@ namespace Jalveren.Core
                     if (_arg28.IsSingleText)
                     {
                         var _arg31 = displayType;
-                        if (_arg31.IsNormal)
+                        if (_arg31.IsTextboxDisplayType)
                         {
                             return Result<SurveyItem, DomainMessage>.NewOk(question, ListModule.Empty<DomainMessage>());
                         }
@@ -463,7 +427,7 @@ namespace Jalveren.Core
                         if (_arg28.IsRating)
                         {
                             var _arg32 = displayType;
-                            if (_arg32.IsStars)
+                            if (_arg32.IsRatingDisplayType)
                             {
                                 return Result<SurveyItem, DomainMessage>.NewOk(question, ListModule.Empty<DomainMessage>());
                             }
@@ -477,7 +441,7 @@ namespace Jalveren.Core
                             if (_arg28.IsDate)
                             {
                                 var _arg33 = displayType;
-                                if (_arg33.IsCalendar)
+                                if (_arg33.IsDateDisplayType)
                                 {
                                     return Result<SurveyItem, DomainMessage>.NewOk(question, ListModule.Empty<DomainMessage>());
                                 }
@@ -492,7 +456,7 @@ namespace Jalveren.Core
                                 // rule, so any other variant reaching this point is held to image
                                 // upload only.
                                 var _arg34 = displayType;
-                                if (_arg34.IsImageUpload)
+                                if (_arg34.IsImageDisplayType)
                                 {
                                     return Result<SurveyItem, DomainMessage>.NewOk(question, ListModule.Empty<DomainMessage>());
                                 }

@@ -182,10 +182,10 @@ namespace Jalveren.Core
         /// </summary>
         public static SurveyDefinition setArchived(SurveyDefinition survey) {
             if (survey.Status.IsLive) {
-                return new SurveyDefinition(survey.Id, survey.SurveyName, survey.IntroductionLabel, survey.Options, survey.CustomerId, survey.CategoryId, survey.Items, SurveyDefinitionStatus.Archived, survey.LocationCaptureRequirement, survey.LocationFencingRequirement, survey.RespondentRequirement, survey.CustomLabels);
+                return new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, survey.Items, SurveyDefinitionStatus.Archived, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels);
             } else {
                 if (survey.Status.IsEdit) {
-                    return new SurveyDefinition(survey.Id, survey.SurveyName, survey.IntroductionLabel, survey.Options, survey.CustomerId, survey.CategoryId, survey.Items, SurveyDefinitionStatus.Archived, survey.LocationCaptureRequirement, survey.LocationFencingRequirement, survey.RespondentRequirement, survey.CustomLabels);
+                    return new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, survey.Items, SurveyDefinitionStatus.Archived, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels);
                 }
             }
 
@@ -205,12 +205,12 @@ namespace Jalveren.Core
                 if (surveyQualifier.IsSingleChoice) {
                     SurveyQuestion.SingleChoice singleChoice = (SurveyQuestion.SingleChoice)surveyQualifier;
                     SingleOptionQuestion _2 = singleChoice.Item;
-                    return ListModule.Map<QuestionOption, SurveyQuestionOptionId.T>(new OptionIdSelector(), _2.SingleChoiceOptions);
+                    return ListModule.Map<QuestionOption, SurveyQuestionOptionId.T>(new OptionIdSelector(), _2.Options);
                 } else {
                     if (surveyQualifier.IsMultiChoice) {
                         SurveyQuestion.MultiChoice multiChoice = (SurveyQuestion.MultiChoice)surveyQualifier;
                         MultiOptionQuestion _3 = multiChoice.Item;
-                        return ListModule.Map<QuestionOption, SurveyQuestionOptionId.T>(new MultiOptionIdSelector(), _3.MultiChoiceOptions);
+                        return ListModule.Map<QuestionOption, SurveyQuestionOptionId.T>(new MultiOptionIdSelector(), _3.Options);
                     }
                 }
             }
@@ -252,12 +252,12 @@ namespace Jalveren.Core
             if (surveyQuestion.IsSingleChoice) {
                 SurveyQuestion.SingleChoice singleChoice = (SurveyQuestion.SingleChoice)surveyQuestion;
                 SingleOptionQuestion single = singleChoice.Item;
-                return SurveyQuestion.NewSingleChoice(new SingleOptionQuestion(single.DisplayType, ListModule.Map<QuestionOption, QuestionOption>(new OptionIdRemapper(optionIdMappings), single.SingleChoiceOptions)));
+                return SurveyQuestion.NewSingleChoice(new SingleOptionQuestion(single.Common, ListModule.Map<QuestionOption, QuestionOption>(new OptionIdRemapper(optionIdMappings), single.Options)));
             }
             if (surveyQuestion.IsMultiChoice) {
                 SurveyQuestion.MultiChoice multiChoice = (SurveyQuestion.MultiChoice)surveyQuestion;
                 MultiOptionQuestion multi = multiChoice.Item;
-                return SurveyQuestion.NewMultiChoice(new MultiOptionQuestion(multi.DisplayType, ListModule.Map<QuestionOption, QuestionOption>(new MultiOptionRemapper(optionIdMappings), multi.MultiChoiceOptions)));
+                return SurveyQuestion.NewMultiChoice(new MultiOptionQuestion(multi.Common, ListModule.Map<QuestionOption, QuestionOption>(new MultiOptionRemapper(optionIdMappings), multi.Options)));
             }
             return surveyQuestion;
         }
@@ -280,13 +280,13 @@ namespace Jalveren.Core
             SurveyId.T newId = SurveyId.T.NewSurveyId(Guid.NewGuid());
             // Appends a fixed suffix to the name, e.g. "Intake" becomes "Intake [Cloned]".
             // Repeated cloning keeps stacking the suffix.
-            string newName = string.Format("{0} [Cloned]", survey.SurveyName);
+            string newName = string.Format("{0} [Cloned]", survey.Name);
             // A None customer (null in F# option form) keeps the source owner. Some moves the copy
             // to that customer.
             CustomerId.T owner = customerId == null ? survey.CustomerId : customerId.Value;
             // The copy always starts in Edit, whatever the source status, so it can be changed
             // before going live.
-            return new SurveyDefinition(newId, newName, survey.IntroductionLabel, survey.Options, owner, survey.CategoryId, ListModule.Map(remapItem, survey.Items), SurveyDefinitionStatus.Edit, survey.LocationCaptureRequirement, survey.LocationFencingRequirement, survey.RespondentRequirement, survey.CustomLabels);
+            return new SurveyDefinition(newId, newName, survey.Intro, survey.MobileOptions, owner, survey.CategoryId, ListModule.Map(remapItem, survey.Items), SurveyDefinitionStatus.Edit, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels);
         }
 
         [CompilationArgumentCounts(new int[] { 1, 1 })]
@@ -452,7 +452,7 @@ namespace Jalveren.Core
             /// Replaces only the name and keeps the status, so renaming leaves a live survey live.
             /// </summary>
             public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinition survey) {
-                return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(survey.Id, surveyName, survey.IntroductionLabel, survey.Options, survey.CustomerId, survey.CategoryId, survey.Items, survey.Status, survey.LocationCaptureRequirement, survey.LocationFencingRequirement, survey.RespondentRequirement, survey.CustomLabels), FSharpList<DomainMessage>.Empty);
+                return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(survey.Id, surveyName, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, survey.Items, survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels), FSharpList<DomainMessage>.Empty);
             }
         }
 

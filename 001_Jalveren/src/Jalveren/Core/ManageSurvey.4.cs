@@ -13,10 +13,10 @@ namespace Jalveren.Core {
         this.survey = survey;
       }
       public override Result<SurveyDefinition, DomainMessage> Invoke(string name) {
-        // Renaming is allowed only while zf.IsActive. Otherwise a single InvalidStatus message is
+        // Renaming is allowed only while Status.IsActive. Otherwise a single InvalidStatus message is
         // returned and SurveyRenamer is never invoked, because trial.Bind stops at the first Bad
         // result.
-        return Trial.trial.Bind<SurveyDefinition, DomainMessage, SurveyDefinition>(survey.zf.IsActive ? Result<SurveyDefinition, DomainMessage>.NewOk(survey, (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>()) : Result<SurveyDefinition, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreation_InvalidStatus("Invalid status")})), (FSharpFunc<SurveyDefinition, Result<SurveyDefinition, DomainMessage>>)(new ManageSurvey.SurveyRenamer(name)));
+        return Trial.trial.Bind<SurveyDefinition, DomainMessage, SurveyDefinition>(survey.Status.IsActive ? Result<SurveyDefinition, DomainMessage>.NewOk(survey, (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>()) : Result<SurveyDefinition, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreation_InvalidStatus("Invalid status")})), (FSharpFunc<SurveyDefinition, Result<SurveyDefinition, DomainMessage>>)(new ManageSurvey.SurveyRenamer(name)));
       }
     }
     [Serializable]
@@ -38,7 +38,7 @@ namespace Jalveren.Core {
         // All twelve fields are copied except the sixth, which takes category.ym. A new definition
         // is built, so the passed-in one is left as it was. The result is always Ok with an empty
         // warning list; the status gate runs earlier in CategoryValidator.
-        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(definition.yy, definition.yz, definition.za, definition.zb, definition.zc, category.ym, definition.ze, definition.zf, definition.zg, definition.zh, definition.zi, definition.zj), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(definition.Id, definition.Name, definition.Intro, definition.MobileOptions, definition.CustomerId, category.ym, definition.Items, definition.Status, definition.GeoLocationCaptureEnforcement, definition.GeoFencingEnforcement, definition.RespondentRequirement, definition.CustomLabels), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -51,9 +51,9 @@ namespace Jalveren.Core {
         this.survey = survey;
       }
       public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyCategory checkedCategory) {
-        // This is the same zf.IsActive gate as renaming. An inactive survey yields InvalidStatus
+        // This is the same Status.IsActive gate as renaming. An inactive survey yields InvalidStatus
         // and CategorySetter is not reached.
-        return Trial.trial.Bind<SurveyDefinition, DomainMessage, SurveyDefinition>(survey.zf.IsActive ? Result<SurveyDefinition, DomainMessage>.NewOk(survey, (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>()) : Result<SurveyDefinition, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreation_InvalidStatus("Invalid status")})), (FSharpFunc<SurveyDefinition, Result<SurveyDefinition, DomainMessage>>)(new ManageSurvey.CategorySetter(category)));
+        return Trial.trial.Bind<SurveyDefinition, DomainMessage, SurveyDefinition>(survey.Status.IsActive ? Result<SurveyDefinition, DomainMessage>.NewOk(survey, (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>()) : Result<SurveyDefinition, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreation_InvalidStatus("Invalid status")})), (FSharpFunc<SurveyDefinition, Result<SurveyDefinition, DomainMessage>>)(new ManageSurvey.CategorySetter(category)));
       }
     }
     [Serializable]
@@ -114,7 +114,7 @@ namespace Jalveren.Core {
         SurveyItem section = ManageSurvey.CreateSection(this.name, this.intro, this.sectionId);
         // The new section is appended after all existing items, so their order is kept: [A; B]
         // becomes [A; B; S]. The survey's other eleven fields are copied unchanged.
-        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(section, new SurveyDefinition(this.survey.yy, this.survey.yz, this.survey.za, this.survey.zb, this.survey.zc, this.survey.zd, Operators.op_Append<SurveyItem>(this.survey.ze, FSharpList<SurveyItem>.Cons(section, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.zf, this.survey.zg, this.survey.zh, this.survey.zi, this.survey.zj)), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(section, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(section, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -167,9 +167,9 @@ namespace Jalveren.Core {
         }
         SurveyItem updatedItem = renamed;
         // The old entry is removed by id and the updated one appended, so the item moves to the
-        // end of ze: renaming B in [A; B; C] gives [A; C; B']. The item is returned with the new
+        // end of Items: renaming B in [A; B; C] gives [A; C; B']. The item is returned with the new
         // definition so the caller need not search for it.
-        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(updatedItem, new SurveyDefinition(this.survey.yy, this.survey.yz, this.survey.za, this.survey.zb, this.survey.zc, this.survey.zd, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.sectionId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.zf, this.survey.zg, this.survey.zh, this.survey.zi, this.survey.zj)), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(updatedItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.sectionId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -221,8 +221,8 @@ namespace Jalveren.Core {
         }
         SurveyItem updatedItem = changed;
         // This is the same remove-and-append as renaming, so an edited section also moves to the
-        // end of ze.
-        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(updatedItem, new SurveyDefinition(this.survey.yy, this.survey.yz, this.survey.za, this.survey.zb, this.survey.zc, this.survey.zd, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.sectionId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.zf, this.survey.zg, this.survey.zh, this.survey.zi, this.survey.zj)), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        // end of Items.
+        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(updatedItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.sectionId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -332,9 +332,9 @@ namespace Jalveren.Core {
       }
       public override Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage> Invoke(SurveyItemId.T parentId) {
         SurveyItem form = ManageSurvey.CreateForm(parentId, this.name, this.intro);
-        // The form goes to the end of ze wherever its parent sits in the list. The pair lets the
+        // The form goes to the end of Items wherever its parent sits in the list. The pair lets the
         // caller reach the new form directly.
-        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(form, new SurveyDefinition(this.survey.yy, this.survey.yz, this.survey.za, this.survey.zb, this.survey.zc, this.survey.zd, Operators.op_Append<SurveyItem>(this.survey.ze, FSharpList<SurveyItem>.Cons(form, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.zf, this.survey.zg, this.survey.zh, this.survey.zi, this.survey.zj)), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(form, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(form, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -389,8 +389,8 @@ namespace Jalveren.Core {
         }
         SurveyItem updatedItem = renamed;
         // Unlike the section steps, only the new definition is returned, not the item. The form is
-        // removed by formId and re-appended, so it moves to the end of ze.
-        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.yy, this.survey.yz, this.survey.za, this.survey.zb, this.survey.zc, this.survey.zd, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.formId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.zf, this.survey.zg, this.survey.zh, this.survey.zi, this.survey.zj), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        // removed by formId and re-appended, so it moves to the end of Items.
+        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.formId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -440,8 +440,8 @@ namespace Jalveren.Core {
         }
         SurveyItem updatedItem = changed;
         // This is the same remove-and-append as renaming a form, so the form moves to the end of
-        // ze.
-        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.yy, this.survey.yz, this.survey.za, this.survey.zb, this.survey.zc, this.survey.zd, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.formId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.zf, this.survey.zg, this.survey.zh, this.survey.zi, this.survey.zj), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        // Items.
+        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.formId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]

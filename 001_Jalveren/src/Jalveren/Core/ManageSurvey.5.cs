@@ -39,6 +39,11 @@ namespace Jalveren.Core
             internal RatingLookupErrorMessage()
             {
             }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_AddRatingQuestion_InvalidSurveyStatus(x);
+            }
         }
 
         [Serializable]
@@ -47,6 +52,11 @@ namespace Jalveren.Core
             [DebuggerNonUserCode]
             internal SectionLookupErrorMessage()
             {
+            }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_AddRatingQuestion_InvalidParentSection(x);
             }
         }
 
@@ -84,10 +94,10 @@ namespace Jalveren.Core
                 SurveyItem newItem = SurveyItem.NewSurveyQuestion(new QuestionItem(SurveyItemId.T.NewSurveyItemId(Guid.NewGuid()), _arg2, question, 1, FSharpList<QuestionRule>.Empty));
 
                 // The survey is rebuilt rather than mutated: the new item goes at the end of Items
-                // and every other field is copied as is, including LastModified. The caller gets
+                // and every other field is copied as is. The caller gets
                 // both the new item and the new definition, so it can read the new id without
                 // searching.
-                return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(newItem, new SurveyDefinition(survey.Id, survey.Name, survey.Status, survey.Customer, survey.Category, survey.Intro, Operators.op_Append<SurveyItem>(survey.Items, FSharpList<SurveyItem>.Cons(newItem, FSharpList<SurveyItem>.Empty)), survey.CustomLabels, survey.Locations, survey.Respondents, survey.Created, survey.LastModified)), FSharpList<DomainMessage>.Empty);
+                return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(newItem, new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, Operators.op_Append<SurveyItem>(survey.Items, FSharpList<SurveyItem>.Cons(newItem, FSharpList<SurveyItem>.Empty)), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels)), FSharpList<DomainMessage>.Empty);
             }
         }
 
@@ -168,6 +178,11 @@ namespace Jalveren.Core
             internal RatingValidationErrorMessage()
             {
             }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_AddRatingQuestion_InvalidSurveyStatus(x);
+            }
         }
 
         [Serializable]
@@ -224,7 +239,7 @@ namespace Jalveren.Core
                 // The old entry is removed by id and the replacement is appended. The updated
                 // question therefore moves to the end of Items, even when nothing in it changed,
                 // while its Order value stays as it was.
-                return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Status, this.survey.Customer, this.survey.Category, this.survey.Intro, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.questionId), FSharpList<SurveyItem>.Cons(newItem, FSharpList<SurveyItem>.Empty)), this.survey.CustomLabels, this.survey.Locations, this.survey.Respondents, this.survey.Created, this.survey.LastModified), FSharpList<DomainMessage>.Empty);
+                return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.questionId), FSharpList<SurveyItem>.Cons(newItem, FSharpList<SurveyItem>.Empty)), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), FSharpList<DomainMessage>.Empty);
             }
         }
 
@@ -319,6 +334,11 @@ namespace Jalveren.Core
             internal QuestionTextErrorMessage()
             {
             }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_AddDateQuestion_InvalidSurveyStatus(x);
+            }
         }
 
         [Serializable]
@@ -327,6 +347,11 @@ namespace Jalveren.Core
             [DebuggerNonUserCode]
             internal HelpTextErrorMessage()
             {
+            }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_AddDateQuestion_InvalidParentSection(x);
             }
         }
 
@@ -351,7 +376,7 @@ namespace Jalveren.Core
                 SurveyQuestion question = ManageSurvey.CreateDateQuestion(this.text);
                 SurveyItem newItem = SurveyItem.NewSurveyQuestion(new QuestionItem(SurveyItemId.T.NewSurveyItemId(Guid.NewGuid()), _arg2, question, 1, FSharpList<QuestionRule>.Empty));
 
-                return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(newItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Status, this.survey.Customer, this.survey.Category, this.survey.Intro, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(newItem, FSharpList<SurveyItem>.Empty)), this.survey.CustomLabels, this.survey.Locations, this.survey.Respondents, this.survey.Created, this.survey.LastModified)), FSharpList<DomainMessage>.Empty);
+                return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(newItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(newItem, FSharpList<SurveyItem>.Empty)), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), FSharpList<DomainMessage>.Empty);
             }
         }
 
@@ -387,6 +412,11 @@ namespace Jalveren.Core
             internal SectionTitleErrorMessage()
             {
             }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_AddImageQuestion_InvalidSurveyStatus(x);
+            }
         }
 
         [Serializable]
@@ -395,6 +425,11 @@ namespace Jalveren.Core
             [DebuggerNonUserCode]
             internal DisplayTypeErrorMessage()
             {
+            }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_AddImageQuestion_InvalidParentSection(x);
             }
         }
 
@@ -419,7 +454,7 @@ namespace Jalveren.Core
                 SurveyQuestion question = ManageSurvey.CreateImageQuestion(this.text);
                 SurveyItem newItem = SurveyItem.NewSurveyQuestion(new QuestionItem(SurveyItemId.T.NewSurveyItemId(Guid.NewGuid()), _arg2, question, 1, FSharpList<QuestionRule>.Empty));
 
-                return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(newItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Status, this.survey.Customer, this.survey.Category, this.survey.Intro, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(newItem, FSharpList<SurveyItem>.Empty)), this.survey.CustomLabels, this.survey.Locations, this.survey.Respondents, this.survey.Created, this.survey.LastModified)), FSharpList<DomainMessage>.Empty);
+                return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(newItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(newItem, FSharpList<SurveyItem>.Empty)), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), FSharpList<DomainMessage>.Empty);
             }
         }
 
@@ -455,6 +490,11 @@ namespace Jalveren.Core
             internal ParentSectionErrorMessage()
             {
             }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_EditQuestionText_InvalidSurveyStatus(x);
+            }
         }
 
         [Serializable]
@@ -463,6 +503,11 @@ namespace Jalveren.Core
             [DebuggerNonUserCode]
             internal ItemLookupErrorMessage()
             {
+            }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_EditQuestionText_QuestionNotFound(x);
             }
         }
 
@@ -519,7 +564,7 @@ namespace Jalveren.Core
                     // Replace by excluding questionId and appending the new item. The edited
                     // question ends up last in Items, and the other items keep their relative
                     // order.
-                    arg = new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Status, this.survey.Customer, this.survey.Category, this.survey.Intro, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.questionId), FSharpList<SurveyItem>.Cons(value2, FSharpList<SurveyItem>.Empty)), this.survey.CustomLabels, this.survey.Locations, this.survey.Respondents, this.survey.Created, this.survey.LastModified);
+                    arg = new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.questionId), FSharpList<SurveyItem>.Cons(value2, FSharpList<SurveyItem>.Empty)), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels);
                 }
                 else
                     arg = this.survey;
@@ -563,6 +608,11 @@ namespace Jalveren.Core
             internal QuestionUpdateErrorMessage()
             {
             }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_EditQuestionHelp_InvalidSurveyStatus(x);
+            }
         }
 
         [Serializable]
@@ -571,6 +621,11 @@ namespace Jalveren.Core
             [DebuggerNonUserCode]
             internal ItemUpdateErrorMessage()
             {
+            }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_EditQuestionHelp_QuestionNotFound(x);
             }
         }
 
@@ -625,7 +680,7 @@ namespace Jalveren.Core
 
                     // As with the text update, the edited item is removed by id and appended, so
                     // it moves to the end of Items.
-                    arg = new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Status, this.survey.Customer, this.survey.Category, this.survey.Intro, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.questionId), FSharpList<SurveyItem>.Cons(value2, FSharpList<SurveyItem>.Empty)), this.survey.CustomLabels, this.survey.Locations, this.survey.Respondents, this.survey.Created, this.survey.LastModified);
+                    arg = new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.questionId), FSharpList<SurveyItem>.Cons(value2, FSharpList<SurveyItem>.Empty)), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels);
                 }
                 else
                     arg = this.survey;
@@ -666,6 +721,11 @@ namespace Jalveren.Core
             internal HelpUpdateErrorMessage()
             {
             }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_EditQuestion_UpdateDisplayType(x);
+            }
         }
 
         [Serializable]
@@ -674,6 +734,11 @@ namespace Jalveren.Core
             [DebuggerNonUserCode]
             internal DisplayUpdateErrorMessage()
             {
+            }
+
+            public override DomainMessage Invoke(string x)
+            {
+                return DomainMessage.NewSurveyCreation_EditQuestion_UpdateDisplayType(x);
             }
         }
 

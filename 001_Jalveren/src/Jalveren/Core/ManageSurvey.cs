@@ -346,9 +346,9 @@ namespace Jalveren.Core
                 // index.
                 var idx = sq.Options.Length + 1;
                 var survQ = SurveyQuestion.NewSingleChoice(
-                    new SingleOptionQuestion(sq.DisplayType, ListModule.Append(sq.Options, FSharpList<QuestionOption>.Cons(opt.Invoke(idx), FSharpList<QuestionOption>.Empty))));
+                    new SingleOptionQuestion(sq.Common, ListModule.Append(sq.Options, FSharpList<QuestionOption>.Cons(opt.Invoke(idx), FSharpList<QuestionOption>.Empty))));
 
-                return FSharpOption<SurveyItem>.Some(SurveyItem.NewSurveyQuestion(new QuestionItem(item.Id, item.Parent, survQ, item.Text, item.Help)));
+                return FSharpOption<SurveyItem>.Some(SurveyItem.NewSurveyQuestion(new QuestionItem(item.Id, item.ParentInfo, survQ, item.Order, item.Rules)));
             }
 
             if (item.Question is SurveyQuestion.MultiChoice multi)
@@ -356,9 +356,9 @@ namespace Jalveren.Core
                 var sq = multi.Item;
                 var idx = sq.Options.Length + 1;
                 var survQ = SurveyQuestion.NewMultiChoice(
-                    new MultiOptionQuestion(sq.DisplayType, ListModule.Append(sq.Options, FSharpList<QuestionOption>.Cons(opt.Invoke(idx), FSharpList<QuestionOption>.Empty))));
+                    new MultiOptionQuestion(sq.Common, ListModule.Append(sq.Options, FSharpList<QuestionOption>.Cons(opt.Invoke(idx), FSharpList<QuestionOption>.Empty))));
 
-                return FSharpOption<SurveyItem>.Some(SurveyItem.NewSurveyQuestion(new QuestionItem(item.Id, item.Parent, survQ, item.Text, item.Help)));
+                return FSharpOption<SurveyItem>.Some(SurveyItem.NewSurveyQuestion(new QuestionItem(item.Id, item.ParentInfo, survQ, item.Order, item.Rules)));
             }
 
             // Reached only for a question kind that takes no options. It is wrapped again without
@@ -378,36 +378,6 @@ namespace Jalveren.Core
         internal static Result<SurveyDefinitionStatus, DomainMessage> EnsureEditableForOption(SurveyDefinition survey)
         {
             return ChessieExtend.mapMessages(new ManageSurvey.OptionEditMapper(), validateSurveyEditStatus(survey));
-        }
-
-        internal static Result<SurveyItem, DomainMessage> FindOptionQuestionItem(SurveyDefinition survey, SurveyDefinition target, SurveyItemId.T questionId)
-        {
-            var q = survey.GetQuestionById(questionId);
-
-            if (q == null)
-            {
-                var msg = DomainMessage.NewSurveyCreation_AddOptionToOptionQuestion_InvalidQuestion("Question not found");
-
-                return Result<SurveyItem, DomainMessage>.NewBad(FSharpList<DomainMessage>.Cons(msg, ListModule.Empty<DomainMessage>()));
-            }
-
-            var q2 = q.Value;
-            if (q2 is SurveyItem.SurveyQuestion question)
-            {
-                var item = question.Item;
-                if (item.Question.IsSingleChoice || item.Question.IsMultiChoice)
-                    return Result<SurveyItem, DomainMessage>.NewOk(q2, ListModule.Empty<DomainMessage>());
-
-                var msg = DomainMessage.NewSurveyCreation_AddOptionToOptionQuestion_InvalidQuestion("Not an option question");
-
-                return Result<SurveyItem, DomainMessage>.NewBad(FSharpList<DomainMessage>.Cons(msg, ListModule.Empty<DomainMessage>()));
-            }
-            {
-                var msg = DomainMessage.NewSurveyCreation_AddOptionToOptionQuestion_InvalidQuestion("Not a question");
-
-                return Result<SurveyItem, DomainMessage>.NewBad(FSharpList<DomainMessage>.Cons(msg, ListModule.Empty<DomainMessage>()));
-            };
-
         }
 
         /// <summary>

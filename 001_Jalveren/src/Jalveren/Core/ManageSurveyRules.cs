@@ -4,6 +4,7 @@ using Microsoft.FSharp.Core;
 using Chessie.ErrorHandling;
 using Chessie.ErrorHandling.CSharp;
 using static Chessie.ErrorHandling.Trial;
+using static Jalveren.Core.ManageSurvey;
 
 namespace Jalveren.Core
 {
@@ -70,27 +71,15 @@ namespace Jalveren.Core
                     var updatedQuestion = SurveyItem.NewSurveyQuestion(
                         new QuestionItem(
                             _arg5.Id,
-                            _arg5.ParentId,
-                            _arg5.SurveyQuestion,
-                            _arg5.Options,
+                            _arg5.ParentInfo,
+                            _arg5.Question,
+                            _arg5.Order,
                             FSharpList<QuestionRule>.Cons(newRule, _arg5.Rules)
                         )
                     );
                     // replace out of date update
                     return Result<SurveyDefinition, DomainMessage>.NewOk(
-                            new SurveyDefinition(
-                                survey.Id, 
-                                survey.SurveyId, 
-                                survey.Title, 
-                                survey.Creator, 
-                                survey.DateCreated, 
-                                survey.DateModified, 
-                                ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), 
-                                survey.Status, 
-                                survey.Request,
-                                survey.Meta,
-                                survey.Permission,
-                                survey.Deploy),
+                            new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels),
                             FSharpList<DomainMessage>.Empty);
                     
                 })));
@@ -130,26 +119,14 @@ namespace Jalveren.Core
                     var updatedQuestion = SurveyItem.NewSurveyQuestion(
                         new QuestionItem(
                             _arg4.Id,
-                            _arg4.ParentId,
-                            _arg4.SurveyQuestion,
-                            _arg4.Options,
+                            _arg4.ParentInfo,
+                            _arg4.Question,
+                            _arg4.Order,
                             ListModule.Filter (FSharpFunc<QuestionRule, bool>.FromConverter((x) => !x.GetId.Equals(ruleId)), _arg4.Rules)
                         )
                     );
                     return Result<SurveyDefinition, DomainMessage>.NewOk(
-                        new SurveyDefinition(
-                            survey.Id, 
-                            survey.SurveyId, 
-                            survey.Title, 
-                            survey.Creator, 
-                            survey.DateCreated, 
-                            survey.DateModified, 
-                            ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons (updatedQuestion, FSharpList<SurveyItem>.Empty)), 
-                            survey.Status, 
-                            survey.Request,
-                            survey.Meta,
-                            survey.Permission,
-                            survey.Deploy),
+                        new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons (updatedQuestion, FSharpList<SurveyItem>.Empty)), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels),
                         FSharpList<DomainMessage>.Empty);
                     
 
@@ -173,7 +150,7 @@ namespace Jalveren.Core
                 var surveyQ = q.item;
                 // The check is on the question's union tag. Any future non-Text kind is rejected
                 // without changes here.
-                if (surveyQ.SurveyQuestion.Tag == SurveyQuestion.Tags.Text)
+                if (surveyQ.Question.Tag == SurveyQuestion.Tags.SingleText)
                 {
                     return Result<QuestionItem, DomainMessage>.NewOk(surveyQ, FSharpList<DomainMessage>.Empty);
                 }
@@ -204,27 +181,15 @@ namespace Jalveren.Core
                 // replace out of date update
                 var updatedQuestion = SurveyItem.NewSurveyQuestion(new QuestionItem(
                         _arg6.Id,
-                        _arg6.ParentId,
-                        _arg6.SurveyQuestion,
-                        _arg6.Options,
+                        _arg6.ParentInfo,
+                        _arg6.Question,
+                        _arg6.Order,
                         FSharpList<QuestionRule>.Cons(matchRule, _arg6.Rules)
                     ));
-                // The returned survey keeps every other field as it was, including status and
-                // dates. Only the item list differs.
+                // The returned survey keeps every other field as it was, including its status.
+                // Only the item list differs.
                 return Result<SurveyDefinition, DomainMessage>.NewOk(
-                            new SurveyDefinition(
-                                survey.Id, 
-                                survey.SurveyId, 
-                                survey.Title, 
-                                survey.Creator, 
-                                survey.DateCreated, 
-                                survey.DateModified, 
-                                ListModule.Append(survey.ExcludeSurveyItem(questionid), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), 
-                                survey.Status, 
-                                survey.Request,
-                                survey.Meta,
-                                survey.Permission,
-                                survey.Deploy),
+                            new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, ListModule.Append(survey.ExcludeSurveyItem(questionid), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels),
                             FSharpList<DomainMessage>.Empty);
             })));
         }
@@ -239,7 +204,7 @@ namespace Jalveren.Core
             {
                 SurveyItem.SurveyQuestion q = (SurveyItem.SurveyQuestion)question;
                 var surveyQ = q.item;
-                if (surveyQ.SurveyQuestion.Tag == SurveyQuestion.Tags.Text)
+                if (surveyQ.Question.Tag == SurveyQuestion.Tags.SingleText)
                 {
                     return Result<QuestionItem, DomainMessage>.NewOk(surveyQ, FSharpList<DomainMessage>.Empty);
                 }
@@ -264,25 +229,13 @@ namespace Jalveren.Core
                     var emailRule = createEmailRule(EMAIL_REGEX, ruleMessage);
                     var updatedQuestion = SurveyItem.NewSurveyQuestion(new QuestionItem(
                             _arg6.Id,
-                            _arg6.ParentId,
-                            _arg6.SurveyQuestion,
-                            _arg6.Options,
+                            _arg6.ParentInfo,
+                            _arg6.Question,
+                            _arg6.Order,
                             FSharpList<QuestionRule>.Cons(emailRule, _arg6.Rules)
                     ));
                     return Result<SurveyDefinition, DomainMessage>.NewOk(
-                            new SurveyDefinition(
-                                survey.Id, 
-                                survey.SurveyId, 
-                                survey.Title, 
-                                survey.Creator, 
-                                survey.DateCreated, 
-                                survey.DateModified, 
-                                ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), 
-                                survey.Status, 
-                                survey.Request,
-                                survey.Meta,
-                                survey.Permission,
-                                survey.Deploy),
+                            new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels),
                             FSharpList<DomainMessage>.Empty);
             })));
             
@@ -299,7 +252,7 @@ namespace Jalveren.Core
             {
                 SurveyItem.SurveyQuestion q = (SurveyItem.SurveyQuestion)question;
                 var surveyQ = q.item;
-                if (surveyQ.SurveyQuestion.Tag == SurveyQuestion.Tags.Text)
+                if (surveyQ.Question.Tag == SurveyQuestion.Tags.SingleText)
                 {
                     return Result<QuestionItem, DomainMessage>.NewOk(surveyQ, FSharpList<DomainMessage>.Empty);
                 }
@@ -327,25 +280,13 @@ namespace Jalveren.Core
                 var numberRule = createNumberRule(NUMBER, ruleMessage);
                 var updatedQuestion = SurveyItem.NewSurveyQuestion(new QuestionItem(
                         _arg6.Id,
-                        _arg6.ParentId,
-                        _arg6.SurveyQuestion,
-                        _arg6.Options,
+                        _arg6.ParentInfo,
+                        _arg6.Question,
+                        _arg6.Order,
                         FSharpList<QuestionRule>.Cons(numberRule, _arg6.Rules)
                 ));
                 return Result<SurveyDefinition, DomainMessage>.NewOk(
-                        new SurveyDefinition(
-                            survey.Id, 
-                            survey.SurveyId, 
-                            survey.Title, 
-                            survey.Creator, 
-                            survey.DateCreated, 
-                            survey.DateModified, 
-                            ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), 
-                            survey.Status, 
-                            survey.Request,
-                            survey.Meta,
-                            survey.Permission,
-                            survey.Deploy),
+                        new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels),
                         FSharpList<DomainMessage>.Empty);
             })));
         }
@@ -360,7 +301,7 @@ namespace Jalveren.Core
             {
                 SurveyItem.SurveyQuestion q = (SurveyItem.SurveyQuestion)question;
                 var surveyQ = q.item;
-                if (surveyQ.SurveyQuestion.Tag == SurveyQuestion.Tags.Text)
+                if (surveyQ.Question.Tag == SurveyQuestion.Tags.SingleText)
                 {
                     return Result<QuestionItem, DomainMessage>.NewOk(surveyQ, FSharpList<DomainMessage>.Empty);
                 }
@@ -388,25 +329,13 @@ namespace Jalveren.Core
                 var dateRule = createDateRule(startDate, endDate, ruleMessage);
                 var updatedQuestion = SurveyItem.NewSurveyQuestion(new QuestionItem(
                         _arg8.Id,
-                        _arg8.ParentId,
-                        _arg8.SurveyQuestion,
-                        _arg8.Options,
+                        _arg8.ParentInfo,
+                        _arg8.Question,
+                        _arg8.Order,
                         FSharpList<QuestionRule>.Cons(dateRule, _arg8.Rules)));
 
                 return Result<SurveyDefinition, DomainMessage>.NewOk(
-                        new SurveyDefinition(
-                            survey.Id, 
-                            survey.SurveyId, 
-                            survey.Title, 
-                            survey.Creator, 
-                            survey.DateCreated, 
-                            survey.DateModified, 
-                            ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), 
-                            survey.Status, 
-                            survey.Request,
-                            survey.Meta,
-                            survey.Permission,
-                            survey.Deploy),
+                        new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels),
                         FSharpList<DomainMessage>.Empty);
             })));
         }
@@ -423,7 +352,7 @@ namespace Jalveren.Core
             {
                 SurveyItem.SurveyQuestion q = (SurveyItem.SurveyQuestion)question;
                 var surveyQ = q.item;
-                switch (surveyQ.SurveyQuestion.Tag)
+                switch (surveyQ.Question.Tag)
                 {
                 case (SurveyQuestion.Tags.MultiChoice):
                     return Result<QuestionItem, DomainMessage>.NewOk(surveyQ, FSharpList<DomainMessage>.Empty);
@@ -456,16 +385,15 @@ namespace Jalveren.Core
             {
                 SurveyItem.SurveyQuestion q = (SurveyItem.SurveyQuestion)surveyItem;
                 var surveyQuestion = q.item;
-                var surveyQ = surveyQuestion.SurveyQuestion;
+                var surveyQ = surveyQuestion.Question;
                 switch (surveyQ.Tag)
                 {
                     case (SurveyQuestion.Tags.SingleChoice):
                     {
                         var scQSurveyQuestion = (SurveyQuestion.SingleChoice)surveyQ;
                         var scQ = scQSurveyQuestion.item;
-                        // For single-choice questions, only FirstSubSet is searched. An id that
-                        // exists elsewhere on the question is reported as not found.
-                        var firstSubListSkip = scQ.FirstSubSet;
+                        // The options of the single-choice question are searched.
+                        var firstSubListSkip = scQ.Options;
                         // TryFind returns the first match. A None result reaches C# as null, which
                         // the next check relies on.
                         FSharpOption<QuestionOption> skippedOption = SeqModule.TryFind<QuestionOption>(FSharpFunc<QuestionOption, bool>.FromConverter(x => x.Id.Equals(optionId)), firstSubListSkip);
@@ -484,8 +412,8 @@ namespace Jalveren.Core
                     {
                         var mcQSurveyQuestion = (SurveyQuestion.MultiChoice)surveyQ;
                         var mcQ = mcQSurveyQuestion.item;
-                        // For multi-choice questions, the whole OptionSet is searched.
-                        var subListOption = mcQ.OptionSet;
+                        // For multi-choice questions, its options are searched.
+                        var subListOption = mcQ.Options;
                         FSharpOption<QuestionOption> skippedOption = SeqModule.TryFind<QuestionOption>(FSharpFunc<QuestionOption, bool>.FromConverter(x => x.Id.Equals(optionId)), subListOption);
                         if (skippedOption == null)
                         {
@@ -538,26 +466,14 @@ namespace Jalveren.Core
                     var unskipRule = createQuestionSkipRule(_arg14.Id, _arg13.Id);
                     var updatedQuestion = SurveyItem.NewSurveyQuestion(new QuestionItem(
                         _arg11.Id,
-                        _arg11.ParentId,
-                        _arg11.SurveyQuestion,
-                        _arg11.Options,
+                        _arg11.ParentInfo,
+                        _arg11.Question,
+                        _arg11.Order,
                         FSharpList<QuestionRule>.Cons(unskipRule, _arg11.Rules)));
                     // Only the skipped question is replaced and moved to the end of the list. The
                     // trigger question is left as it was.
                     return Result<SurveyDefinition, DomainMessage>.NewOk(
-                        new SurveyDefinition(
-                            survey.Id, 
-                            survey.SurveyId, 
-                            survey.Title, 
-                            survey.Creator, 
-                            survey.DateCreated, 
-                            survey.DateModified, 
-                            ListModule.Append(survey.ExcludeSurveyItem(skippedQuestionId), FSharpList<SurveyItem>.Cons (updatedQuestion, FSharpList<SurveyItem>.Empty)), 
-                            survey.Status, 
-                            survey.Request,
-                            survey.Meta,
-                            survey.Permission,
-                            survey.Deploy),
+                        new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, ListModule.Append(survey.ExcludeSurveyItem(skippedQuestionId), FSharpList<SurveyItem>.Cons (updatedQuestion, FSharpList<SurveyItem>.Empty)), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels),
                         FSharpList<DomainMessage>.Empty);
                     
                 }))));
@@ -598,24 +514,12 @@ namespace Jalveren.Core
                                     );
                     var updatedQuestion = SurveyItem.NewSurveyQuestion(new QuestionItem(
                             _arg4.Id,
-                            _arg4.ParentId,
-                            _arg4.SurveyQuestion,
-                            _arg4.Options,
+                            _arg4.ParentInfo,
+                            _arg4.Question,
+                            _arg4.Order,
                             FSharpList<QuestionRule>.Cons(newRule, _arg4.Rules)));
                     return Result<SurveyDefinition, DomainMessage>.NewOk(
-                        new SurveyDefinition(
-                            survey.Id, 
-                            survey.SurveyId, 
-                            survey.Title, 
-                            survey.Creator, 
-                            survey.DateCreated, 
-                            survey.DateModified, 
-                            ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), 
-                            survey.Status, 
-                            survey.Request,
-                            survey.Meta,
-                            survey.Permission,
-                            survey.Deploy),
+                        new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels),
                         FSharpList<DomainMessage>.Empty);
                 })));
         }
@@ -654,26 +558,14 @@ namespace Jalveren.Core
                     );
                 var updatedQuestion = SurveyItem.NewSurveyQuestion(new QuestionItem(
                     _j.Id,
-                    _j.ParentId,
-                    _j.SurveyQuestion,
-                    _j.Options,
+                    _j.ParentInfo,
+                    _j.Question,
+                    _j.Order,
                     FSharpList<QuestionRule>.Cons(newRule, _j.Rules)));
                 // The survey is rebuilt with the edited question appended last, as in the other
                 // add methods.
                 return Result<SurveyDefinition, DomainMessage>.NewOk(
-                    new SurveyDefinition(
-                        survey.Id, 
-                        survey.SurveyId, 
-                        survey.Title, 
-                        survey.Creator, 
-                        survey.DateCreated, 
-                        survey.DateModified, 
-                        ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), 
-                        survey.Status, 
-                        survey.Request,
-                        survey.Meta,
-                        survey.Permission,
-                        survey.Deploy),
+                    new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, ListModule.Append(survey.ExcludeSurveyItem(questionId), FSharpList<SurveyItem>.Cons(updatedQuestion, FSharpList<SurveyItem>.Empty)), survey.Status, survey.GeoLocationCaptureEnforcement, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels),
                     FSharpList<DomainMessage>.Empty);
             })));
         }

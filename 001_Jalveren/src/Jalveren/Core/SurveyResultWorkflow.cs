@@ -17,8 +17,8 @@ namespace Jalveren.Core
         {
             return new QuestionResponseItem(
                 SurveyQuestionResultId.T.NewSurveyQuestionResultId(Guid.NewGuid()),
-                questionItem.SurveyQuestionId,
-                questionItem.QuestionType.GetQuestionType,
+                questionItem.Id,
+                questionItem.Question.GetQuestionType,
                 QuestionResponseStatus.Unanswered,
                 QuestionResponse.NoResponse,
                 QuestionResponseAttachment.NoAttachment,
@@ -231,7 +231,7 @@ namespace Jalveren.Core
             FSharpOption<SurveyItem> item = workflowWrapper.SurveyDefinition.GetQuestionById(questionId);
             if (item != null && item.Value is SurveyItem.SurveyQuestion question)
             {
-                return Result<FSharpList<QuestionRule>, DomainMessage>.NewOk(question.Item.QuestionRules, FSharpList<DomainMessage>.Empty);
+                return Result<FSharpList<QuestionRule>, DomainMessage>.NewOk(question.Item.Rules, FSharpList<DomainMessage>.Empty);
             }
             DomainMessage failure = DomainMessage.NewSurveyResult_BuildTextResponse_RuleFail("Failed to retrieve question rules");
             return Result<FSharpList<QuestionRule>, DomainMessage>.NewBad(FSharpList<DomainMessage>.Cons(failure, FSharpList<DomainMessage>.Empty));
@@ -256,8 +256,8 @@ namespace Jalveren.Core
                 if (string.IsNullOrWhiteSpace(txt))
                 {
                     // Uses the rule's own message when it has one and the built-in message
-                    // otherwise. A blank ErrorMessage therefore yields "Is a required field".
-                    return CreateDefaultMessageFailure<string>("Is a required field").Invoke(requiredRule.ErrorMessage);
+                    // otherwise. A blank RuleMessage therefore yields "Is a required field".
+                    return CreateDefaultMessageFailure<string>("Is a required field").Invoke(requiredRule.RuleMessage);
                 }
                 return Result<string, DomainMessage>.NewOk(txt, FSharpList<DomainMessage>.Empty);
             }
@@ -272,7 +272,7 @@ namespace Jalveren.Core
                     {
                         return Result<string, DomainMessage>.NewOk(txt, FSharpList<DomainMessage>.Empty);
                     }
-                    return CreateDefaultMessageFailure<string>("Invalid Regex match").Invoke(r.ErrorMessage);
+                    return CreateDefaultMessageFailure<string>("Invalid Regex match").Invoke(r.RuleMessage);
                 }
                 if (textRules is TextRules.EmailRule emailRule)
                 {
@@ -281,7 +281,7 @@ namespace Jalveren.Core
                     {
                         return Result<string, DomainMessage>.NewOk(txt, FSharpList<DomainMessage>.Empty);
                     }
-                    return CreateDefaultMessageFailure<string>("Invalid email entered").Invoke(r.ErrorMessage);
+                    return CreateDefaultMessageFailure<string>("Invalid email entered").Invoke(r.RuleMessage);
                 }
                 if (textRules is TextRules.NumericRule numericRule)
                 {
@@ -290,7 +290,7 @@ namespace Jalveren.Core
                     {
                         return Result<string, DomainMessage>.NewOk(txt, FSharpList<DomainMessage>.Empty);
                     }
-                    return CreateDefaultMessageFailure<string>("Invalid number entered").Invoke(r.ErrorMessage);
+                    return CreateDefaultMessageFailure<string>("Invalid number entered").Invoke(r.RuleMessage);
                 }
             }
 
@@ -323,7 +323,7 @@ namespace Jalveren.Core
             FSharpOption<SurveyItem> item = workflowWrapper.SurveyDefinition.GetQuestionById(questionId);
             if (item != null && item.Value is SurveyItem.SurveyQuestion question)
             {
-                return Result<FSharpList<QuestionRule>, DomainMessage>.NewOk(question.Item.QuestionRules, FSharpList<DomainMessage>.Empty);
+                return Result<FSharpList<QuestionRule>, DomainMessage>.NewOk(question.Item.Rules, FSharpList<DomainMessage>.Empty);
             }
             DomainMessage failure = DomainMessage.NewSurveyResult_BuildSingleOptionResponse_RuleFail("Failed to retrieve question rules");
             return Result<FSharpList<QuestionRule>, DomainMessage>.NewBad(FSharpList<DomainMessage>.Cons(failure, FSharpList<DomainMessage>.Empty));
@@ -341,7 +341,7 @@ namespace Jalveren.Core
                 QuestionRequiredRule requiredRule = generalRule.Item.Item;
                 if (option == null)
                 {
-                    DomainMessage failure = DomainMessage.NewSurveyResult_BuildSingleOptionResponse_RuleFail(requiredRule.ErrorMessage);
+                    DomainMessage failure = DomainMessage.NewSurveyResult_BuildSingleOptionResponse_RuleFail(requiredRule.RuleMessage);
                     return Result<FSharpOption<OptionParam>, DomainMessage>.NewBad(FSharpList<DomainMessage>.Cons(failure, FSharpList<DomainMessage>.Empty));
                 }
                 return Result<FSharpOption<OptionParam>, DomainMessage>.NewOk(opt, FSharpList<DomainMessage>.Empty);
@@ -370,7 +370,7 @@ namespace Jalveren.Core
             FSharpOption<SurveyItem> item = workflowWrapper.SurveyDefinition.GetQuestionById(questionId);
             if (item != null && item.Value is SurveyItem.SurveyQuestion question)
             {
-                return Result<FSharpList<QuestionRule>, DomainMessage>.NewOk(question.Item.QuestionRules, FSharpList<DomainMessage>.Empty);
+                return Result<FSharpList<QuestionRule>, DomainMessage>.NewOk(question.Item.Rules, FSharpList<DomainMessage>.Empty);
             }
             DomainMessage failure = DomainMessage.NewSurveyResult_BuildMultiOptionResponse_RuleFail("Failed to retrieve question rules");
             return Result<FSharpList<QuestionRule>, DomainMessage>.NewBad(FSharpList<DomainMessage>.Cons(failure, FSharpList<DomainMessage>.Empty));
@@ -387,7 +387,7 @@ namespace Jalveren.Core
                 QuestionRequiredRule requiredRule = generalRule.Item.Item;
                 if (SeqModule.Length(opts) == 0)
                 {
-                    DomainMessage failure = DomainMessage.NewSurveyResult_BuildMultiOptionResponse_RuleFail(requiredRule.ErrorMessage);
+                    DomainMessage failure = DomainMessage.NewSurveyResult_BuildMultiOptionResponse_RuleFail(requiredRule.RuleMessage);
                     return Result<FSharpList<OptionParam>, DomainMessage>.NewBad(FSharpList<DomainMessage>.Cons(failure, FSharpList<DomainMessage>.Empty));
                 }
                 return Result<FSharpList<OptionParam>, DomainMessage>.NewOk(opts, FSharpList<DomainMessage>.Empty);
@@ -441,7 +441,7 @@ namespace Jalveren.Core
         /// </summary>
         internal static bool IsSkipRuleTriggered(SurveyResult result, OptionBasedSkip_SurveyItemRule rule)
         {
-            FSharpOption<QuestionResponseItem> item = result.GetByQuestionId(rule.QuestionId);
+            FSharpOption<QuestionResponseItem> item = result.GetByQuestionId(rule.SurveyItemId);
             // A referenced question that is not in the result counts as not triggered. The
             // dependent question then ends up skipped unless another rule fires.
             if (item == null)
@@ -470,8 +470,8 @@ namespace Jalveren.Core
         /// </summary>
         internal static FSharpOption<QuestionResponseItem> FindSkippedQuestionResponse(SurveyResult result, QuestionItem item)
         {
-            FSharpOption<QuestionResponseItem> responseItem = result.GetByQuestionId(item.SurveyQuestionId);
-            IEnumerable<OptionBasedSkip_SurveyItemRule> skipRules = SeqModule.Choose(new OptionSkipRuleSelector(), item.QuestionRules);
+            FSharpOption<QuestionResponseItem> responseItem = result.GetByQuestionId(item.Id);
+            IEnumerable<OptionBasedSkip_SurveyItemRule> skipRules = SeqModule.Choose(new OptionSkipRuleSelector(), item.Rules);
             // Length enumerates the Choose sequence here, and Exists below enumerates it again.
             // The selector has no side effects, so running it twice is harmless.
             bool hasSkipRules = SeqModule.Length(skipRules) > 0;
@@ -570,7 +570,7 @@ namespace Jalveren.Core
             public override SurveyResult Invoke(SurveyDefinition surveyDefinition)
             {
                 SurveyResultId.T surveyResultId = SurveyResultId.T.NewSurveyResultId(Guid.NewGuid());
-                SurveyId.T surveyId = surveyDefinition.SurveyId;
+                SurveyId.T surveyId = surveyDefinition.Id;
                 SurveyResultStatus surveyResultStatus = SurveyResultStatus.SurveyResultInitialized;
                 DateTime startDate = DateTime.Now;
                 FSharpOption<DateTime> endDate = null;
@@ -596,9 +596,9 @@ namespace Jalveren.Core
                     : FSharpOption<ScoutTaskId.T>.Some(scoutTask.Value.ScoutTaskId);
 
                 // Only question items get a response item. Choose drops every other survey item,
-                // and the order follows SurveyItems.
+                // and the order follows Items.
                 FSharpList<QuestionResponseItem> questionResponseItems =
-                    ListModule.Choose(new SurveyQuestionToResponseMapper(), surveyDefinition.SurveyItems);
+                    ListModule.Choose(new SurveyQuestionToResponseMapper(), surveyDefinition.Items);
 
                 return new SurveyResult(
                     surveyResultId,

@@ -23,13 +23,13 @@ public static partial class ManageSurvey {
     /// <summary>
     /// Builds a copy of one survey item with every item id and option id translated through the two
     /// maps. Indexing an FSharpMap throws KeyNotFoundException when a key is absent. So each id
-    /// this item refers to must already be in the mapping, including parent ids and exit ids.
+    /// this item refers to must already be in the mapping, including parent ids.
     /// </summary>
     public override SurveyItem Invoke(SurveyItem item) {
       SurveyItem.SurveyQuestion question = item as SurveyItem.SurveyQuestion;
       if (question != null) {
         QuestionItem qItem = question.Item;
-        SurveyItemId.T questionItemId = this.surveyItemIdMapping[qItem.QuestionItemId];
+        SurveyItemId.T questionItemId = this.surveyItemIdMapping[qItem.Id];
         // List.Choose keeps only the rules for which the remapper returns Some. Any rule it maps
         // to None is dropped from the copy rather than kept with stale ids.
         FSharpList<QuestionRule> newRules = ListModule.Choose<QuestionRule, QuestionRule>(new ManageSurvey.QuestionRuleRemapper(this.surveyItemIdMapping, this.optionIdMappings), qItem.Rules);
@@ -43,21 +43,21 @@ public static partial class ManageSurvey {
           QuestionParentInfo.ParentOfSection parentSection = (QuestionParentInfo.ParentOfSection) qItem.ParentInfo;
           parentInfo = QuestionParentInfo.NewParentOfSection(this.surveyItemIdMapping[parentSection.Item]);
         }
-        return SurveyItem.NewSurveyQuestion(new QuestionItem(questionItemId, parentInfo, ManageSurvey.RemapQuestionOptions(this.optionIdMappings, qItem.Question), qItem.Required, newRules));
+        return SurveyItem.NewSurveyQuestion(new QuestionItem(questionItemId, parentInfo, ManageSurvey.RemapQuestionOptions(this.optionIdMappings, qItem.Question), qItem.Order, newRules));
       }
 
       SurveyItem.SurveyForm form = item as SurveyItem.SurveyForm;
       if (form != null) {
         FormItem formItem = form.Item;
-        // Both the form's own id and its exit target must be in the mapping. An exit item outside
+        // Both the form's own id and its parent section must be in the mapping. A parent outside
         // the copied set makes this lookup throw.
-        return SurveyItem.NewSurveyForm(new FormItem(this.surveyItemIdMapping[formItem.FormItemId], this.surveyItemIdMapping[formItem.ExitSurveyItemId], formItem.Label, formItem.TriggerWord, formItem.Default));
+        return SurveyItem.NewSurveyForm(new FormItem(this.surveyItemIdMapping[formItem.Id], this.surveyItemIdMapping[formItem.ParentId], formItem.Name, formItem.Intro, formItem.Order));
       }
 
       // Items that are neither questions nor forms are cast as sections. Adding another SurveyItem
       // case requires a branch above this line, or this cast throws.
       SurveySection section = ((SurveyItem.SurveySection) item).Item;
-      return SurveyItem.NewSurveySection(new SurveySection(this.surveyItemIdMapping[section.SectionItemId], ManageSurvey.RemapParentId(this.surveyItemIdMapping, section.ParentId), section.Title, section.Intro, section.Status));
+      return SurveyItem.NewSurveySection(new SurveySection(this.surveyItemIdMapping[section.Id], ManageSurvey.RemapParentId(this.surveyItemIdMapping, section.ParentId), section.Title, section.Intro, section.Order));
     }
   }
 
@@ -105,13 +105,12 @@ public static partial class ManageSurvey {
     }
 
     /// <summary>
-    /// The status argument is ignored. Only Options is replaced. Revision, LastModified and
-    /// ModifiedBy are copied unchanged, so this change is not recorded as a new revision. The
-    /// result is Ok with no messages.
+    /// The status argument is ignored. Only the mobile options are replaced and every
+    /// other field of the survey is copied as it stands. The result is Ok with no messages.
     /// </summary>
     public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinitionStatus status)
-        {FSharpOption<SurveyOptions> newOptions = ManageSurvey.SetMobileLocationCreation(this.setting, this.survey.Options);
-            return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.SurveyItemId, this.survey.SurveyDefinitionId, this.survey.Revision, newOptions, this.survey.Title, this.survey.Description, this.survey.Status, this.survey.Created, this.survey.LastModified, this.survey.ModifiedBy, this.survey.Documents, this.survey.ExternalIds), FSharpList<DomainMessage>.Empty);}
+        {FSharpOption<SurveyOptions> newOptions = ManageSurvey.SetMobileLocationCreation(this.setting, this.survey.MobileOptions);
+            return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, newOptions, this.survey.CustomerId, this.survey.CategoryId, this.survey.Items, this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), FSharpList<DomainMessage>.Empty);}
   }
 
   [Serializable]
@@ -143,8 +142,8 @@ public static partial class ManageSurvey {
     /// message list.
     /// </summary>
     public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinitionStatus status)
-        {FSharpOption<SurveyOptions> newOptions = ManageSurvey.SetMobileLocationSelection(this.setting, this.survey.Options);
-            return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.SurveyItemId, this.survey.SurveyDefinitionId, this.survey.Revision, newOptions, this.survey.Title, this.survey.Description, this.survey.Status, this.survey.Created, this.survey.LastModified, this.survey.ModifiedBy, this.survey.Documents, this.survey.ExternalIds), FSharpList<DomainMessage>.Empty);}
+        {FSharpOption<SurveyOptions> newOptions = ManageSurvey.SetMobileLocationSelection(this.setting, this.survey.MobileOptions);
+            return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, newOptions, this.survey.CustomerId, this.survey.CategoryId, this.survey.Items, this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), FSharpList<DomainMessage>.Empty);}
   }
 
   [Serializable]
@@ -176,8 +175,8 @@ public static partial class ManageSurvey {
     /// result is Ok with no messages.
     /// </summary>
     public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinitionStatus status)
-        {FSharpOption<SurveyOptions> newOptions = ManageSurvey.SetMobileRespondentCreation(this.setting, this.survey.Options);
-            return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.SurveyItemId, this.survey.SurveyDefinitionId, this.survey.Revision, newOptions, this.survey.Title, this.survey.Description, this.survey.Status, this.survey.Created, this.survey.LastModified, this.survey.ModifiedBy, this.survey.Documents, this.survey.ExternalIds), FSharpList<DomainMessage>.Empty);}
+        {FSharpOption<SurveyOptions> newOptions = ManageSurvey.SetMobileRespondentCreation(this.setting, this.survey.MobileOptions);
+            return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, newOptions, this.survey.CustomerId, this.survey.CategoryId, this.survey.Items, this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), FSharpList<DomainMessage>.Empty);}
   }
 
   [Serializable]
@@ -209,8 +208,8 @@ public static partial class ManageSurvey {
     /// result is Ok with no messages.
     /// </summary>
     public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinitionStatus status)
-        {FSharpOption<SurveyOptions> newOptions = ManageSurvey.SetMobileRespondentSelection(this.setting, this.survey.Options);
-            return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.SurveyItemId, this.survey.SurveyDefinitionId, this.survey.Revision, newOptions, this.survey.Title, this.survey.Description, this.survey.Status, this.survey.Created, this.survey.LastModified, this.survey.ModifiedBy, this.survey.Documents, this.survey.ExternalIds), FSharpList<DomainMessage>.Empty);}
+        {FSharpOption<SurveyOptions> newOptions = ManageSurvey.SetMobileRespondentSelection(this.setting, this.survey.MobileOptions);
+            return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, newOptions, this.survey.CustomerId, this.survey.CategoryId, this.survey.Items, this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), FSharpList<DomainMessage>.Empty);}
   }
 }
 }
