@@ -273,9 +273,9 @@ namespace App.Logging
             {
                 return n;
             }
-            // Fields are tried in the order aca, acb, acd, ace. The first non-zero result is
+            // Fields are tried in the order ClientId, ParentSupervisor, Routes, UserInfo. The first non-zero result is
             // passed on without being clamped to -1 or 1.
-            int clientOrder = @this.aca.CompareTo(obj.aca, LanguagePrimitives.GenericComparer);
+            int clientOrder = @this.ClientId.CompareTo(obj.ClientId, LanguagePrimitives.GenericComparer);
             if (clientOrder < 0)
             {
                 return clientOrder;
@@ -284,8 +284,8 @@ namespace App.Logging
             {
                 return clientOrder;
             }
-            // acb is optional, and None sorts before any Some.
-            int userOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.UserId.T>>(LanguagePrimitives.GenericComparer, @this.acb, obj.acb);
+            // ParentSupervisor is optional, and None sorts before any Some.
+            int userOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.UserId.T>>(LanguagePrimitives.GenericComparer, @this.ParentSupervisor, obj.ParentSupervisor);
             if (userOrder < 0)
             {
                 return userOrder;
@@ -294,7 +294,7 @@ namespace App.Logging
             {
                 return userOrder;
             }
-            int routeOrder = @this.acd.CompareTo(obj.acd, LanguagePrimitives.GenericComparer);
+            int routeOrder = @this.Routes.CompareTo(obj.Routes, LanguagePrimitives.GenericComparer);
             if (routeOrder < 0)
             {
                 return routeOrder;
@@ -303,7 +303,7 @@ namespace App.Logging
             {
                 return routeOrder;
             }
-            return @this.ace.CompareTo(obj.ace, LanguagePrimitives.GenericComparer);
+            return @this.UserInfo.CompareTo(obj.UserInfo, LanguagePrimitives.GenericComparer);
         }
 
         /// <summary>
@@ -316,7 +316,7 @@ namespace App.Logging
             {
                 return n;
             }
-            int clientOrder = @this.aca.CompareTo(objTemp.aca, comp);
+            int clientOrder = @this.ClientId.CompareTo(objTemp.ClientId, comp);
             if (clientOrder < 0)
             {
                 return clientOrder;
@@ -325,7 +325,7 @@ namespace App.Logging
             {
                 return clientOrder;
             }
-            int userOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.UserId.T>>(comp, @this.acb, objTemp.acb);
+            int userOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.UserId.T>>(comp, @this.ParentSupervisor, objTemp.ParentSupervisor);
             if (userOrder < 0)
             {
                 return userOrder;
@@ -334,7 +334,7 @@ namespace App.Logging
             {
                 return userOrder;
             }
-            int routeOrder = @this.acd.CompareTo(objTemp.acd, comp);
+            int routeOrder = @this.Routes.CompareTo(objTemp.Routes, comp);
             if (routeOrder < 0)
             {
                 return routeOrder;
@@ -343,16 +343,16 @@ namespace App.Logging
             {
                 return routeOrder;
             }
-            return @this.ace.CompareTo(objTemp.ace, comp);
+            return @this.UserInfo.CompareTo(objTemp.UserInfo, comp);
         }
 
         /// <summary>
-        /// Uses the same field order as CompareScoutUsersWith (aci, acj, ack, acl), but with the
+        /// Uses the same field order as CompareScoutUsersWith (Id, Routes, Surveys, UserInfo), but with the
         /// generic F# comparer and without an n argument.
         /// </summary>
         internal static int CompareScoutUsers(ScoutUser @this, ScoutUser obj, Unit unitVar)
         {
-            int userOrder = @this.aci.CompareTo(obj.aci, LanguagePrimitives.GenericComparer);
+            int userOrder = @this.Id.CompareTo(obj.Id, LanguagePrimitives.GenericComparer);
             if (userOrder < 0)
             {
                 return userOrder;
@@ -361,7 +361,7 @@ namespace App.Logging
             {
                 return userOrder;
             }
-            int routeOrder = @this.acj.CompareTo(obj.acj, LanguagePrimitives.GenericComparer);
+            int routeOrder = @this.Routes.CompareTo(obj.Routes, LanguagePrimitives.GenericComparer);
             if (routeOrder < 0)
             {
                 return routeOrder;
@@ -370,7 +370,7 @@ namespace App.Logging
             {
                 return routeOrder;
             }
-            int surveyOrder = @this.ack.CompareTo(obj.ack, LanguagePrimitives.GenericComparer);
+            int surveyOrder = @this.Surveys.CompareTo(obj.Surveys, LanguagePrimitives.GenericComparer);
             if (surveyOrder < 0)
             {
                 return surveyOrder;
@@ -379,7 +379,7 @@ namespace App.Logging
             {
                 return surveyOrder;
             }
-            return @this.acl.CompareTo(obj.acl, LanguagePrimitives.GenericComparer);
+            return @this.UserInfo.CompareTo(obj.UserInfo, LanguagePrimitives.GenericComparer);
         }
 
         internal static int CompareScoutUsersWith(IComparer comp, ScoutUser @this, ScoutUser objTemp, int n, Unit unitVar)
@@ -389,7 +389,7 @@ namespace App.Logging
             {
                 return n;
             }
-            int userOrder = @this.aci.CompareTo(objTemp.aci, comp);
+            int userOrder = @this.Id.CompareTo(objTemp.Id, comp);
             if (userOrder < 0)
             {
                 return userOrder;
@@ -398,7 +398,7 @@ namespace App.Logging
             {
                 return userOrder;
             }
-            int routeOrder = @this.acj.CompareTo(objTemp.acj, comp);
+            int routeOrder = @this.Routes.CompareTo(objTemp.Routes, comp);
             if (routeOrder < 0)
             {
                 return routeOrder;
@@ -407,7 +407,7 @@ namespace App.Logging
             {
                 return routeOrder;
             }
-            int surveyOrder = @this.ack.CompareTo(objTemp.ack, comp);
+            int surveyOrder = @this.Surveys.CompareTo(objTemp.Surveys, comp);
             if (surveyOrder < 0)
             {
                 return surveyOrder;
@@ -416,14 +416,14 @@ namespace App.Logging
             {
                 return surveyOrder;
             }
-            return @this.acl.CompareTo(objTemp.acl, comp);
+            return @this.UserInfo.CompareTo(objTemp.UserInfo, comp);
         }
 
         internal static int CompareUserInfoFields(UserInfo @this, UserInfo obj, Unit unitVar)
         {
-            // Compares acv, acw, acx, acy and then acz. The first non-zero result wins and is
+            // Compares mobile, workPhone, workPhoneExt, address and then login. The first non-zero result wins and is
             // returned as is. None sorts before Some.
-            int phoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(LanguagePrimitives.GenericComparer, @this.acv, obj.acv);
+            int phoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(LanguagePrimitives.GenericComparer, @this.mobile, obj.mobile);
             if (phoneOrder < 0)
             {
                 return phoneOrder;
@@ -432,7 +432,7 @@ namespace App.Logging
             {
                 return phoneOrder;
             }
-            int otherPhoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(LanguagePrimitives.GenericComparer, @this.acw, obj.acw);
+            int otherPhoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(LanguagePrimitives.GenericComparer, @this.workPhone, obj.workPhone);
             if (otherPhoneOrder < 0)
             {
                 return otherPhoneOrder;
@@ -441,7 +441,7 @@ namespace App.Logging
             {
                 return otherPhoneOrder;
             }
-            int textOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, @this.acx, obj.acx);
+            int textOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, @this.workPhoneExt, obj.workPhoneExt);
             if (textOrder < 0)
             {
                 return textOrder;
@@ -450,7 +450,7 @@ namespace App.Logging
             {
                 return textOrder;
             }
-            int addressOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PostalAddress.T>>(LanguagePrimitives.GenericComparer, @this.acy, obj.acy);
+            int addressOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PostalAddress.T>>(LanguagePrimitives.GenericComparer, @this.address, obj.address);
             if (addressOrder < 0)
             {
                 return addressOrder;
@@ -459,7 +459,7 @@ namespace App.Logging
             {
                 return addressOrder;
             }
-            return @this.acz.CompareTo(obj.acz, LanguagePrimitives.GenericComparer);
+            return @this.login.CompareTo(obj.login, LanguagePrimitives.GenericComparer);
         }
 
         internal static int CompareUserInfoOrdered(UserInfo @this, UserInfo obj, Unit unitVar)
@@ -469,9 +469,9 @@ namespace App.Logging
             {
                 return 1;
             }
-            // Orders by acr, then acs, act and acu. On a full tie it hands over to
-            // CompareUserInfoFields for acv through acz. A None option sorts before any Some.
-            int nameOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PersonalName.T>>(LanguagePrimitives.GenericComparer, @this.acr, obj.acr);
+            // Orders by personalName, then username, email and homePhone. On a full tie it hands over to
+            // CompareUserInfoFields for mobile through login. A None option sorts before any Some.
+            int nameOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PersonalName.T>>(LanguagePrimitives.GenericComparer, @this.personalName, obj.personalName);
             if (nameOrder < 0)
             {
                 return nameOrder;
@@ -482,7 +482,7 @@ namespace App.Logging
             }
             // This comparison is ordinal by UTF-16 code unit and ignores culture. "Z" (0x5A) sorts
             // before "a" (0x61), and null sorts before any string.
-            int textOrder = string.CompareOrdinal(@this.acs, obj.acs);
+            int textOrder = string.CompareOrdinal(@this.username, obj.username);
             if (textOrder < 0)
             {
                 return textOrder;
@@ -491,7 +491,7 @@ namespace App.Logging
             {
                 return textOrder;
             }
-            int emailOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.EmailAddress.T>>(LanguagePrimitives.GenericComparer, @this.act, obj.act);
+            int emailOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.EmailAddress.T>>(LanguagePrimitives.GenericComparer, @this.email, obj.email);
             if (emailOrder < 0)
             {
                 return emailOrder;
@@ -500,7 +500,7 @@ namespace App.Logging
             {
                 return emailOrder;
             }
-            int phoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(LanguagePrimitives.GenericComparer, @this.acu, obj.acu);
+            int phoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(LanguagePrimitives.GenericComparer, @this.homePhone, obj.homePhone);
             if (phoneOrder < 0)
             {
                 return phoneOrder;
@@ -517,7 +517,7 @@ namespace App.Logging
         /// </summary>
         internal static int CompareUserInfoFieldsWith(IComparer comp, UserInfo @this, UserInfo objTemp, Unit unitVar)
         {
-            int phoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.acv, objTemp.acv);
+            int phoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.mobile, objTemp.mobile);
             if (phoneOrder < 0)
             {
                 return phoneOrder;
@@ -526,7 +526,7 @@ namespace App.Logging
             {
                 return phoneOrder;
             }
-            int otherPhoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.acw, objTemp.acw);
+            int otherPhoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.workPhone, objTemp.workPhone);
             if (otherPhoneOrder < 0)
             {
                 return otherPhoneOrder;
@@ -535,7 +535,7 @@ namespace App.Logging
             {
                 return otherPhoneOrder;
             }
-            int textOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, @this.acx, objTemp.acx);
+            int textOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, @this.workPhoneExt, objTemp.workPhoneExt);
             if (textOrder < 0)
             {
                 return textOrder;
@@ -544,7 +544,7 @@ namespace App.Logging
             {
                 return textOrder;
             }
-            int addressOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PostalAddress.T>>(comp, @this.acy, objTemp.acy);
+            int addressOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PostalAddress.T>>(comp, @this.address, objTemp.address);
             if (addressOrder < 0)
             {
                 return addressOrder;
@@ -553,7 +553,7 @@ namespace App.Logging
             {
                 return addressOrder;
             }
-            return @this.acz.CompareTo(objTemp.acz, comp);
+            return @this.login.CompareTo(objTemp.login, comp);
         }
 
         internal static int CompareUserInfoOrderedWith(IComparer comp, UserInfo @this, object obj, UserInfo objTemp, Unit unitVar)
@@ -564,7 +564,7 @@ namespace App.Logging
             {
                 return 1;
             }
-            int nameOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PersonalName.T>>(comp, @this.acr, objTemp.acr);
+            int nameOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PersonalName.T>>(comp, @this.personalName, objTemp.personalName);
             if (nameOrder < 0)
             {
                 return nameOrder;
@@ -573,8 +573,8 @@ namespace App.Logging
             {
                 return nameOrder;
             }
-            // acs is compared ordinally here as well, ignoring comp.
-            int textOrder = string.CompareOrdinal(@this.acs, objTemp.acs);
+            // username is compared ordinally here as well, ignoring comp.
+            int textOrder = string.CompareOrdinal(@this.username, objTemp.username);
             if (textOrder < 0)
             {
                 return textOrder;
@@ -583,7 +583,7 @@ namespace App.Logging
             {
                 return textOrder;
             }
-            int emailOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.EmailAddress.T>>(comp, @this.act, objTemp.act);
+            int emailOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.EmailAddress.T>>(comp, @this.email, objTemp.email);
             if (emailOrder < 0)
             {
                 return emailOrder;
@@ -592,7 +592,7 @@ namespace App.Logging
             {
                 return emailOrder;
             }
-            int phoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.acu, objTemp.acu);
+            int phoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.homePhone, objTemp.homePhone);
             if (phoneOrder < 0)
             {
                 return phoneOrder;
@@ -607,27 +607,27 @@ namespace App.Logging
         internal static int HashUserInfo(IEqualityComparer comp, UserInfo @this, Unit unitVar)
         {
             int hash = 0;
-            // The fields are folded in from acz back to acr. Each step seeds the next with (hash
+            // The fields are folded in from login back to personalName. Each step seeds the next with (hash
             // << 6) + (hash >> 2), so reordering these lines changes every resulting hash. Equal
             // values still hash alike only while every field stays in.
-            hash = -1640531527 + (@this.acz.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PostalAddress.T>>(comp, @this.acy) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, @this.acx) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.acw) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.acv) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.acu) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.EmailAddress.T>>(comp, @this.act) + ((hash << 6) + (hash >> 2)));
-            // A null acs hashes as 0. string.GetHashCode can differ between processes, so none of
+            hash = -1640531527 + (@this.login.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PostalAddress.T>>(comp, @this.address) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, @this.workPhoneExt) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.workPhone) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.mobile) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.homePhone) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.EmailAddress.T>>(comp, @this.email) + ((hash << 6) + (hash >> 2)));
+            // A null username hashes as 0. string.GetHashCode can differ between processes, so none of
             // these hashes may be saved or sent elsewhere.
-            hash = -1640531527 + ((@this.acs != null ? @this.acs.GetHashCode() : 0) + ((hash << 6) + (hash >> 2)));
-            return (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PersonalName.T>>(comp, @this.acr) + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((@this.username != null ? @this.username.GetHashCode() : 0) + ((hash << 6) + (hash >> 2)));
+            return (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PersonalName.T>>(comp, @this.personalName) + ((hash << 6) + (hash >> 2))));
         }
 
         internal static bool UserInfoEqual(UserInfo @this, UserInfo that, IEqualityComparer comp, Unit unitVar)
         {
-            // The && chain stops at the first mismatch. It tests acs, act, acu, acv, acw, acx and
-            // acy in turn, then acz with comp.
-            return ((((((string.Equals(@this.acs, that.acs) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.EmailAddress.T>>(comp, @this.act, that.act)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.acu, that.acu)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.acv, that.acv)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.acw, that.acw)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, @this.acx, that.acx)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.PostalAddress.T>>(comp, @this.acy, that.acy)) && @this.acz.Equals(that.acz, comp);
+            // The && chain stops at the first mismatch. It tests username, email, homePhone, mobile, workPhone, workPhoneExt and
+            // address in turn, then login with comp.
+            return ((((((string.Equals(@this.username, that.username) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.EmailAddress.T>>(comp, @this.email, that.email)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.homePhone, that.homePhone)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.mobile, that.mobile)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.workPhone, that.workPhone)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, @this.workPhoneExt, that.workPhoneExt)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.PostalAddress.T>>(comp, @this.address, that.address)) && @this.login.Equals(that.login, comp);
         }
 
         /// <summary>
@@ -824,7 +824,58 @@ namespace App.Logging
         {
             // A null obj is never equal. All other checks use F# ER equality, under which NaN
             // equals itself and two options match only if both are None or both hold equal values.
-            return obj != null && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Jalveren.Core.PersonalName.T>>(@this.acr, obj.acr) && ((((((string.Equals(@this.acs, obj.acs) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Jalveren.Core.EmailAddress.T>>(@this.act, obj.act)) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(@this.acu, obj.acu)) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(@this.acv, obj.acv)) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(@this.acw, obj.acw)) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<string>>(@this.acx, obj.acx)) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Jalveren.Core.PostalAddress.T>>(@this.acy, obj.acy)) && @this.acz.Equals(obj.acz);
+            return obj != null && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Jalveren.Core.PersonalName.T>>(@this.personalName, obj.personalName) && ((((((string.Equals(@this.username, obj.username) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Jalveren.Core.EmailAddress.T>>(@this.email, obj.email)) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(@this.homePhone, obj.homePhone)) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(@this.mobile, obj.mobile)) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(@this.workPhone, obj.workPhone)) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<string>>(@this.workPhoneExt, obj.workPhoneExt)) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Jalveren.Core.PostalAddress.T>>(@this.address, obj.address)) && @this.login.Equals(obj.login);
+        }
+
+        /// <summary>
+        /// Ordering, equality and hashing of two LogDetails of one case (LogDetails compares the
+        /// tags first). Every case holds one text: texts compare ordinally, and the hash mixes the
+        /// tag in as HashUser does.
+        /// </summary>
+        internal static class MobileLogComparison
+        {
+            private static string Text(LogDetails details)
+            {
+                switch (details.Tag)
+                {
+                    case 0: return ((LogDetails.ScreenLogDetails)details).item;
+                    case 1: return ((LogDetails.ServiceLogDetails)details).item;
+                    case 2: return ((LogDetails.GlobalExceptionLogDetails)details).item;
+                    case 3: return ((LogDetails.LocalExceptionLogDetails)details).item;
+                    case 4: return ((LogDetails.PushLogDetails)details).item;
+                    case 5: return ((LogDetails.PullLogDetails)details).item;
+                    case 6: return ((LogDetails.CameraDetails)details).item;
+                    case 7: return ((LogDetails.GeoRefDetails)details).item;
+                    default: return ((LogDetails.OtherLogDetails)details).item;
+                }
+            }
+
+            internal static int CompareLogDetails(LogDetails @this, LogDetails obj, Unit unitVar)
+            {
+                return string.CompareOrdinal(Text(@this), Text(obj));
+            }
+
+            internal static int CompareLogDetailsItems(LogDetails @this, LogDetails obj, Unit unitVar)
+            {
+                return CompareLogDetails(@this, obj, unitVar);
+            }
+
+            internal static int GetLogDetailsHashCode(LogDetails @this, Unit unitVar)
+            {
+                string text = Text(@this);
+                int tag = @this.Tag;
+                return -1640531527 + ((text != null ? text.GetHashCode() : 0) + ((tag << 6) + (tag >> 2)));
+            }
+
+            internal static bool LogDetailsItemsEqual(LogDetails @this, LogDetails obj, Unit unitVar)
+            {
+                return string.Equals(Text(@this), Text(obj));
+            }
+
+            internal static bool SameLogDetailsItem(LogDetails @this, LogDetails obj, Unit unitVar)
+            {
+                return LogDetailsItemsEqual(@this, obj, unitVar);
+            }
         }
     }
 }

@@ -78,6 +78,7 @@ namespace Jalveren.Core {
         }
 
         [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class GenericPostalAddress : IEquatable<GenericPostalAddress>, IStructuralEquatable, IComparable<GenericPostalAddress>, IComparable, IStructuralComparable {
             internal String100 Address1Value;
             internal String100 Address2Value;
@@ -85,22 +86,27 @@ namespace Jalveren.Core {
             internal FSharpOption<String100> Address4Value;
             internal FSharpOption<String100> Address5Value;
 
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public String100 Address1 {
                 get { return Address1Value; }
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public String100 Address2 {
                 get { return Address2Value; }
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public FSharpOption<String100> Address3 {
                 get { return Address3Value; }
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 3)]
             public FSharpOption<String100> Address4 {
                 get { return Address4Value; }
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 4)]
             public FSharpOption<String100> Address5 {
                 get { return Address5Value; }
             }
@@ -197,9 +203,11 @@ namespace Jalveren.Core {
         /// all defer to the wrapped address.
         /// </summary>
         [Serializable]
+        [CompilationMapping(SourceConstructFlags.SumType)]
         public sealed class T : IEquatable<T>, IStructuralEquatable, IComparable<T>, IComparable, IStructuralComparable {
             internal readonly GenericPostalAddress item;
 
+            [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
             public static T NewPostalAddress(GenericPostalAddress item) {
                 return new T(item);
             }
@@ -208,6 +216,7 @@ namespace Jalveren.Core {
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
             public GenericPostalAddress Item {
                 get { return item; }
             }

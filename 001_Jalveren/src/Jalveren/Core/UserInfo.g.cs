@@ -7,6 +7,7 @@ using Microsoft.FSharp.Core;
 namespace Jalveren.Core
 {
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class UserInfo : IEquatable<UserInfo>, IStructuralEquatable, IComparable<UserInfo>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -41,22 +42,31 @@ namespace Jalveren.Core
             this.login = login;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public FSharpOption<PersonalName.T> FullName { get { return personalName; } }
 
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Username { get { return username; } }
 
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public FSharpOption<EmailAddress.T> Email { get { return email; } }
 
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public FSharpOption<PhoneNumber.T> HomePhone { get { return homePhone; } }
 
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public FSharpOption<PhoneNumber.T> Mobile { get { return mobile; } }
 
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public FSharpOption<PhoneNumber.T> WorkPhone { get { return workPhone; } }
 
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public FSharpOption<string> WorkPhoneExt { get { return workPhoneExt; } }
 
+        [CompilationMapping(SourceConstructFlags.Field, 7)]
         public FSharpOption<PostalAddress.T> Address { get { return address; } }
 
+        [CompilationMapping(SourceConstructFlags.Field, 8)]
         public LoginMethod Login { get { return login; } }
 
         public override string ToString()
@@ -148,6 +158,7 @@ namespace Jalveren.Core
     }
 
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     public class LoginMethod : IEquatable<LoginMethod>, IStructuralEquatable, IComparable<LoginMethod>, IComparable, IStructuralComparable
     {
@@ -164,11 +175,12 @@ namespace Jalveren.Core
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public static LoginMethod NoLogin { get { return _unique_NoLogin; } }
+        public static LoginMethod NoLogin { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get { return _unique_NoLogin; } }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public bool IsNoLogin { get { return Tag == 0; } }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static LoginMethod NewUsernamePassword(string item1, string item2)
         {
             return new UsernamePassword(item1, item2);
@@ -177,6 +189,7 @@ namespace Jalveren.Core
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public bool IsUsernamePassword { get { return Tag == 1; } }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
         public static LoginMethod NewEmailPassword(EmailAddress.T item1, string item2)
         {
             return new EmailPassword(item1, item2);
@@ -185,6 +198,7 @@ namespace Jalveren.Core
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public bool IsEmailPassword { get { return Tag == 2; } }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
         public static LoginMethod NewMobilePassword(PhoneNumber.T item1, string item2)
         {
             return new MobilePassword(item1, item2);
@@ -348,8 +362,10 @@ namespace Jalveren.Core
                 this.item2 = item2;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             public string Item1 { get { return item1; } }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1, 1)]
             public string Item2 { get { return item2; } }
         }
 
@@ -370,8 +386,10 @@ namespace Jalveren.Core
                 this.item2 = item2;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             public EmailAddress.T Item1 { get { return item1; } }
 
+            [CompilationMapping(SourceConstructFlags.Field, 2, 1)]
             public string Item2 { get { return item2; } }
         }
 
@@ -392,8 +410,10 @@ namespace Jalveren.Core
                 this.item2 = item2;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
             public PhoneNumber.T Item1 { get { return item1; } }
 
+            [CompilationMapping(SourceConstructFlags.Field, 3, 1)]
             public string Item2 { get { return item2; } }
         }
 
