@@ -5,8 +5,8 @@ using System;
 namespace App.Logging
 {
     /// <summary>
-    /// Field-by-field ordering of Route: yh, yi, yj, yk, yl; the first nonzero result decides, so
-    /// reordering these steps changes sort order.
+    /// Field-by-field ordering of Route: Name, Code, ClientId, ParentLocation, Locations; the first
+    /// nonzero result decides, so reordering these steps changes sort order.
     /// </summary>
     static internal class RouteComparer
     {
@@ -20,7 +20,7 @@ namespace App.Logging
             System.Collections.IComparer comp = LanguagePrimitives.GenericComparer;
             // Ordinal comparison is culture-independent, so "B" sorts before "a"; the result may
             // be any negative or positive int, not just -1 or 1.
-            firstOrder = String.CompareOrdinal(@this.yh, obj.yh);
+            firstOrder = String.CompareOrdinal(@this.Name, obj.Name);
             if (firstOrder < 0)
                 return firstOrder;
             else
@@ -30,7 +30,7 @@ namespace App.Logging
               else
               {
                 comp = LanguagePrimitives.GenericComparer;
-                int secondOrder = String.CompareOrdinal(@this.yi, obj.yi);
+                int secondOrder = String.CompareOrdinal(@this.Code, obj.Code);
                 if (secondOrder < 0)
                   return secondOrder;
                 else
@@ -41,8 +41,8 @@ namespace App.Logging
                    {
                     comp = LanguagePrimitives.GenericComparer;
                     int clientOrder;
-                    ClientId.T thisClient = @this.yj;
-                    ClientId.T otherClient = obj.yj;
+                    ClientId.T thisClient = @this.ClientId;
+                    ClientId.T otherClient = obj.ClientId;
                     clientOrder = (thisClient.CompareTo(otherClient, comp));
                     if (clientOrder < 0)
                       return clientOrder;
@@ -54,7 +54,7 @@ namespace App.Logging
                        {
                         // For the option, None sorts before any Some, and two Somes compare by
                         // their location.
-                        int locationOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<LocationId.T>>(LanguagePrimitives.GenericComparer, @this.yk, obj.yk);
+                        int locationOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<LocationId.T>>(LanguagePrimitives.GenericComparer, @this.ParentLocation, obj.ParentLocation);
                         if (locationOrder < 0)
                           return locationOrder;
                         else
@@ -63,8 +63,8 @@ namespace App.Logging
                 else
                 {
     comp = LanguagePrimitives.GenericComparer;
-    FSharpList<LocationId.T> thisLocations = @this.yl;
-    FSharpList<LocationId.T> otherLocations = obj.yl;
+    FSharpList<LocationId.T> thisLocations = @this.Locations;
+    FSharpList<LocationId.T> otherLocations = obj.Locations;
     // Lists compare element by element; a list that is a prefix of the other sorts first, so an
     // empty list sorts before any non-empty one.
     return thisLocations.CompareTo(otherLocations, comp);
@@ -76,7 +76,7 @@ namespace App.Logging
 
 internal static int CompareWith(System.Collections.IComparer comp, Jalveren.Core.Route @this, Jalveren.Core.Route objTemp, Unit unitVar)
 {
-    int firstOrder = String.CompareOrdinal(@this.yh, objTemp.yh);
+    int firstOrder = String.CompareOrdinal(@this.Name, objTemp.Name);
     if (firstOrder < 0)
         return firstOrder;
     else
@@ -85,7 +85,7 @@ internal static int CompareWith(System.Collections.IComparer comp, Jalveren.Core
         return firstOrder;
     else
     {
-    int secondOrder = String.CompareOrdinal(@this.yi, objTemp.yi);
+    int secondOrder = String.CompareOrdinal(@this.Code, objTemp.Code);
     if (secondOrder < 0)
       return secondOrder;
     else
@@ -95,8 +95,8 @@ internal static int CompareWith(System.Collections.IComparer comp, Jalveren.Core
     else
     {
     int clientOrder;
-        ClientId.T thisClient = @this.yj;
-        ClientId.T otherClient = objTemp.yj;
+        ClientId.T thisClient = @this.ClientId;
+        ClientId.T otherClient = objTemp.ClientId;
         clientOrder = (thisClient.CompareTo(otherClient, comp));
     if (clientOrder < 0)
       return clientOrder;
@@ -107,7 +107,7 @@ internal static int CompareWith(System.Collections.IComparer comp, Jalveren.Core
     else
     {
     // Passing comp here keeps the caller's comparer in effect for the location inside the option.
-    int locationOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<LocationId.T>>(comp, @this.yk, objTemp.yk);
+    int locationOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<LocationId.T>>(comp, @this.ParentLocation, objTemp.ParentLocation);
     if (locationOrder < 0)
       return locationOrder;
     else
@@ -115,8 +115,8 @@ internal static int CompareWith(System.Collections.IComparer comp, Jalveren.Core
         return locationOrder;
     else
     {
-    FSharpList<LocationId.T> thisLocations = @this.yl;
-    FSharpList<LocationId.T> otherLocations = objTemp.yl;
+    FSharpList<LocationId.T> thisLocations = @this.Locations;
+    FSharpList<LocationId.T> otherLocations = objTemp.Locations;
     // Last tie-breaker, so two routes equal on every field return 0.
     return thisLocations.CompareTo(otherLocations, comp);
 }

@@ -273,8 +273,8 @@ namespace App.Logging
             {
                 return n;
             }
-            // Fields are tried in the order ClientId, ParentSupervisor, Routes, UserInfo. The first non-zero result is
-            // passed on without being clamped to -1 or 1.
+            // Fields are tried in the order ClientId, ParentSupervisor, Routes, UserInfo. The first
+            // non-zero result is passed on without being clamped to -1 or 1.
             int clientOrder = @this.ClientId.CompareTo(obj.ClientId, LanguagePrimitives.GenericComparer);
             if (clientOrder < 0)
             {
@@ -347,8 +347,8 @@ namespace App.Logging
         }
 
         /// <summary>
-        /// Uses the same field order as CompareScoutUsersWith (Id, Routes, Surveys, UserInfo), but with the
-        /// generic F# comparer and without an n argument.
+        /// Uses the same field order as CompareScoutUsersWith (Id, Routes, Surveys, UserInfo), but
+        /// with the generic F# comparer and without an n argument.
         /// </summary>
         internal static int CompareScoutUsers(ScoutUser @this, ScoutUser obj, Unit unitVar)
         {
@@ -421,8 +421,8 @@ namespace App.Logging
 
         internal static int CompareUserInfoFields(UserInfo @this, UserInfo obj, Unit unitVar)
         {
-            // Compares mobile, workPhone, workPhoneExt, address and then login. The first non-zero result wins and is
-            // returned as is. None sorts before Some.
+            // Compares mobile, workPhone, workPhoneExt, address and then login. The first non-zero
+            // result wins and is returned as is. None sorts before Some.
             int phoneOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(LanguagePrimitives.GenericComparer, @this.mobile, obj.mobile);
             if (phoneOrder < 0)
             {
@@ -469,8 +469,9 @@ namespace App.Logging
             {
                 return 1;
             }
-            // Orders by personalName, then username, email and homePhone. On a full tie it hands over to
-            // CompareUserInfoFields for mobile through login. A None option sorts before any Some.
+            // Orders by personalName, then username, email and homePhone. On a full tie it hands
+            // over to CompareUserInfoFields for mobile through login. A None option sorts before
+            // any Some.
             int nameOrder = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Jalveren.Core.PersonalName.T>>(LanguagePrimitives.GenericComparer, @this.personalName, obj.personalName);
             if (nameOrder < 0)
             {
@@ -607,9 +608,9 @@ namespace App.Logging
         internal static int HashUserInfo(IEqualityComparer comp, UserInfo @this, Unit unitVar)
         {
             int hash = 0;
-            // The fields are folded in from login back to personalName. Each step seeds the next with (hash
-            // << 6) + (hash >> 2), so reordering these lines changes every resulting hash. Equal
-            // values still hash alike only while every field stays in.
+            // The fields are folded in from login back to personalName. Each step seeds the next
+            // with (hash << 6) + (hash >> 2), so reordering these lines changes every resulting
+            // hash. Equal values still hash alike only while every field stays in.
             hash = -1640531527 + (@this.login.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
             hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PostalAddress.T>>(comp, @this.address) + ((hash << 6) + (hash >> 2)));
             hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, @this.workPhoneExt) + ((hash << 6) + (hash >> 2)));
@@ -617,16 +618,16 @@ namespace App.Logging
             hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.mobile) + ((hash << 6) + (hash >> 2)));
             hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.homePhone) + ((hash << 6) + (hash >> 2)));
             hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.EmailAddress.T>>(comp, @this.email) + ((hash << 6) + (hash >> 2)));
-            // A null username hashes as 0. string.GetHashCode can differ between processes, so none of
-            // these hashes may be saved or sent elsewhere.
+            // A null username hashes as 0. string.GetHashCode can differ between processes, so none
+            // of these hashes may be saved or sent elsewhere.
             hash = -1640531527 + ((@this.username != null ? @this.username.GetHashCode() : 0) + ((hash << 6) + (hash >> 2)));
             return (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Jalveren.Core.PersonalName.T>>(comp, @this.personalName) + ((hash << 6) + (hash >> 2))));
         }
 
         internal static bool UserInfoEqual(UserInfo @this, UserInfo that, IEqualityComparer comp, Unit unitVar)
         {
-            // The && chain stops at the first mismatch. It tests username, email, homePhone, mobile, workPhone, workPhoneExt and
-            // address in turn, then login with comp.
+            // The && chain stops at the first mismatch. It tests username, email, homePhone,
+            // mobile, workPhone, workPhoneExt and address in turn, then login with comp.
             return ((((((string.Equals(@this.username, that.username) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.EmailAddress.T>>(comp, @this.email, that.email)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.homePhone, that.homePhone)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.mobile, that.mobile)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.PhoneNumber.T>>(comp, @this.workPhone, that.workPhone)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, @this.workPhoneExt, that.workPhoneExt)) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Jalveren.Core.PostalAddress.T>>(comp, @this.address, that.address)) && @this.login.Equals(that.login, comp);
         }
 
