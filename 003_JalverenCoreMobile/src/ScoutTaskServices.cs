@@ -95,7 +95,7 @@ namespace Jalveren.Core.Mobile
 
 
             var locations = tasks
-                                .Select(x => x.Location.Item)
+                                .Select(x => x.LocationId.Item)
                                 .Distinct()
                                 .Select(lid =>
                                 {
@@ -209,8 +209,8 @@ namespace Jalveren.Core.Mobile
                         t.RouteId.Item,
                         routes.Where(x => x.Item1.Equals(t.RouteId.Item)).First().Item2,
 
-                        t.Location.Item,
-                        locations.Where(x => x.Item1.Equals(t.Location.Item)).First().Item2,
+                        t.LocationId.Item,
+                        locations.Where(x => x.Item1.Equals(t.LocationId.Item)).First().Item2,
 
                         (t.Respondent is SurveyResultRespondent.DefinedRespondent
                             ? ((SurveyResultRespondent.DefinedRespondent)(t.Respondent)).Item.Item

@@ -16,8 +16,8 @@ namespace App.Logging
         // compare
         internal static int CompareByStatusAndTimes(ScoutTask _this, ScoutTask obj, Unit unitVar)
         {
-            // Last link of the default task ordering: Status, StatusInfo, Created, LastUpdated,
-            // then ScoutTaskClient. Nested values are compared with
+            // Last link of the default task ordering: Status, StatusInfo, DateRequired,
+            // LastUpdated, then ClientId. Nested values are compared with
             // LanguagePrimitives.GenericComparer, not with a caller's comparer.
             int value;
             IComparer comp = LanguagePrimitives.GenericComparer;
@@ -26,8 +26,8 @@ namespace App.Logging
             value = objTemp.CompareTo(objTemp2, comp);
             // Each pair of tests (value >= 0, then value <= 0) lets only a tie of 0 fall through
             // to the next field, and any nonzero result is returned unchanged. For example, if
-            // Status and StatusInfo are equal and _this was Created earlier, the negative Created
-            // result is returned and LastUpdated is never read.
+            // Status and StatusInfo are equal and _this is required earlier, the negative
+            // DateRequired result is returned and LastUpdated is never read.
             if (value >= 0)
             {
                 if (value <= 0)
@@ -42,7 +42,7 @@ namespace App.Logging
                         {
                             // DateTime values compare by ticks only, so two values with equal
                             // ticks but a different Kind tie here.
-                            value = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<DateTime>(LanguagePrimitives.GenericComparer, _this.Created, obj.Created);
+                            value = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<DateTime>(LanguagePrimitives.GenericComparer, _this.DateRequired, obj.DateRequired);
                             if (value >= 0)
                             {
                                 if (value <= 0)
@@ -53,8 +53,8 @@ namespace App.Logging
                                         if (value <= 0)
                                         {
                                             comp = LanguagePrimitives.GenericComparer;
-                                            ClientId.T objTemp5 = _this.ScoutTaskClient;
-                                            ClientId.T objTemp6 = obj.ScoutTaskClient;
+                                            ClientId.T objTemp5 = _this.ClientId;
+                                            ClientId.T objTemp6 = obj.ClientId;
                                             value = objTemp5.CompareTo(objTemp6, comp);
                                         }
                                     }
@@ -70,8 +70,8 @@ namespace App.Logging
             return value;
         }
         /// <summary>
-        /// Middle link: Respondent, LocationId, RespondentCode, Started. A full tie hands the same
-        /// pair to CompareByStatusAndTimes.
+        /// Middle link: Respondent, LocationId, SupervisorInstructions, DateAssigned. A full tie
+        /// hands the same pair to CompareByStatusAndTimes.
         /// </summary>
         internal static int CompareByRespondentAndLocation(ScoutTask _this, ScoutTask obj, Unit unitVar)
         {
@@ -95,12 +95,12 @@ namespace App.Logging
                             comp = LanguagePrimitives.GenericComparer;
                             // This is an ordinal, culture-independent order. A null code sorts
                             // before any non-null code, including an empty one, and two nulls tie.
-                            value = string.CompareOrdinal(_this.RespondentCode, obj.RespondentCode);
+                            value = string.CompareOrdinal(_this.SupervisorInstructions, obj.SupervisorInstructions);
                             if (value >= 0)
                             {
                                 if (value <= 0)
                                 {
-                                    value = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<DateTime>(LanguagePrimitives.GenericComparer, _this.Started, obj.Started);
+                                    value = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<DateTime>(LanguagePrimitives.GenericComparer, _this.DateAssigned, obj.DateAssigned);
                                     if (value >= 0)
                                     {
                                         if (value <= 0)
@@ -120,24 +120,25 @@ namespace App.Logging
             return value;
         }
         /// <summary>
-        /// Entry point of the default task ordering: Requester, Worker, Survey, RouteId, then
-        /// CompareByRespondentAndLocation. The link order decides sort order, so moving a field
-        /// between links changes the order any sort based on this comparison produces.
+        /// Entry point of the default task ordering: CreatedBySupervisor, Worker, SurveyId,
+        /// RouteId, then CompareByRespondentAndLocation. The link order decides sort order, so
+        /// moving a field between links changes the order any sort based on this comparison
+        /// produces.
         /// </summary>
         internal static int CompareBySurveyKeys(ScoutTask _this, ScoutTask obj, Unit unitVar)
         {
             int value;
             IComparer comp = LanguagePrimitives.GenericComparer;
-            UserId.T objTemp = _this.Requester;
-            UserId.T objTemp2 = obj.Requester;
+            UserId.T objTemp = _this.CreatedBySupervisor;
+            UserId.T objTemp2 = obj.CreatedBySupervisor;
             value = objTemp.CompareTo(objTemp2, comp);
             if (value >= 0)
             {
                 if (value <= 0)
                 {
                     comp = LanguagePrimitives.GenericComparer;
-                    // Worker reuses the UserId.T locals from Requester and is compared in the
-                    // same way.
+                    // Worker reuses the UserId.T locals from CreatedBySupervisor and is compared in
+                    // the same way.
                     objTemp = _this.Worker;
                     objTemp2 = obj.Worker;
                     value = objTemp.CompareTo(objTemp2, comp);
@@ -146,8 +147,8 @@ namespace App.Logging
                         if (value <= 0)
                         {
                             comp = LanguagePrimitives.GenericComparer;
-                            SurveyId.T objTemp3 = _this.Survey;
-                            SurveyId.T objTemp4 = obj.Survey;
+                            SurveyId.T objTemp3 = _this.SurveyId;
+                            SurveyId.T objTemp4 = obj.SurveyId;
                             value = objTemp3.CompareTo(objTemp4, comp);
                             if (value >= 0)
                             {
@@ -197,7 +198,7 @@ namespace App.Logging
                     {
                         if (value <= 0)
                         {
-                            value = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<DateTime>(comp, _this.Created, objTemp.Created);
+                            value = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<DateTime>(comp, _this.DateRequired, objTemp.DateRequired);
                             if (value >= 0)
                             {
                                 if (value <= 0)
@@ -207,8 +208,8 @@ namespace App.Logging
                                     {
                                         if (value <= 0)
                                         {
-                                            ClientId.T comparerIntrinsicObjTemp5 = _this.ScoutTaskClient;
-                                            ClientId.T comparerIntrinsicObjTemp6 = objTemp.ScoutTaskClient;
+                                            ClientId.T comparerIntrinsicObjTemp5 = _this.ClientId;
+                                            ClientId.T comparerIntrinsicObjTemp6 = objTemp.ClientId;
                                             value = comparerIntrinsicObjTemp5.CompareTo(comparerIntrinsicObjTemp6, comp);
                                         }
                                     }
@@ -224,8 +225,8 @@ namespace App.Logging
             return value;
         }
         /// <summary>
-        /// Comparer-passing counterpart of CompareByRespondentAndLocation. RespondentCode is still
-        /// compared ordinally and does not go through comp.
+        /// Comparer-passing counterpart of CompareByRespondentAndLocation. SupervisorInstructions
+        /// is still compared ordinally and does not go through comp.
         /// </summary>
         internal static int CompareByRespondentAndLocationWithComparer(IComparer comp, ScoutTask _this, ScoutTask objTemp, Unit unitVar)
         {
@@ -244,12 +245,12 @@ namespace App.Logging
                     {
                         if (value <= 0)
                         {
-                            value = string.CompareOrdinal(_this.RespondentCode, objTemp.RespondentCode);
+                            value = string.CompareOrdinal(_this.SupervisorInstructions, objTemp.SupervisorInstructions);
                             if (value >= 0)
                             {
                                 if (value <= 0)
                                 {
-                                    value = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<DateTime>(comp, _this.Started, objTemp.Started);
+                                    value = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<DateTime>(comp, _this.DateAssigned, objTemp.DateAssigned);
                                     if (value >= 0)
                                     {
                                         if (value <= 0)
@@ -275,8 +276,8 @@ namespace App.Logging
         internal static int CompareBySurveyKeysWithComparer(IComparer comp, ScoutTask _this, ScoutTask objTemp, Unit unitVar)
         {
             int value;
-            UserId.T comparerIntrinsicObjTemp = _this.Requester;
-            UserId.T comparerIntrinsicObjTemp2 = objTemp.Requester;
+            UserId.T comparerIntrinsicObjTemp = _this.CreatedBySupervisor;
+            UserId.T comparerIntrinsicObjTemp2 = objTemp.CreatedBySupervisor;
             value = comparerIntrinsicObjTemp.CompareTo(comparerIntrinsicObjTemp2, comp);
             if (value >= 0)
             {
@@ -289,8 +290,8 @@ namespace App.Logging
                     {
                         if (value <= 0)
                         {
-                            SurveyId.T comparerIntrinsicObjTemp3 = _this.Survey;
-                            SurveyId.T comparerIntrinsicObjTemp4 = objTemp.Survey;
+                            SurveyId.T comparerIntrinsicObjTemp3 = _this.SurveyId;
+                            SurveyId.T comparerIntrinsicObjTemp4 = objTemp.SurveyId;
                             value = comparerIntrinsicObjTemp3.CompareTo(comparerIntrinsicObjTemp4, comp);
                             if (value >= 0)
                             {
@@ -321,25 +322,25 @@ namespace App.Logging
         internal static int ComputeHashWithComparer(IEqualityComparer comp, ScoutTask _this, Unit unitVar)
         {
             // Folds each field hash h into num as num = -1640531527 + h + (num << 6) + (num >> 2).
-            // Fields go in the reverse of the equality order: ScoutTaskClient first, ScoutTaskId
+            // Fields go in the reverse of the equality order: ClientId first, Id
             // last. Worked first step: num starts at 0, so a client hash of 5 gives -1640531527 +
             // 5 = -1640531522. The sums rely on unchecked wrap-around; in a checked context they
             // would throw OverflowException. The >> is an arithmetic shift, so a negative num
             // keeps its sign. Reordering these lines changes every hash value but not which tasks
             // are equal.
             int num = 0;
-            num = -1640531527 + (_this.ScoutTaskClient.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (_this.ClientId.GetHashCode(comp) + ((num << 6) + (num >> 2)));
             num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, _this.LastUpdated) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, _this.Created) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, _this.DateRequired) + ((num << 6) + (num >> 2)));
             num = -1640531527 + (_this.StatusInfo.GetHashCode(comp) + ((num << 6) + (num >> 2)));
             num = -1640531527 + (_this.Status.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, _this.Started) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<DateTime>(comp, _this.DateAssigned) + ((num << 6) + (num >> 2)));
             int num2 = -1640531527;
-            // A null RespondentCode hashes as 0, which matches the string == check, where two
-            // nulls are equal. string.GetHashCode ignores comp and is ordinal, in line with that
-            // check. On runtimes that randomize string hashing it differs from one process to the
-            // next, so these hashes do not stay the same across runs.
-            string respondentCode = _this.RespondentCode;
+            // A null SupervisorInstructions hashes as 0, which matches the string == check, where
+            // two nulls are equal. string.GetHashCode ignores comp and is ordinal, in line with
+            // that check. On runtimes that randomize string hashing it differs from one process to
+            // the next, so these hashes do not stay the same across runs.
+            string respondentCode = _this.SupervisorInstructions;
             int num3;
             if (!(respondentCode == null))
             {
@@ -353,22 +354,22 @@ namespace App.Logging
             num = -1640531527 + (_this.LocationId.GetHashCode(comp) + ((num << 6) + (num >> 2)));
             num = -1640531527 + (_this.Respondent.GetHashCode(comp) + ((num << 6) + (num >> 2)));
             num = -1640531527 + (_this.RouteId.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (_this.Survey.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (_this.SurveyId.GetHashCode(comp) + ((num << 6) + (num >> 2)));
             num = -1640531527 + (_this.Worker.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (_this.Requester.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (_this.ScoutTaskId.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (_this.CreatedBySupervisor.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (_this.Id.GetHashCode(comp) + ((num << 6) + (num >> 2)));
             return num;
         }
         // equality
         internal static bool EqualsFromLocationToClient(ScoutTask _this, ScoutTask pat, IEqualityComparer comp, Unit unitVar)
         {
             // Second half of comparer-based task equality, from LocationId through
-            // ScoutTaskClient. It returns false at the first field that differs. RespondentCode
+            // ClientId. It returns false at the first field that differs. SupervisorInstructions
             // uses string ==, an ordinal match in which two nulls are equal.
             LocationId.T objTemp = _this.LocationId;
             LocationId.T objTemp2 = pat.LocationId;
-            if (objTemp.Equals(objTemp2, comp) && (_this.RespondentCode == pat.RespondentCode)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DateTime>(comp, _this.Started, pat.Started))
+            if (objTemp.Equals(objTemp2, comp) && (_this.SupervisorInstructions == pat.SupervisorInstructions)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DateTime>(comp, _this.DateAssigned, pat.DateAssigned))
             {
                 ScoutTaskStatus objTemp3 = _this.Status;
                 ScoutTaskStatus r = pat.Status;
@@ -378,16 +379,16 @@ namespace App.Logging
                     ScoutTaskStatusInfo memberEquality = pat.StatusInfo;
                     if (objTemp4.Equals(memberEquality, comp))
                     {
-                        DateTime g = _this.Created;
-                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DateTime>(comp, g, pat.Created))
+                        DateTime g = _this.DateRequired;
+                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DateTime>(comp, g, pat.DateRequired))
                         {
                             DateTime comparerIntrinsicObjTemp = _this.LastUpdated;
                             DateTime comparerIntrinsicObjTemp2 = pat.LastUpdated;
                             if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DateTime>(comp, comparerIntrinsicObjTemp,
                                 comparerIntrinsicObjTemp2))
                             {
-                                ClientId.T objTemp5 = _this.ScoutTaskClient;
-                                ClientId.T s = pat.ScoutTaskClient;
+                                ClientId.T objTemp5 = _this.ClientId;
+                                ClientId.T s = pat.ClientId;
                                 return objTemp5.Equals(s, comp);
                             }
                             return false;
@@ -401,26 +402,26 @@ namespace App.Logging
             return false;
         }
         /// <summary>
-        /// Entry point of comparer-based task equality: ScoutTaskId, Requester, Worker, Survey,
+        /// Entry point of comparer-based task equality: Id, CreatedBySupervisor, Worker, SurveyId,
         /// RouteId, Respondent, then EqualsFromLocationToClient. The id is tested first, so tasks
         /// with different ids stop after one check.
         /// </summary>
         internal static bool EqualsFromTaskIdToRespondent(ScoutTask _this, ScoutTask pat, IEqualityComparer comp, Unit unitVar)
         {
-            ScoutTaskId.T objTemp = _this.ScoutTaskId;
-            ScoutTaskId.T comparerIntrinsicObjTemp = pat.ScoutTaskId;
+            ScoutTaskId.T objTemp = _this.Id;
+            ScoutTaskId.T comparerIntrinsicObjTemp = pat.Id;
             if (objTemp.Equals(comparerIntrinsicObjTemp, comp))
             {
-                UserId.T comparerIntrinsicObjTemp2 = _this.Requester;
-                UserId.T r = pat.Requester;
+                UserId.T comparerIntrinsicObjTemp2 = _this.CreatedBySupervisor;
+                UserId.T r = pat.CreatedBySupervisor;
                 if (comparerIntrinsicObjTemp2.Equals(r, comp))
                 {
                     UserId.T objTemp3 = _this.Worker;
                     UserId.T objTemp4 = pat.Worker;
                     if (objTemp3.Equals(objTemp4, comp))
                     {
-                        SurveyId.T objTemp5 = _this.Survey;
-                        SurveyId.T objTemp6 = pat.Survey;
+                        SurveyId.T objTemp5 = _this.SurveyId;
+                        SurveyId.T objTemp6 = pat.SurveyId;
                         if (objTemp5.Equals(objTemp6, comp))
                         {
                             RouteId.T objTemp7 = _this.RouteId;
@@ -632,8 +633,8 @@ namespace App.Logging
             return false;
         }
         /// <summary>
-        /// Field equality from RouteId through ScoutTaskClient, using each field's own Equals
-        /// without an IEqualityComparer. ScoutTaskId, Requester, Worker and Survey are not read
+        /// Field equality from RouteId through ClientId, using each field's own Equals
+        /// without an IEqualityComparer. Id, CreatedBySupervisor, Worker and SurveyId are not read
         /// here. The DateTime fields match only on equal ticks, and the first mismatch ends the
         /// check.
         /// </summary>
@@ -641,14 +642,14 @@ namespace App.Logging
         {
             if (_this.RouteId.Equals(obj.RouteId) &&
                 _this.Respondent.Equals(obj.Respondent) &&
-                _this.LocationId.Equals(obj.LocationId) && (_this.RespondentCode == obj.RespondentCode) &&
-                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DateTime>(_this.Started, obj.Started) &&
+                _this.LocationId.Equals(obj.LocationId) && (_this.SupervisorInstructions == obj.SupervisorInstructions) &&
+                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DateTime>(_this.DateAssigned, obj.DateAssigned) &&
                 _this.Status.Equals(obj.Status) &&
                 _this.StatusInfo.Equals(obj.StatusInfo) &&
-                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DateTime>(_this.Created, obj.Created) &&
+                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DateTime>(_this.DateRequired, obj.DateRequired) &&
                 LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DateTime>(_this.LastUpdated, obj.LastUpdated))
             {
-                return _this.ScoutTaskClient.Equals(obj.ScoutTaskClient);
+                return _this.ClientId.Equals(obj.ClientId);
             }
             return false;
         }

@@ -6,25 +6,35 @@ namespace Jalveren.Core
     public static class ManageScoutTask
     {
         /// <summary>
+        /// A ready task is started with the survey result the scout began; any other status
+        /// returns the same instance unchanged.
+        /// </summary>
+        public static ScoutTask setTaskStarted(SurveyResultId.T surveyResultId, ScoutTask scoutTask)
+        {
+            if (scoutTask.StatusInfo.IsReady)
+            {
+                return scoutTask.WithStatus(ScoutTaskStatus.StartedByScout,
+                    ScoutTaskStatusInfo.NewStartedByScoutInfo(new ScoutTaskStarted(surveyResultId)));
+            }
+
+            return scoutTask;
+        }
+
+        /// <summary>
         /// Only a task started by a worker is completed; any other status returns the same instance
         /// unchanged.
         /// </summary>
         public static ScoutTask setTaskComplete<a>(a dateCompleted, string scoutMessage, ScoutTask scoutTask)
         {
             var _StatusInfo = scoutTask.StatusInfo;
-            if (_StatusInfo.IsStartedByScout)
+            if (_StatusInfo.IsStartedByScoutInfo)
             {
-                // The cast holds because IsStartedByScout was checked; its result reference
+                // The cast holds because IsStartedByScoutInfo was checked; its result reference
                 // carries into the completed record.
                 var started = ((ScoutTaskStatusInfo.StartedByScoutInfo)_StatusInfo).Item;
-                var scoutTaskCompleted = new ScoutTaskCompleted(DateTime.Now, scoutMessage, started.ResultId);
-                // Arguments are positional: every field is copied except status and status info,
-                // which must change together.
-                return new ScoutTask(scoutTask.Document, scoutTask.Pool, scoutTask.Program, 
-                    scoutTask.TaskPath, scoutTask.Options, scoutTask.MqId, scoutTask.DateReady,
-                    scoutTask.TaskId, scoutTask.WorkerId, ScoutTaskStatus.CompletedByScout, 
-                    ScoutTaskStatusInfo.NewCompletedByScoutInfo(scoutTaskCompleted),
-                    scoutTask.ProcessLogPath, scoutTask.ErrorLogPath, scoutTask.SurveyRequestType);
+                var scoutTaskCompleted = new ScoutTaskCompleted(DateTime.Now, scoutMessage, started.SurveyResult);
+                // Every field is kept except status and status info, which change together.
+                return scoutTask.WithStatus(ScoutTaskStatus.CompletedByScout, ScoutTaskStatusInfo.NewCompletedByScoutInfo(scoutTaskCompleted));
             }
 
             return scoutTask;
@@ -40,23 +50,15 @@ namespace Jalveren.Core
             {
                 // A ready task has no result yet, so the result is null, which F# reads as None.
                 var scoutTaskCancelled = new ScoutTaskCancelled(DateTime.Now, message, null);
-                return new ScoutTask(scoutTask.Document, scoutTask.Pool, scoutTask.Program,
-                    scoutTask.TaskPath, scoutTask.Options, scoutTask.MqId, scoutTask.DateReady,
-                    scoutTask.TaskId, scoutTask.WorkerId, ScoutTaskStatus.CancelledByScout, 
-                    ScoutTaskStatusInfo.NewCancelledByScoutInfo(scoutTaskCancelled),
-                    scoutTask.ProcessLogPath, scoutTask.ErrorLogPath, scoutTask.SurveyRequestType);
+                return scoutTask.WithStatus(ScoutTaskStatus.CancelledByScout, ScoutTaskStatusInfo.NewCancelledByScoutInfo(scoutTaskCancelled));
             }
-            if (_StatusInfo.IsStartedByScout)
+            if (_StatusInfo.IsStartedByScoutInfo)
             {
                 var started = ((ScoutTaskStatusInfo.StartedByScoutInfo)_StatusInfo).Item;
                 // A started task keeps its result reference so partial output can still be found.
                 var scoutTaskCancelled = new ScoutTaskCancelled(DateTime.Now, message, 
-                    FSharpOption<SurveyResultId.T>.Some(started.ResultId));
-                return new ScoutTask(scoutTask.Document, scoutTask.Pool, scoutTask.Program,
-                    scoutTask.TaskPath, scoutTask.Options, scoutTask.MqId, scoutTask.DateReady,
-                    scoutTask.TaskId, scoutTask.WorkerId, ScoutTaskStatus.CancelledByScout, 
-                    ScoutTaskStatusInfo.NewCancelledByScoutInfo(scoutTaskCancelled),
-                    scoutTask.ProcessLogPath, scoutTask.ErrorLogPath, scoutTask.SurveyRequestType);
+                    FSharpOption<SurveyResultId.T>.Some(started.SurveyResult));
+                return scoutTask.WithStatus(ScoutTaskStatus.CancelledByScout, ScoutTaskStatusInfo.NewCancelledByScoutInfo(scoutTaskCancelled));
             }
 
             return scoutTask;

@@ -581,7 +581,7 @@ namespace Jalveren.Core
                 // it together, so they always come from the same task.
                 FSharpOption<UserId.T> userId = scoutTask == null
                     ? null
-                    : FSharpOption<UserId.T>.Some(scoutTask.Value.UserId);
+                    : FSharpOption<UserId.T>.Some(scoutTask.Value.Worker);
                 FSharpOption<RouteId.T> routeId = scoutTask == null
                     ? null
                     : FSharpOption<RouteId.T>.Some(scoutTask.Value.RouteId);
@@ -590,10 +590,10 @@ namespace Jalveren.Core
                     : FSharpOption<LocationId.T>.Some(scoutTask.Value.LocationId);
                 SurveyResultRespondent surveyResultRespondent = scoutTask == null
                     ? SurveyResultRespondent.AnonymousRespondent
-                    : scoutTask.Value.SurveyResultRespondant;
+                    : scoutTask.Value.Respondent;
                 FSharpOption<ScoutTaskId.T> scoutTaskId = scoutTask == null
                     ? null
-                    : FSharpOption<ScoutTaskId.T>.Some(scoutTask.Value.ScoutTaskId);
+                    : FSharpOption<ScoutTaskId.T>.Some(scoutTask.Value.Id);
 
                 // Only question items get a response item. Choose drops every other survey item,
                 // and the order follows SurveyItems.

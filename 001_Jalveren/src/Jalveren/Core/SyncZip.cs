@@ -19,6 +19,37 @@ public static partial class SyncZip {
     }
   }
 
+  /// <summary>
+  /// The UTF-8 text of the entry named lookup. A zip without that entry throws
+  /// KeyNotFoundException.
+  /// </summary>
+  internal static string getUnzippedJson(byte[] zippedBytes, string lookup) {
+    using(MemoryStream stream = new MemoryStream(zippedBytes))
+    using(ZipArchive archive = new ZipArchive(stream, ZipArchiveMode.Read)) {
+      ZipArchiveEntry entry = SeqModule.Find(new SyncZip.EntryNameMatcher(lookup), archive.Entries);
+      using(StreamReader reader = new StreamReader(entry.Open())) {
+        return reader.ReadToEnd();
+      }
+    }
+  }
+
+  /// <summary>
+  /// The zip a scout downloads: each value as Newtonsoft JSON in the entry its unZip* reader
+  /// reads, options and lists as F# values (None as null).
+  /// </summary>
+  public static byte[] zipSyncDownload(FSharpList<LocationItem> locations, FSharpList<User> respondents, FSharpOption<User> scout, FSharpOption<Client> client, FSharpList<Route> routes, FSharpList<SurveyDefinition> surveys, FSharpList<SurveyCategory> surveyCategories, FSharpOption<User> supervisor, ScoutSyncInfo syncInfo, FSharpList<ScoutTask> tasks) {
+    using(MemoryStream stream = new MemoryStream()) {
+      // leaveOpen: the archive writes its central directory when disposed, before the bytes are read.
+      using(ZipArchive archive = new ZipArchive(stream, ZipArchiveMode.Create, true)) {
+        new SyncZip.SyncArchiveWriter(JsonConvert.SerializeObject(locations), JsonConvert.SerializeObject(respondents),
+          JsonConvert.SerializeObject(scout), JsonConvert.SerializeObject(client), JsonConvert.SerializeObject(routes),
+          JsonConvert.SerializeObject(surveys), JsonConvert.SerializeObject(surveyCategories), JsonConvert.SerializeObject(supervisor),
+          JsonConvert.SerializeObject(syncInfo), JsonConvert.SerializeObject(tasks)).Invoke(archive);
+      }
+      return stream.ToArray();
+    }
+  }
+
   public static FSharpList<LocationItem> unZipLocations(byte[] zippedBytes)
         {
         // The entry is chosen by the LocationSync name that SyncArchiveWriter uses when it writes
