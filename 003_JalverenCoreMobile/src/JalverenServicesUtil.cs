@@ -47,31 +47,31 @@ namespace Jalveren.Core.Mobile
 
             // The cast is valid only for a non-anonymous respondent, so the anonymous check must
             // come first. Anonymous results never query the user repository.
-            var respondentOpt = surveyResult.RespondentId.IsAnonymousRespondent ? null :
+            var respondentOpt = surveyResult.respondent.IsAnonymousRespondent ? null :
                     JalverenDb.UserRepository.getByEntityId(
-                        ((SurveyResultRespondent.DefinedRespondent)surveyResult.RespondentId).Item.Item.ToString());
+                        ((SurveyResultRespondent.DefinedRespondent)surveyResult.respondent).Item.Item.ToString());
 
             // "Anonymous" marks an anonymous respondent and "---" marks a defined respondent whose
             // user row was not found.
-            var respondentName = surveyResult.RespondentId.IsAnonymousRespondent ? "Anonymous" :
+            var respondentName = surveyResult.respondent.IsAnonymousRespondent ? "Anonymous" :
                     respondentOpt == null ? "---" :
                     respondentOpt.Value.qq.GetUserInfo.GetFullName;
 
-            var routeOpt = surveyResult.RouteId == null ? null
-                            : JalverenDb.RouteRepository.getByEntityId(surveyResult.RouteId.Value.Item.ToString());
+            var routeOpt = surveyResult.routeId == null ? null
+                            : JalverenDb.RouteRepository.getByEntityId(surveyResult.routeId.Value.Item.ToString());
 
             // "---" means the result has no route and "----" means the route id is set but its row
             // was not found.
-            var routeName = surveyResult.RouteId == null ? "---" 
+            var routeName = surveyResult.routeId == null ? "---" 
                             : routeOpt == null ? "----" :
                             routeOpt.Value.qq.Name;
 
-            var locationOpt = surveyResult.LocationId == null ? null
-                            : JalverenDb.LocationRepository.getLocationByEntityId(surveyResult.LocationId.Value.Item.ToString());
+            var locationOpt = surveyResult.locationId == null ? null
+                            : JalverenDb.LocationRepository.getLocationByEntityId(surveyResult.locationId.Value.Item.ToString());
 
             // "---" means the result has no location id, and an empty string means the id is set
             // but its row was not found.
-            var location = surveyResult.LocationId == null ? "---" 
+            var location = surveyResult.locationId == null ? "---" 
                             : locationOpt == null ? "" : 
                             locationOpt.Value.qq.Name;
             
@@ -92,7 +92,7 @@ namespace Jalveren.Core.Mobile
             if (sro == null)
                 return null;
             var sr = sro.Value;
-            var sdo = JalverenDb.SurveyDefinitionRepository.getByEntityIdUnwrapped(sr.SurveyDefinitionId.Item.ToString());
+            var sdo = JalverenDb.SurveyDefinitionRepository.getByEntityIdUnwrapped(sr.surveyId.Item.ToString());
 
             // A result whose definition is missing gives None instead of a wrapper.
             if (sdo == null)
@@ -107,7 +107,7 @@ namespace Jalveren.Core.Mobile
         public static FSharpList<SurveyResultWorkflowWrapper> loadSurveyResultWorkflowWrappersByStatus(FSharpOption<SurveyId.T> surveyDefId, SurveyResultStatus status)
         {
             // A null surveyDefId is None and means no filter. Otherwise only results whose
-            // SurveyDefinitionId equals the given id are kept.
+            // surveyId equals the given id are kept.
             var filteredResults = JalverenDb.SurveyResultRepository
                                     .getByStatus(status)
                                     .Select(x => x.qq)
@@ -116,7 +116,7 @@ namespace Jalveren.Core.Mobile
                                         surveyDefId == null ? true :
                                         
                                         /* otherwise return those results with matching definitionId */
-                                        sr.SurveyDefinitionId.Equals(surveyDefId.Value));
+                                        sr.surveyId.Equals(surveyDefId.Value));
 
 
             // The query is materialised once here because the five passes below each iterate it
@@ -126,7 +126,7 @@ namespace Jalveren.Core.Mobile
             // Distinct makes each definition load only once: 10 results spread over 2 surveys cost
             // 2 repository calls instead of 10. The respondent, route and location caches below
             // follow the same rule.
-            var sdefIdList = filteredResultsList.Select(sr => sr.SurveyDefinitionId).Distinct().ToList();
+            var sdefIdList = filteredResultsList.Select(sr => sr.surveyId).Distinct().ToList();
             var surveyCache = ListModule.OfSeq(sdefIdList
                                 .Aggregate(
                                     FSharpList<FSharpOption<SurveyDefinition>>.Empty, 
@@ -141,8 +141,8 @@ namespace Jalveren.Core.Mobile
                                 .Select(x => x.Value));
             
             var respondentIdList = filteredResultsList
-                                        .Where(x => !x.RespondentId.IsAnonymousRespondent)
-                                        .Select(x => ((SurveyResultRespondent.DefinedRespondent)x.RespondentId).Item);
+                                        .Where(x => !x.respondent.IsAnonymousRespondent)
+                                        .Select(x => ((SurveyResultRespondent.DefinedRespondent)x.respondent).Item);
 
             var cachedRespondents = ListModule.OfSeq(respondentIdList
                                         .Distinct().ToList()
@@ -158,7 +158,7 @@ namespace Jalveren.Core.Mobile
                                         .Select(x => x.Value));
             
 
-            var _routeIdNoEmptyResults = filteredResultsList.Where(sr => sr.RouteId != null).Select(sr => sr.RouteId.Value).Distinct();
+            var _routeIdNoEmptyResults = filteredResultsList.Where(sr => sr.routeId != null).Select(sr => sr.routeId.Value).Distinct();
             
             var cachedRoutes = ListModule.OfSeq(_routeIdNoEmptyResults
                                 .Aggregate(
@@ -172,7 +172,7 @@ namespace Jalveren.Core.Mobile
                                 .Where(x => x != null)
                                 .Select(x => x.Value));
 
-            var _locationIdsNoEmptyResults = filteredResultsList.Where(x => x.LocationId != null).Select(x => x.LocationId.Value).Distinct();
+            var _locationIdsNoEmptyResults = filteredResultsList.Where(x => x.locationId != null).Select(x => x.locationId.Value).Distinct();
             var cachedLocations = ListModule.OfSeq(_locationIdsNoEmptyResults
                                 .Aggregate(
                                     FSharpList<FSharpOption<LocationItem>>.Empty,
@@ -196,7 +196,7 @@ namespace Jalveren.Core.Mobile
                                             // then dropped by the null filter below rather than
                                             // failing the whole load.
                                             var sdo = SeqModule.TryFind(
-                                                FSharpFunc<SurveyDefinition, bool>.FromConverter(x => x.Id.Equals(sr.SurveyDefinitionId)),
+                                                FSharpFunc<SurveyDefinition, bool>.FromConverter(x => x.Id.Equals(sr.surveyId)),
                                                 surveyCache);
                                             
                                             /* if survey def cannot be found, ignore it */

@@ -12,7 +12,7 @@ namespace Jalveren.Tests
     // Issue 4: building a survey definition with ManageSurvey and ManageSurveyRules.
     public class SurveyDefinitionTests
     {
-        static T Ok<T>(Result<T, DomainMessage> result) => Assert.IsType<Result<T, DomainMessage>.Ok>(result).Item1;
+        internal static T Ok<T>(Result<T, DomainMessage> result) => Assert.IsType<Result<T, DomainMessage>.Ok>(result).Item1;
 
         static DomainMessage OnlyError<T>(Result<T, DomainMessage> result) =>
             Assert.Single(Assert.IsType<Result<T, DomainMessage>.Bad>(result).Item);
@@ -21,16 +21,17 @@ namespace Jalveren.Tests
 
         // A section holding a form and five questions, the single-choice one in the form; options on
         // both choice questions.
-        sealed class Built
+        internal sealed class Built
         {
             public SurveyDefinition Survey;
+            public SurveyCategory Category;
             public SurveyItem Section, Form, Single, Text;
             public SurveyQuestionOptionId.T Acme;
 
             public Built()
             {
                 var customer = CustomerId.T.NewCustomerId(Guid.NewGuid());
-                var category = new SurveyCategory(SurveyCategoryId.T.NewSurveyCategoryId(Guid.NewGuid()), "Retail", "Shops", customer, 1);
+                var category = Category = new SurveyCategory(SurveyCategoryId.T.NewSurveyCategoryId(Guid.NewGuid()), "Retail", "Shops", customer, 1);
                 var survey = Ok(ManageSurvey.create("Shop audit", "Welcome", customer, category, new SurveyCustomLabels("Route", "Shopper", "Store")));
                 (Section, survey) = Ok(ManageSurvey.addSection("Store", "About the store", null, survey));
                 var inSection = QuestionParentInfo.NewParentOfSection(Section.GetId);

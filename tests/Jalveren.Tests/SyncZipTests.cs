@@ -23,18 +23,20 @@ namespace Jalveren.Tests
             var supervisor = User.NewSupervisor(new SupervisorUser(UserId.create(Guid.NewGuid()), client.Id, null, ListModule.OfArray(new[] { route.Id }), info));
             var respondent = User.NewRespondent(new RespondentUser(UserId.create(Guid.NewGuid()), client.Id, outlet.Id, EntitiesTests.Info(null, null)));
             var tasks = ListModule.OfArray(new[] { ScoutTaskTests.NewTask() });
+            var built = new SurveyDefinitionTests.Built();
+            var survey = SurveyDefinitionTests.Ok(ManageSurvey.setLive(built.Survey));
 
             var zip = SyncZip.zipSyncDownload(ListModule.OfArray(new[] { region, outlet }), ListModule.OfArray(new[] { respondent }),
                 FSharpOption<User>.Some(scout), FSharpOption<Client>.Some(client), ListModule.OfArray(new[] { route }),
-                FSharpList<SurveyDefinition>.Empty, FSharpList<SurveyCategory>.Empty, FSharpOption<User>.Some(supervisor), new ScoutSyncInfo(1796000000), tasks);
+                ListModule.OfArray(new[] { survey }), ListModule.OfArray(new[] { built.Category }), FSharpOption<User>.Some(supervisor), new ScoutSyncInfo(1796000000), tasks);
 
             Assert.Equal(new[] { region, outlet }, SyncZip.unZipLocations(zip));
             Assert.Equal(respondent, Assert.Single(SyncZip.unZipRespondents(zip)));
             Assert.Equal(scout, SyncZip.unZipScout(zip).Value);
             Assert.Equal(client, SyncZip.unZipClient(zip).Value);
             Assert.Equal(route, Assert.Single(SyncZip.unZipRoute(zip)));
-            Assert.Empty(SyncZip.unZipSurveys(zip));
-            Assert.Empty(SyncZip.unZipSurveyCategory(zip));
+            Assert.Equal(survey, Assert.Single(SyncZip.unZipSurveys(zip)));
+            Assert.Equal(built.Category, Assert.Single(SyncZip.unZipSurveyCategory(zip)));
             Assert.Equal(supervisor, SyncZip.unZipSupervisor(zip).Value);
             Assert.Equal(tasks, SyncZip.unZipTasks(zip));
             Assert.Equal(1796000000, SyncZip.unZipSyncInfo(zip).ServerSyncTimestamp);

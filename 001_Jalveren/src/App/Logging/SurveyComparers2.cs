@@ -14,32 +14,32 @@ namespace App.Logging {
     /// </summary>
     static class SurveyComparers2 {
         /// <summary>
-        /// Second half of the SurveyResult ordering. It is reached only when Respondent, FromRoute,
-        /// StartedAt and SubmittedAt all tie. Keys, in order: ServerReceivedAt,
-        /// SubmittedLocationCoordinates, Responses, FromScoutTask, FromClient.
+        /// Second half of the SurveyResult ordering. It is reached only when respondent, routeId,
+        /// startDate and endDate all tie. Keys, in order: submittedDate,
+        /// coordinates, questionResponseItems, scoutTaskId, clientId.
         /// </summary>
         internal static int CompareSurveyResultDetails(SurveyResult _this, SurveyResult obj, Unit unitVar) {
             // Under F# generic comparison None sorts before any Some, so a result with no
-            // ServerReceivedAt orders ahead of one that has a value.
-            int c_ = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DateTime>>(LanguagePrimitives.GenericComparer, _this.ServerReceivedAt, obj.ServerReceivedAt);
+            // submittedDate orders ahead of one that has a value.
+            int c_ = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DateTime>>(LanguagePrimitives.GenericComparer, _this.submittedDate, obj.submittedDate);
             if (c_ < 0) {
                 return c_;
             } else if (c_ > 0) {
                 return c_;
             } else {
                 int c_1 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Coordinates>>(
-                    LanguagePrimitives.GenericComparer, _this.SubmittedLocationCoordinates, obj.SubmittedLocationCoordinates);
+                    LanguagePrimitives.GenericComparer, _this.coordinates, obj.coordinates);
                 if (c_1 < 0) {
                     return c_1;
                 } else if (c_1 > 0) {
                     return c_1;
                 } else {
                     IComparer comp = LanguagePrimitives.GenericComparer;
-                    FSharpList<QuestionResponseItem> x = _this.Responses;
-                    FSharpList<QuestionResponseItem> y = obj.Responses;
+                    FSharpList<QuestionResponseItem> x = _this.questionResponseItems;
+                    FSharpList<QuestionResponseItem> y = obj.questionResponseItems;
                     // Lists compare item by item and the first item that differs decides. When one
                     // list is a prefix of the other, the shorter one sorts first, so an empty
-                    // Responses list sorts before any non-empty one.
+                    // questionResponseItems list sorts before any non-empty one.
                     int c_2 = x.CompareTo(y, comp);
                     if (c_2 < 0) {
                         return c_2;
@@ -48,7 +48,7 @@ namespace App.Logging {
                     } else {
                         int c_3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ScoutTaskId.T>>(
                             LanguagePrimitives.GenericComparer,
-                            _this.FromScoutTask, obj.FromScoutTask);
+                            _this.scoutTaskId, obj.scoutTaskId);
                         if (c_3 < 0) {
                             return c_3;
                         } else if (c_3 > 0) {
@@ -58,8 +58,8 @@ namespace App.Logging {
                             // comparer the caller had. Use CompareSurveyResultDetailsWith when a
                             // supplied comparer must reach nested fields.
                             comp = LanguagePrimitives.GenericComparer;
-                            ClientId.T x_1 = _this.FromClient;
-                            ClientId.T y_1 = obj.FromClient;
+                            ClientId.T x_1 = _this.clientId;
+                            ClientId.T y_1 = obj.clientId;
                             return x_1.CompareTo(y_1, comp);
                         }
                     }
@@ -68,15 +68,15 @@ namespace App.Logging {
         }
 
         /// <summary>
-        /// Full SurveyResult ordering by Respondent, FromRoute, StartedAt and SubmittedAt, then the
+        /// Full SurveyResult ordering by respondent, routeId, startDate and endDate, then the
         /// detail keys. Moving a step changes how every sorted collection of results is ordered.
         /// </summary>
         internal static int CompareSurveyResults(SurveyResult _this, SurveyResult obj, Unit unitVar) {
 
             int c_ ;
             IComparer comp = LanguagePrimitives.GenericComparer;
-            SurveyResultRespondent x = _this.Respondent;
-            SurveyResultRespondent y = obj.Respondent;
+            SurveyResultRespondent x = _this.respondent;
+            SurveyResultRespondent y = obj.respondent;
             c_ = x.CompareTo(y, comp);
             if (c_ < 0) {
                 return c_;
@@ -85,7 +85,7 @@ namespace App.Logging {
             } else {
                 int c_1 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<
                     FSharpOption<RouteId.T>>(LanguagePrimitives.GenericComparer,
-                    _this.FromRoute, obj.FromRoute);
+                    _this.routeId, obj.routeId);
                 if (c_1 < 0) {
                     return c_1;
                 } else if (c_1 > 0) {
@@ -95,7 +95,7 @@ namespace App.Logging {
                     // time with the same clock reading therefore tie here.
                     int c_2 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<DateTime>(
                         LanguagePrimitives.GenericComparer,
-                        _this.StartedAt, obj.StartedAt);
+                        _this.startDate, obj.startDate);
                     if (c_2 < 0) {
                         return c_2;
                     } else if (c_2 > 0) {
@@ -103,7 +103,7 @@ namespace App.Logging {
                     } else {
                         int c_3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<
                             FSharpOption<DateTime>>(LanguagePrimitives.GenericComparer,
-                            _this.SubmittedAt, obj.SubmittedAt);
+                            _this.endDate, obj.endDate);
                         if (c_3 < 0) {
                             return c_3;
                         } else if (c_3 > 0) {
@@ -124,21 +124,21 @@ namespace App.Logging {
         /// </summary>
         internal static int CompareSurveyResultDetailsWith(IComparer comp, SurveyResult _this, SurveyResult objTemp, Unit unitVar) {
 
-            int c_ = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.ServerReceivedAt, objTemp.ServerReceivedAt);
+            int c_ = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.submittedDate, objTemp.submittedDate);
             if (c_ < 0) {
                 return c_;
             } else if (c_ > 0) {
                 return c_;
             } else {
-                int c_1 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Coordinates>>(comp, _this.SubmittedLocationCoordinates, objTemp.SubmittedLocationCoordinates);
+                int c_1 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Coordinates>>(comp, _this.coordinates, objTemp.coordinates);
                 if (c_1 < 0) {
                     return c_1;
                 } else if (c_1 > 0) {
                     return c_1;
                 } else {
                     int c_2;
-                    FSharpList<QuestionResponseItem> x = _this.Responses;
-                    FSharpList<QuestionResponseItem> y = objTemp.Responses;
+                    FSharpList<QuestionResponseItem> x = _this.questionResponseItems;
+                    FSharpList<QuestionResponseItem> y = objTemp.questionResponseItems;
                     c_2 = x.CompareTo(y, comp);
                     if (c_2 < 0) {
                         return c_2;
@@ -146,14 +146,14 @@ namespace App.Logging {
                         return c_2;
                     } else {
                         int c_3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ScoutTaskId.T>>(
-                            comp, _this.FromScoutTask, objTemp.FromScoutTask);
+                            comp, _this.scoutTaskId, objTemp.scoutTaskId);
                         if (c_3 < 0) {
                             return c_3;
                         } else if (c_3 > 0) {
                             return c_3;
                         } else {
-                            ClientId.T x_1 = _this.FromClient;
-                            ClientId.T y_1 = objTemp.FromClient;
+                            ClientId.T x_1 = _this.clientId;
+                            ClientId.T y_1 = objTemp.clientId;
                             return x_1.CompareTo(y_1, comp);
                         }
                     }
@@ -167,8 +167,8 @@ namespace App.Logging {
         /// </summary>
         internal static int CompareSurveyResultsWith(IComparer comp, SurveyResult _this, SurveyResult objTemp, Unit unitVar) {
             int c_;
-            SurveyResultRespondent x = _this.Respondent;
-            SurveyResultRespondent y = objTemp.Respondent;
+            SurveyResultRespondent x = _this.respondent;
+            SurveyResultRespondent y = objTemp.respondent;
             c_ = x.CompareTo(y, comp);
             if (c_ < 0) {
                 return c_;
@@ -176,21 +176,21 @@ namespace App.Logging {
                 return c_;
             } else {
                 int c_1 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<
-                    FSharpOption<RouteId.T>>(comp, _this.FromRoute, objTemp.FromRoute);
+                    FSharpOption<RouteId.T>>(comp, _this.routeId, objTemp.routeId);
                 if (c_1 < 0) {
                     return c_1;
                 } else if (c_1 > 0) {
                     return c_1;
                 } else {
                     int c_2 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<DateTime>(
-                        comp, _this.StartedAt, objTemp.StartedAt);
+                        comp, _this.startDate, objTemp.startDate);
                     if (c_2 < 0) {
                         return c_2;
                     } else if (c_2 > 0) {
                         return c_2;
                     } else {
                         int c_3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DateTime>>(
-                            comp, _this.SubmittedAt, objTemp.SubmittedAt);
+                            comp, _this.endDate, objTemp.endDate);
                         if (c_3 < 0) {
                             return c_3;
                         } else if (c_3 > 0) {
@@ -205,25 +205,25 @@ namespace App.Logging {
 
         /// <summary>
         /// Equality using the supplied comparer. It stops at the first field that differs and
-        /// returns false. The fields checked are FromRoute, StartedAt, SubmittedAt,
-        /// ServerReceivedAt, coordinates, Responses, FromScoutTask and FromClient.
+        /// returns false. The fields checked are routeId, startDate, endDate,
+        /// submittedDate, coordinates, questionResponseItems, scoutTaskId and clientId.
         /// </summary>
         internal static bool SurveyResultsEqual(SurveyResult _this, SurveyResult that, IEqualityComparer comp, Unit unitVar) {
-            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<RouteId.T>>(comp, _this.FromRoute, that.FromRoute)) {
-                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DateTime>(comp, _this.StartedAt, that.StartedAt)) {
-                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.SubmittedAt, that.SubmittedAt)) {
-                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.ServerReceivedAt, that.ServerReceivedAt)) {
-                            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Coordinates>>(comp, _this.SubmittedLocationCoordinates, that.SubmittedLocationCoordinates)) {
-                                FSharpList<QuestionResponseItem> x = _this.Responses;
-                                FSharpList<QuestionResponseItem> y = that.Responses;
+            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<RouteId.T>>(comp, _this.routeId, that.routeId)) {
+                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DateTime>(comp, _this.startDate, that.startDate)) {
+                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.endDate, that.endDate)) {
+                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.submittedDate, that.submittedDate)) {
+                            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Coordinates>>(comp, _this.coordinates, that.coordinates)) {
+                                FSharpList<QuestionResponseItem> x = _this.questionResponseItems;
+                                FSharpList<QuestionResponseItem> y = that.questionResponseItems;
                                 // Lists of different lengths are never equal. Lists of the same
                                 // length are equal only if every pair at the same position is
                                 // equal under comp.
                                 if (x.Equals(y, comp)) {
                                     if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<ScoutTaskId.T>>(
-                                        comp, _this.FromScoutTask, that.FromScoutTask)) {
-                                        ClientId.T x_1 = _this.FromClient;
-                                        ClientId.T y_1 = that.FromClient;
+                                        comp, _this.scoutTaskId, that.scoutTaskId)) {
+                                        ClientId.T x_1 = _this.clientId;
+                                        ClientId.T y_1 = that.clientId;
                                         return x_1.Equals(y_1, comp);
                                     } else {
                                         return false;
@@ -249,16 +249,16 @@ namespace App.Logging {
         }
 
         /// <summary>
-        /// Item ordering looks only at Status, Response, Attachment and Comment, in that order.
-        /// ResultId, SurveyItemId and QuestionType do not take part, so items that differ only in
+        /// Item ordering looks only at status, response, attachment and comment, in that order.
+        /// questionResponseId, questionId and questionType do not take part, so items that differ only in
         /// those compare as 0.
         /// </summary>
         internal static int CompareQuestionResponseItems(QuestionResponseItem _this, QuestionResponseItem obj, Unit unitVar) {
 
             int c_;
             IComparer comp = LanguagePrimitives.GenericComparer;
-            QuestionResponseStatus x = _this.Status;
-            QuestionResponseStatus y = obj.Status;
+            QuestionResponseStatus x = _this.status;
+            QuestionResponseStatus y = obj.status;
             c_ = x.CompareTo(y, comp);
             if (c_ < 0) {
                 return c_;
@@ -267,8 +267,8 @@ namespace App.Logging {
             } else {
                 comp = LanguagePrimitives.GenericComparer;
                 int c_1;
-                QuestionResponse x_1 = _this.Response;
-                QuestionResponse y_1 = obj.Response;
+                QuestionResponse x_1 = _this.response;
+                QuestionResponse y_1 = obj.response;
                 c_1 = x_1.CompareTo(y_1, comp);
                 if (c_1 < 0) {
                     return c_1;
@@ -277,8 +277,8 @@ namespace App.Logging {
                 } else {
                     comp = LanguagePrimitives.GenericComparer;
                     int c_2;
-                    QuestionResponseAttachment x_2 = _this.Attachment;
-                    QuestionResponseAttachment y_2 = obj.Attachment;
+                    QuestionResponseAttachment x_2 = _this.attachment;
+                    QuestionResponseAttachment y_2 = obj.attachment;
                     c_2 = x_2.CompareTo(y_2, comp);
                     if (c_2 < 0) {
                         return c_2;
@@ -286,8 +286,8 @@ namespace App.Logging {
                         return c_2;
                     } else {
                         comp = LanguagePrimitives.GenericComparer;
-                        QuestionComment x_3 = _this.Comment;
-                        QuestionComment y_3 = obj.Comment;
+                        QuestionComment x_3 = _this.comment;
+                        QuestionComment y_3 = obj.comment;
                         return x_3.CompareTo(y_3, comp);
                     }
                 }
@@ -303,8 +303,8 @@ namespace App.Logging {
                 return n;
             } else {
                 int c_;
-                QuestionResponseStatus x = _this.Status;
-                QuestionResponseStatus y = objTemp.Status;
+                QuestionResponseStatus x = _this.status;
+                QuestionResponseStatus y = objTemp.status;
                 c_ = x.CompareTo(y, comp);
                 if (c_ < 0) {
                     return c_;
@@ -312,8 +312,8 @@ namespace App.Logging {
                     return c_;
                 } else {
                     int c_1;
-                    QuestionResponse x_1 = _this.Response;
-                    QuestionResponse y_1 = objTemp.Response;
+                    QuestionResponse x_1 = _this.response;
+                    QuestionResponse y_1 = objTemp.response;
                     c_1 = x_1.CompareTo(y_1, comp);
                     if (c_1 < 0) {
                         return c_1;
@@ -321,16 +321,16 @@ namespace App.Logging {
                         return c_1;
                     } else {
                         int c_2;
-                        QuestionResponseAttachment x_2 = _this.Attachment;
-                        QuestionResponseAttachment y_2 = objTemp.Attachment;
+                        QuestionResponseAttachment x_2 = _this.attachment;
+                        QuestionResponseAttachment y_2 = objTemp.attachment;
                         c_2 = x_2.CompareTo(y_2, comp);
                         if (c_2 < 0) {
                             return c_2;
                         } else if (c_2 > 0) {
                             return c_2;
                         } else {
-                            QuestionComment x_3 = _this.Comment;
-                            QuestionComment y_3 = objTemp.Comment;
+                            QuestionComment x_3 = _this.comment;
+                            QuestionComment y_3 = objTemp.comment;
                             return x_3.CompareTo(y_3, comp);
                         }
                     }
@@ -348,44 +348,44 @@ namespace App.Logging {
         internal static int HashQuestionResponseItem(IEqualityComparer comp, QuestionResponseItem _this, Unit unitVar) {
             int num = 0;
             // The running value starts at 0, so the shift term is 0 + 0 = 0 and this step gives
-            // -1640531527 + hash(Comment).
-            num = -1640531527 + (_this.Comment.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (_this.Attachment.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (_this.Response.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (_this.Status.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (_this.QuestionType.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (_this.SurveyItemId.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (_this.ResultId.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            // -1640531527 + hash(comment).
+            num = -1640531527 + (_this.comment.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (_this.attachment.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (_this.response.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (_this.status.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (_this.questionType.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (_this.questionId.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (_this.questionResponseId.GetHashCode(comp) + ((num << 6) + (num >> 2)));
 
             return num;
         }
 
         /// <summary>
-        /// Equality over all seven item fields, checked in the order ResultId, SurveyItemId,
-        /// QuestionType, Status, Response, Attachment, Comment. The first field that differs
+        /// Equality over all seven item fields, checked in the order questionResponseId, questionId,
+        /// questionType, status, response, attachment, comment. The first field that differs
         /// returns false.
         /// </summary>
         internal static bool QuestionResponseItemsEqual(QuestionResponseItem _this, QuestionResponseItem that, IEqualityComparer comp, Unit unitVar) {
-            SurveyQuestionResultId.T x = _this.ResultId;
-            SurveyQuestionResultId.T y = that.ResultId;
+            SurveyQuestionResultId.T x = _this.questionResponseId;
+            SurveyQuestionResultId.T y = that.questionResponseId;
             if (x.Equals(y, comp)) {
-                SurveyItemId.T x_1 = _this.SurveyItemId;
-                SurveyItemId.T y_1 = that.SurveyItemId;
+                SurveyItemId.T x_1 = _this.questionId;
+                SurveyItemId.T y_1 = that.questionId;
                 if (x_1.Equals(y_1, comp)) {
-                    SurveyQuestionType x_2 = _this.QuestionType;
-                    SurveyQuestionType y_2 = that.QuestionType;
+                    SurveyQuestionType x_2 = _this.questionType;
+                    SurveyQuestionType y_2 = that.questionType;
                     if (x_2.Equals(y_2, comp)) {
-                        QuestionResponseStatus x_3 = _this.Status;
-                        QuestionResponseStatus y_3 = that.Status;
+                        QuestionResponseStatus x_3 = _this.status;
+                        QuestionResponseStatus y_3 = that.status;
                         if (x_3.Equals(y_3, comp)) {
-                            QuestionResponse x_4 = _this.Response;
-                            QuestionResponse y_4 = that.Response;
+                            QuestionResponse x_4 = _this.response;
+                            QuestionResponse y_4 = that.response;
                             if (x_4.Equals(y_4, comp)) {
-                                QuestionResponseAttachment x_5 = _this.Attachment;
-                                QuestionResponseAttachment y_5 = that.Attachment;
+                                QuestionResponseAttachment x_5 = _this.attachment;
+                                QuestionResponseAttachment y_5 = that.attachment;
                                 if (x_5.Equals(y_5, comp)) {
-                                    QuestionComment x_6 = _this.Comment;
-                                    QuestionComment y_6 = that.Comment;
+                                    QuestionComment x_6 = _this.comment;
+                                    QuestionComment y_6 = that.comment;
                                     return x_6.Equals(y_6, comp);
                                 } else {
                                     return false;
@@ -648,20 +648,20 @@ namespace App.Logging {
 
         /// <summary>
         /// Equality in the F# ER form, under which a floating-point NaN equals itself, so the
-        /// relation stays reflexive. Unlike SurveyResultsEqual, it also checks Location and
-        /// Respondent. Respondent and FromClient use their own Equals methods.
+        /// relation stays reflexive. Unlike SurveyResultsEqual, it also checks locationId and
+        /// respondent. The respondent and clientId use their own Equals methods.
         /// </summary>
         internal static bool SurveyResultsStructurallyEqual(SurveyResult _this, SurveyResult obj, Unit unitVar) {
-            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<LocationId.T>>(_this.Location, obj.Location)) {
-                if (_this.Respondent.Equals(obj.Respondent)) {
-                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<RouteId.T>>(_this.FromRoute, obj.FromRoute)) {
-                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DateTime>(_this.StartedAt, obj.StartedAt)) {
-                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DateTime>>(_this.SubmittedAt, obj.SubmittedAt)) {
-                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DateTime>>(_this.ServerReceivedAt, obj.ServerReceivedAt)) {
-                                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Coordinates>>(_this.SubmittedLocationCoordinates, obj.SubmittedLocationCoordinates)) {
-                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<QuestionResponseItem>>(_this.Responses, obj.Responses)) {
-                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<ScoutTaskId.T>>(_this.FromScoutTask, obj.FromScoutTask)) {
-                                                return _this.FromClient.Equals(obj.FromClient);
+            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<LocationId.T>>(_this.locationId, obj.locationId)) {
+                if (_this.respondent.Equals(obj.respondent)) {
+                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<RouteId.T>>(_this.routeId, obj.routeId)) {
+                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DateTime>(_this.startDate, obj.startDate)) {
+                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DateTime>>(_this.endDate, obj.endDate)) {
+                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DateTime>>(_this.submittedDate, obj.submittedDate)) {
+                                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Coordinates>>(_this.coordinates, obj.coordinates)) {
+                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<QuestionResponseItem>>(_this.questionResponseItems, obj.questionResponseItems)) {
+                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<ScoutTaskId.T>>(_this.scoutTaskId, obj.scoutTaskId)) {
+                                                return _this.clientId.Equals(obj.clientId);
                                             } else {
                                                 return false;
                                             }
@@ -750,8 +750,8 @@ namespace App.Logging {
         }
 
         /// <summary>
-        /// F# function value that keeps only the items whose SurveyItemId equals id. It can be
-        /// passed wherever an F# predicate is expected, for example to filter a Responses list.
+        /// F# function value that keeps only the items whose questionId equals id. It can be
+        /// passed wherever an F# predicate is expected, for example to filter a questionResponseItems list.
         /// </summary>
         [Serializable]
         internal sealed class MatchItemId : FSharpFunc<QuestionResponseItem, bool> {
@@ -764,12 +764,12 @@ namespace App.Logging {
             public override bool Invoke(QuestionResponseItem x) {
                 // Generic equality is used here, so the match follows the id type's structural
                 // equality rather than reference identity.
-                return x.SurveyItemId.Equals(id, LanguagePrimitives.GenericEqualityComparer);
+                return x.questionId.Equals(id, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
         /// <summary>
-        /// Predicate that keeps only the items whose ResultId equals id.
+        /// Predicate that keeps only the items whose questionResponseId equals id.
         /// </summary>
         [Serializable]
         internal sealed class MatchResultId : FSharpFunc<QuestionResponseItem, bool> {
@@ -780,12 +780,12 @@ namespace App.Logging {
             }
 
             public override bool Invoke(QuestionResponseItem x) {
-                return x.ResultId.Equals(id, LanguagePrimitives.GenericEqualityComparer);
+                return x.questionResponseId.Equals(id, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
         /// <summary>
-        /// Predicate that keeps every item except those whose ResultId equals id. Filtering with it
+        /// Predicate that keeps every item except those whose questionResponseId equals id. Filtering with it
         /// removes one result's answers and leaves the rest in their original order.
         /// </summary>
         [Serializable]
@@ -797,7 +797,7 @@ namespace App.Logging {
             }
 
             public override bool Invoke(QuestionResponseItem x) {
-                SurveyQuestionResultId.T uniqueStamp = x.ResultId;
+                SurveyQuestionResultId.T uniqueStamp = x.questionResponseId;
                 return uniqueStamp.Equals(id, LanguagePrimitives.GenericEqualityComparer) == false;
             }
         }

@@ -48,7 +48,7 @@ namespace Jalveren.Core
         /// Siblings are ordered by Order. Seq.sortBy is stable, so equal Order values keep their
         /// list order.
         /// </summary>
-        internal static IEnumerable<SurveySection> GetChildSections(FSharpList<SurveySection> sections, SurveySection section)
+        internal static IEnumerable<SurveySection> getSectionTreeForRoot(FSharpList<SurveySection> sections, SurveySection section)
         {
             var children = SeqModule.SortBy<SurveySection, int>(new SectionOrderKey(),
                 SeqModule.Filter<SurveySection>(new ChildSectionMatcher(section), sections));
@@ -56,7 +56,7 @@ namespace Jalveren.Core
             {
                 yield return currentSection;
 
-                foreach (var subsection in SurveyHelper.GetChildSections(sections, currentSection))
+                foreach (var subsection in SurveyHelper.getSectionTreeForRoot(sections, currentSection))
                     yield return subsection;
             }
         }
@@ -185,7 +185,7 @@ namespace Jalveren.Core
                 return ScreenStatus.Unknown;
 
             var matchValue1 = matchValue.Value;
-            switch (matchValue1.Status.Tag)
+            switch (matchValue1.status.Tag)
             {
                 case 1:
                     return ScreenStatus.ScreenSkipped;

@@ -16,6 +16,16 @@ namespace Jalveren.Core
         {
             return FieldValues;
         }
+
+        /// <summary>
+        /// The first fields, for a record whose App.Logging comparer takes over after them.
+        /// </summary>
+        internal object[] Leading(int count)
+        {
+            object[] leading = new object[count];
+            Array.Copy(FieldValues, leading, count);
+            return leading;
+        }
     }
 
     /// <summary>
