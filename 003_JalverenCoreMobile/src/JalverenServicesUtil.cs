@@ -55,7 +55,7 @@ namespace Jalveren.Core.Mobile
             // user row was not found.
             var respondentName = surveyResult.respondent.IsAnonymousRespondent ? "Anonymous" :
                     respondentOpt == null ? "---" :
-                    respondentOpt.Value.qq.GetUserInfo.GetFullName;
+                    respondentOpt.Value.Entity.GetUserInfo.GetFullName;
 
             var routeOpt = surveyResult.routeId == null ? null
                             : JalverenDb.RouteRepository.getByEntityId(surveyResult.routeId.Value.Item.ToString());
@@ -64,7 +64,7 @@ namespace Jalveren.Core.Mobile
             // was not found.
             var routeName = surveyResult.routeId == null ? "---" 
                             : routeOpt == null ? "----" :
-                            routeOpt.Value.qq.Name;
+                            routeOpt.Value.Entity.Name;
 
             var locationOpt = surveyResult.locationId == null ? null
                             : JalverenDb.LocationRepository.getLocationByEntityId(surveyResult.locationId.Value.Item.ToString());
@@ -73,7 +73,7 @@ namespace Jalveren.Core.Mobile
             // but its row was not found.
             var location = surveyResult.locationId == null ? "---" 
                             : locationOpt == null ? "" : 
-                            locationOpt.Value.qq.Name;
+                            locationOpt.Value.Entity.Name;
             
             // This always returns Some. None reaches callers only from the lookups in
             // loadSurveyResultWorkflowWrapper.
@@ -110,7 +110,7 @@ namespace Jalveren.Core.Mobile
             // surveyId equals the given id are kept.
             var filteredResults = JalverenDb.SurveyResultRepository
                                     .getByStatus(status)
-                                    .Select(x => x.qq)
+                                    .Select(x => x.Entity)
                                     .Where(sr => 
                                         /* no surveyDefId filter if non specified */
                                         surveyDefId == null ? true :
@@ -135,7 +135,7 @@ namespace Jalveren.Core.Mobile
                                                     .getByEntityId(sid.Item.ToString());
                                         /* return either None or Some(x) to list */
                                         return FSharpList<FSharpOption<SurveyDefinition>>.Cons(
-                                            x == null ? null : FSharpOption<SurveyDefinition>.Some(x.Value.qq), accList);
+                                            x == null ? null : FSharpOption<SurveyDefinition>.Some(x.Value.Entity), accList);
                                     })
                                 .Where(x => x != null)
                                 .Select(x => x.Value));
@@ -152,7 +152,7 @@ namespace Jalveren.Core.Mobile
                                                 var x = JalverenDb.UserRepository
                                                             .getByEntityId(id.Item.ToString());
                                                 return FSharpList<FSharpOption<User>>.Cons(
-                                                    x == null ? null : FSharpOption<User>.Some(x.Value.qq), acc);
+                                                    x == null ? null : FSharpOption<User>.Some(x.Value.Entity), acc);
                                             })
                                         .Where(x => x != null)
                                         .Select(x => x.Value));
@@ -167,7 +167,7 @@ namespace Jalveren.Core.Mobile
                                         var x = JalverenDb.RouteRepository
                                                     .getByEntityId(id.Item.ToString());
                                         return FSharpList<FSharpOption<Route>>.Cons(
-                                            x == null ? null : FSharpOption<Route>.Some(x.Value.qq), acc);
+                                            x == null ? null : FSharpOption<Route>.Some(x.Value.Entity), acc);
                                     })
                                 .Where(x => x != null)
                                 .Select(x => x.Value));
@@ -180,7 +180,7 @@ namespace Jalveren.Core.Mobile
                                         var x = JalverenDb.LocationRepository
                                                     .getLocationByEntityId(id.Item.ToString());
                                         return FSharpList<FSharpOption<LocationItem>>.Cons(
-                                            x == null ? null : FSharpOption<LocationItem>.Some(x.Value.qq), acc);
+                                            x == null ? null : FSharpOption<LocationItem>.Some(x.Value.Entity), acc);
                                     })
                                 .Where(x => x != null)
                                 .Select(x => x.Value));

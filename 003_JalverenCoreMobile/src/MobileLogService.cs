@@ -8,6 +8,10 @@ namespace Jalveren.Core.Mobile
     using static Repository.MobileLogMapping;
     public static class MobileLogService
     {
+        public static int logInfo(LogDetails details, string info) => log(MobileLogType.LogTypeInfo, details, info);
+
+        public static int logDebug(LogDetails details, string info) => log(MobileLogType.LogTypeDebug, details, info);
+
         internal static int log(MobileLogType logtype, LogDetails details, string info)
         {
             // The format takes exactly three string arguments (type, details, info); adding a
@@ -30,11 +34,11 @@ namespace Jalveren.Core.Mobile
             var user_id = Microsoft.FSharp.Core.OptionModule.Bind(Microsoft.FSharp.Core.FSharpFunc<Repository.LocalEntity<MobileSettings>, Microsoft.FSharp.Core.FSharpOption<UserId.T>>.FromConverter(
                 (LocalEntity<MobileSettings> e) =>
                 {
-                    var you = e.qq;
+                    var you = e.Entity;
                     if (you is MobileSettings.MobileInitialized settings1)
                     {
                         var localset = settings1.item;
-                        return Microsoft.FSharp.Core.FSharpOption<UserId.T>.Some(localset.qb);
+                        return Microsoft.FSharp.Core.FSharpOption<UserId.T>.Some(localset.ScoutId);
                     }
                     // Returning null is F#'s None for the option.
                     return null;

@@ -21,7 +21,7 @@ namespace Jalveren.Core.Mobile
             {
                 var z = (LocalLoginInfo.LoginInfo)li;
                 var x = z.Item;
-                return new LoginInfoFlat(LocalLoginInfoStatusFlat.Setup, x.Mobile, x.SettingsPin);
+                return new LoginInfoFlat(LocalLoginInfoStatusFlat.Setup, x.Mobile, x.LocalPin);
             }
             else
             {
@@ -43,7 +43,7 @@ namespace Jalveren.Core.Mobile
                 var loginInfo = ack(a.LoginInfo);
                 var syncInfo = a.SyncInfo;
                 // A device that has never synced yields ticks of 0 and 0.
-                var syncInfoFlat = syncInfo.IsLastSync ? new LastSyncFlat(((SyncInfo.LastSync)syncInfo).Item.mobileTick, ((SyncInfo.LastSync)syncInfo).Item.mobileTick) : new LastSyncFlat(0, 0);
+                var syncInfoFlat = syncInfo.IsLastSync ? new LastSyncFlat(((SyncInfo.LastSync)syncInfo).Item.LastSync_ServerEpochTimestamp, ((SyncInfo.LastSync)syncInfo).Item.LastSync_MobileEpochTimestamp) : new LastSyncFlat(0, 0);
                 var serverToken = a.ServerToken;
                 var serverTokenFlat = serverToken.IsToken ? new TokenInfoFlat(ServerTokenStatusFlat.TokenOk, ((ServerToken.Token)serverToken).Item) : new TokenInfoFlat(ServerTokenStatusFlat.NoToken, "");
                 // get_IsSome is called statically because an F# None option is represented as
@@ -69,7 +69,7 @@ namespace Jalveren.Core.Mobile
             if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(LocalEntity))
             {
                 return new OperationResult<JalverenMobileSettingsFlat>(
-                    map(LocalEntity.Value.MobileSettings),
+                    map(LocalEntity.Value.Entity),
                     new string[] { },
                     OperationStatus.OK);
             }
@@ -86,7 +86,7 @@ namespace Jalveren.Core.Mobile
             var LocalEntity = JalverenDb.MobileSettingsRepository.get();
             if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(LocalEntity))
             {
-                var mobileSettings = LocalEntity.Value.MobileSettings;
+                var mobileSettings = LocalEntity.Value.Entity;
                 return mobileSettings.IsMobileInitialized;
             }
             else
@@ -102,7 +102,7 @@ namespace Jalveren.Core.Mobile
             var LocalEntity = JalverenDb.MobileSettingsRepository.get();
             if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(LocalEntity))
             {
-                var mobileSettings = LocalEntity.Value.MobileSettings;
+                var mobileSettings = LocalEntity.Value.Entity;
                 if (mobileSettings.IsMobileInitialized)
                 {
                     var a = (MobileSettings.MobileInitialized)mobileSettings;
@@ -128,13 +128,13 @@ namespace Jalveren.Core.Mobile
             var LocalEntity = JalverenDb.MobileSettingsRepository.get();
             if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(LocalEntity))
             {
-                var mobileSettings = LocalEntity.Value.MobileSettings;
+                var mobileSettings = LocalEntity.Value.Entity;
                 // Keeps the stored mobile tick and replaces only the server tick. Falls back to 0
                 // when the settings are not initialized or no sync has been recorded yet.
-                var mobileTick = mobileSettings.IsMobileInitialized ? ((MobileSettings.MobileInitialized)mobileSettings).Item.SyncInfo.IsLastSync ? ((SyncInfo.LastSync)((MobileSettings.MobileInitialized)mobileSettings).Item.SyncInfo).Item.mobileTick : 0 : 0;
-                var updated = MobileSettingsMapping.createLocalEntity(MobileSettingsService.setLastSyncInfo(serverTick, mobileTick, LocalEntity.Value.MobileSettings));
+                var mobileTick = mobileSettings.IsMobileInitialized ? ((MobileSettings.MobileInitialized)mobileSettings).Item.SyncInfo.IsLastSync ? ((SyncInfo.LastSync)((MobileSettings.MobileInitialized)mobileSettings).Item.SyncInfo).Item.LastSync_MobileEpochTimestamp : 0 : 0;
+                var updated = MobileSettingsMapping.createLocalEntity(MobileSettingsService.setLastSyncInfo(serverTick, mobileTick, LocalEntity.Value.Entity));
                 var save = JalverenDb.MobileSettingsRepository.save(updated);
-                return map(updated.MobileSettings);
+                return map(updated.Entity);
             }
             else
             {
@@ -150,13 +150,13 @@ namespace Jalveren.Core.Mobile
             var LocalEntity = JalverenDb.MobileSettingsRepository.get();
             if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(LocalEntity))
             {
-                var mobileSettings = LocalEntity.Value.MobileSettings;
+                var mobileSettings = LocalEntity.Value.Entity;
                 // Both arms default to 0, so the first sync writes a server tick of 0 next to the
                 // given mobile tick.
-                var serverTick = mobileSettings.IsMobileInitialized ? ((MobileSettings.MobileInitialized)mobileSettings).Item.SyncInfo.IsLastSync ? ((SyncInfo.LastSync)((MobileSettings.MobileInitialized)mobileSettings).Item.SyncInfo).Item.serverTick : 0 : 0;
-                var updated = MobileSettingsMapping.createLocalEntity(MobileSettingsService.setLastSyncInfo(serverTick, mobileTick, LocalEntity.Value.MobileSettings));
+                var serverTick = mobileSettings.IsMobileInitialized ? ((MobileSettings.MobileInitialized)mobileSettings).Item.SyncInfo.IsLastSync ? ((SyncInfo.LastSync)((MobileSettings.MobileInitialized)mobileSettings).Item.SyncInfo).Item.LastSync_ServerEpochTimestamp : 0 : 0;
+                var updated = MobileSettingsMapping.createLocalEntity(MobileSettingsService.setLastSyncInfo(serverTick, mobileTick, LocalEntity.Value.Entity));
                 var save = JalverenDb.MobileSettingsRepository.save(updated);
-                return map(updated.MobileSettings);
+                return map(updated.Entity);
             }
             else
             {
@@ -172,7 +172,7 @@ namespace Jalveren.Core.Mobile
             var LocalEntity = JalverenDb.MobileSettingsRepository.get();
             if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(LocalEntity))
             {
-                var mobileSettings = LocalEntity.Value.MobileSettings;
+                var mobileSettings = LocalEntity.Value.Entity;
                 if (mobileSettings.IsMobileInitialized)
                 {
                     var a = (MobileSettings.MobileInitialized)mobileSettings;
@@ -184,10 +184,10 @@ namespace Jalveren.Core.Mobile
                         var d = c.Item;
                         // Plain ordinal comparison. A null pin never matches a stored non-null
                         // PIN.
-                        if (string.Equals(d.SettingsPin, pin))
+                        if (string.Equals(d.LocalPin, pin))
                         {
                             return new OperationResult<JalverenMobileSettingsFlat>(
-                                map(LocalEntity.Value.MobileSettings),
+                                map(LocalEntity.Value.Entity),
                                 new string[] { },
                                 OperationStatus.OK);
                         }
@@ -222,63 +222,6 @@ namespace Jalveren.Core.Mobile
                                         new string[] { "Not initialized #1" },
                                         OperationStatus.Fail);
             }
-        }
-        /// <summary>
-        /// Runs the server login as an F# async and exposes it to C# as a Task. No cancellation
-        /// token is passed, so the request cannot be cancelled from here.
-        /// </summary>
-        public static Task<OperationResult<JalverenMobileSettingsFlat>> LoginToServer(string mobile, string pin, string endpoint)
-        {
-            // The sync service is resolved from the Xamarin.Forms dependency container. The
-            // platform project has to register an ISyncServices implementation.
-            var util = Xamarin.Forms.DependencyService.Get<ISyncServices>();
-            var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-            var op = builder.Delay(FSharpFunc<Unit, FSharpAsync<OperationResult<JalverenMobileSettingsFlat>>>.FromConverter(unitVar =>
-                builder.Bind(FSharpAsync.AwaitTask(util.Login(mobile, pin, endpoint)), FSharpFunc<ScoutLoginResponse, FSharpAsync<OperationResult<JalverenMobileSettingsFlat>>>.FromConverter(_arg1 =>
-                {
-                    OperationResult<JalverenMobileSettingsFlat> result;
-                    if (_arg1.Success)
-                    {
-                        // The scout travels as a JSON string inside the response and is
-                        // deserialized into the F# User union. Any user that is not a Scout is a
-                        // failure.
-                        var user = JsonConvert.DeserializeObject<User>(_arg1.SerializedScout);
-                        if (user.IsScout)
-                        {
-                            var scout = ((User.Scout)user).Item;
-                            var scoutId = scout.Id.Item;
-                            var token = _arg1.LoginToken;
-                            // Scout id, URL and token are each saved before the login info. The
-                            // settings returned come from updateLoginInfo, the last write, so they
-                            // reflect all four updates.
-                            updateScoutId(scoutId);
-                            updateUrl(endpoint);
-                            updateToken(token);
-                            result = new OperationResult<JalverenMobileSettingsFlat>(
-                                updateLoginInfo(mobile, pin),
-                                new string[] { },
-                                OperationStatus.OK);
-                        }
-                        else
-                        {
-                            result = new OperationResult<JalverenMobileSettingsFlat>(
-                                null,
-                                new string[] { "Login failed, unable to deserialize scout" },
-                                OperationStatus.Fail);
-                        }
-                    }
-                    else
-                    {
-                        // A server-side failure stores nothing, so the previous settings stay in
-                        // place.
-                        result = new OperationResult<JalverenMobileSettingsFlat>(
-                            null,
-                            new string[] { "Login failed" },
-                            OperationStatus.Fail);
-                    }
-                    return builder.Return(result);
-                }))));
-            return FSharpAsync.StartAsTask(op, (FSharpOption<TaskCreationOptions>)null, (FSharpOption<CancellationToken>)null);
         }
     }
 }

@@ -908,6 +908,8 @@ namespace Jalveren.Core.Mobile
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   public partial class Text_ScreenResponseItem : ScreenResponseItem
   {
+    public override QuestionScreenResponseType ResponseType => QuestionScreenResponseType.TextResponse;
+
     internal string textResponse;
 
     public string TextResponse
@@ -928,6 +930,8 @@ namespace Jalveren.Core.Mobile
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   public partial class SingleOption_ScreenResponseItem : ScreenResponseItem
   {
+    public override QuestionScreenResponseType ResponseType => QuestionScreenResponseType.SingleOptionResponse;
+
     /// <summary>
     /// The option id is held as a string, unlike the Guid in
     /// ScreenSingleOptionQuestion.SavedAnswer, so moving a value between the two needs a Guid
@@ -988,6 +992,8 @@ namespace Jalveren.Core.Mobile
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   public partial class Rating_ScreenResponseItem : ScreenResponseItem
   {
+    public override QuestionScreenResponseType ResponseType => QuestionScreenResponseType.RatingResponse;
+
     /// <summary>
     /// Not nullable, unlike ScreenRatingQuestion.SavedAnswer, so an unset rating reads as 0.
     /// </summary>
@@ -1043,6 +1049,8 @@ namespace Jalveren.Core.Mobile
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   public partial class Image_ScreenResponseItem : ScreenResponseItem
   {
+    public override QuestionScreenResponseType ResponseType => QuestionScreenResponseType.ImageResponse;
+
     internal string savedImageNameResponse;
     internal string savedImageTypeResponse;
 

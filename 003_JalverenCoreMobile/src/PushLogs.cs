@@ -12,7 +12,7 @@ namespace Jalveren.Core.Mobile
         {
             // Unwraps each stored LocalEntity to its MobileLog through qq. The 0.1 argument sets
             // the time window.
-            return SeqModule.ToList(SeqModule.Map(FSharpFunc<LocalEntity<MobileLog>, MobileLog>.FromConverter(x => x.qq), JalverenDb.MobileLogRepository.get(0.1)));
+            return SeqModule.ToList(SeqModule.Map(FSharpFunc<LocalEntity<MobileLog>, MobileLog>.FromConverter(x => x.Entity), JalverenDb.MobileLogRepository.get(0.1)));
         }
 
         internal static FSharpList<MobileLog> getErrorsForLastFewHours()
@@ -20,7 +20,7 @@ namespace Jalveren.Core.Mobile
             // Only LogTypeError entries pass. The filter runs after the window query, so the error
             // list can only be a subset of what getAllLogsForLastFewHours returns.
             return SeqModule.ToList(SeqModule.Filter(FSharpFunc<MobileLog, bool>.FromConverter(x => x.LogType.Equals((object)MobileLogType.LogTypeError, LanguagePrimitives.GenericEqualityComparer)),
-                                    SeqModule.Map(FSharpFunc<LocalEntity<MobileLog>, MobileLog>.FromConverter(x => x.qq), JalverenDb.MobileLogRepository.get(0.1))));
+                                    SeqModule.Map(FSharpFunc<LocalEntity<MobileLog>, MobileLog>.FromConverter(x => x.Entity), JalverenDb.MobileLogRepository.get(0.1))));
         }
 
         internal static MobileLogWrapper wrapAllLogs()

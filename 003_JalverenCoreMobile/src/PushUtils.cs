@@ -114,8 +114,8 @@ namespace Jalveren.Core.Mobile
                 throw new System.Exception("failed");
             }
             // GetValue throws if the endpoint option is None.
-            string endPoint = OptionModule.GetValue(serverDetails.mobileDataReceiverAccessEndpoint);
-            var scoutId = serverDetails.mobileId.Item;
+            string endPoint = OptionModule.GetValue(serverDetails.ServerUrl);
+            var scoutId = serverDetails.ScoutId.Item;
             MobilePush wrappedToPushEntities = loadAndWrapEntities(scoutId, pushInfoPage);
 
             // Delay postpones the Push call until the async is started, so building the async does
@@ -147,8 +147,8 @@ namespace Jalveren.Core.Mobile
             {
                 throw new System.Exception("failed");
             }
-            string endPoint = OptionModule.GetValue(serverDetails.mobileDataReceiverAccessEndpoint);
-            var scoutId = serverDetails.mobileId.Item;
+            string endPoint = OptionModule.GetValue(serverDetails.ServerUrl);
+            var scoutId = serverDetails.ScoutId.Item;
             // Only the head of the page is uploaded. Head throws on an empty page.
             MobilePushInfoItem pushAttachment = SeqModule.Head(pushInfoPage);
             string fileName;

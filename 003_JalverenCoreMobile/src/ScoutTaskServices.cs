@@ -55,7 +55,7 @@ namespace Jalveren.Core.Mobile
 
                                         return new Tuple<Guid, string>(
                                                 sid,
-                                                responseSurvey.qq.Name);
+                                                responseSurvey.Entity.Name);
 
 
 
@@ -86,7 +86,7 @@ namespace Jalveren.Core.Mobile
 
                                     return new Tuple<Guid, string>(
                                             rid,
-                                            response.qq.Name);
+                                            response.Entity.Name);
 
 
                                 });
@@ -114,7 +114,7 @@ namespace Jalveren.Core.Mobile
 
                                     return new Tuple<Guid, string>(
                                             lid,
-                                            response.qq.Name);
+                                            response.Entity.Name);
 
 
                                 });
@@ -156,7 +156,7 @@ namespace Jalveren.Core.Mobile
 
                                     return new Tuple<SurveyResultRespondent, string>(
                                             rid,
-                                            responseUsers.qq.GetUserInfo.GetFullName);
+                                            responseUsers.Entity.GetUserInfo.GetFullName);
 
 
                                 });
@@ -180,7 +180,7 @@ namespace Jalveren.Core.Mobile
 
                                     return new Tuple<Guid, string>(
                                             sid,
-                                            response.qq.GetUserInfo.GetFullName);
+                                            response.Entity.GetUserInfo.GetFullName);
 
 
                                 });
@@ -269,7 +269,7 @@ namespace Jalveren.Core.Mobile
             var entities = JalverenDb.ScoutTaskRepository.getAll();
 
             var tasks = entities
-                            .Select(x => x.qq);
+                            .Select(x => x.Entity);
 
             var tasksFiltered = tasks
                                     .Where(x => x.Status.Equals(ScoutTaskStatus.Assigned) == false);
@@ -370,7 +370,7 @@ namespace Jalveren.Core.Mobile
                     // is added to the queue that already exists.
                     var pushEntQ = JalverenDb.MobileToServerPushRepository.get();
                     
-                    var pushInfo = pushEntQ.qq;
+                    var pushInfo = pushEntQ.Entity;
 
                     var pushc = MobilePushService.addScoutTaskToPush(taskComplete.Id, pushInfo);
 
@@ -405,7 +405,7 @@ namespace Jalveren.Core.Mobile
             }
         
             var entityc = entQ.Value;
-            var task = entityc.qq;
+            var task = entityc.Entity;
 
 
             var taskInfos = mapTasks(FSharpList<ScoutTask>.Cons(task, FSharpList<ScoutTask>.Empty));

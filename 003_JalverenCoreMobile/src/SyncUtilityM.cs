@@ -103,7 +103,7 @@ namespace Jalveren.Core.Mobile
                 throw new Exception("failed");
             }
 
-            var initialized = localSettings.Value.qq as MobileSettings.MobileInitialized;
+            var initialized = localSettings.Value.Entity as MobileSettings.MobileInitialized;
             if (initialized == null)
             {
                 throw new Exception("failed");
@@ -113,7 +113,7 @@ namespace Jalveren.Core.Mobile
 
             return Task.Run(async () =>
             {
-                await util.PushLogs(logs, OptionModule.GetValue(settings.qc));
+                await util.PushLogs(logs, OptionModule.GetValue(settings.ServerUrl));
 
                 return new[] { "OK" };
             });

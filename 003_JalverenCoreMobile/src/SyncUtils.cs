@@ -138,11 +138,11 @@ namespace Jalveren.Core.Mobile
                 sw.Start();
                 // The settings are read once per run, and their three values become the arguments
                 // to the download call.
-                var pars = MobileSettingsServiceM.getSettings().tn;
+                var pars = MobileSettingsServiceM.getSettings().Result;
                 MessagingCenter.Send("Begin download", "progressmessage");
                 var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
                 return builder.Bind(
-                    FSharpAsync.AwaitTask(util.DownloadSyncables(pars.yc.ToString(), pars.yg, pars.ye.ya)),
+                    FSharpAsync.AwaitTask(util.DownloadSyncables(pars.ScoutId.ToString(), pars.ServerUrl, pars.LastSyncInfo.LastSync_ServerEpochTimestamp)),
                     FuncConvert.FromFunc((byte[] _arg1) =>
                     {
                         // Size is rounded up by adding one whole kilobyte, so 0 bytes reports 1

@@ -341,7 +341,7 @@ namespace Jalveren.Core.Mobile {
   /// LastSync.
   /// </summary>
   [Serializable]
-  [CompilationMapping(SourceConstructFlags.UnionType)]
+  [CompilationMapping(SourceConstructFlags.SumType)]
   [DebuggerDisplay("{__DebugDisplay(),nq}")]
   [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
   public abstract class SyncInfo : IEquatable<SyncInfo>, IStructuralEquatable, IComparable<SyncInfo>, IComparable, IStructuralComparable {
