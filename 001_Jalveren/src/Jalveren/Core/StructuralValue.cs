@@ -2,6 +2,9 @@ using System;
 using System.Collections;
 using Microsoft.FSharp.Core;
 
+// 003 (Jalveren.Core.Mobile) builds its own records and unions on these bases.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Jalveren.Core.Mobile")]
+
 namespace Jalveren.Core
 {
     /// <summary>
