@@ -73,6 +73,13 @@ namespace Jalveren.Core.Mobile
             return null;
         }
         /// <summary>
+        /// The id's kind, the number of its MobilePushId case; an ack names the kind and the id.
+        /// </summary>
+        internal static int pushIdTypeTag(MobilePushId pushId)
+        {
+            return pushId.Tag;
+        }
+        /// <summary>
         /// Choose keeps only the Some results, so the pushed array can hold fewer items than the
         /// page, and an empty array when none resolve.
         /// </summary>
@@ -232,6 +239,11 @@ namespace Jalveren.Core.Mobile
             [System.Diagnostics.DebuggerNonUserCode]
             internal da()
             {
+            }
+
+            public override FSharpOption<MobilePushItem> Invoke(MobilePushInfoItem pushItem)
+            {
+                return PushUtils.tryLoadPushItem(pushItem);
             }
         }
 
@@ -457,7 +469,8 @@ namespace Jalveren.Core.Mobile
             }
         }
         /// <summary>
-        /// Maps one ack to the push id type tag and string key that identify its queued entry.
+        /// Maps one ack to the push id type tag and string key that identify its queued entry, and
+        /// marks that entry Pushed in the stored queue, so the next push leaves it out.
         /// </summary>
         [System.Serializable]
         internal sealed class dm : FSharpFunc<MobilePushResponseItem, Unit>
@@ -507,6 +520,8 @@ namespace Jalveren.Core.Mobile
                     typeTag2 = PushUtils.pushIdTypeTag(MobilePushId.NewRespondentPushId(UserId.create(id)));
                     mid = id.ToString();
                 }
+                var queue = JalverenDb.MobileToServerPushRepository.get();
+                JalverenDb.MobileToServerPushRepository.save(queue.UpdateEntity(MobilePushService.markPushed(typeTag2, mid, queue.entity)));
                 return null;
             }
         }

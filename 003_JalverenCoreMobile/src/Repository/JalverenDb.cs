@@ -202,6 +202,19 @@ namespace Jalveren.Core.Mobile.Repository
             public static int save(LocalEntity<MobileSettings> e) => JalverenDb.save(e, json => new MobileSettingsDb(0, e.EntityId, json));
         }
 
+        /// <summary>
+        /// The one push queue row (MobileToServerPushMapping files it under one EntityId); an empty
+        /// queue, not saved yet, when none is stored.
+        /// </summary>
+        public static class MobileToServerPushRepository
+        {
+            public static LocalEntity<MobileToServerPush> get() =>
+                ListModule.TryHead(read<MobileToServerPushDb, MobileToServerPush>(LocalEntityType.MobileToServerSync, ""))?.Value
+                ?? MobileToServerPushMapping.createLocalEntity(new MobileToServerPush(FSharpList<MobilePushInfoItem>.Empty));
+
+            public static int save(LocalEntity<MobileToServerPush> e) => JalverenDb.save(e, json => new MobileToServerPushDb(0, e.EntityId, json));
+        }
+
         public static class MobileLogRepository
         {
             /// <summary>

@@ -22,5 +22,7 @@ namespace Jalveren.Core.Mobile.Repository
 
     public static class MobileSettingsMapping { public static LocalEntity<MobileSettings> createLocalEntity(MobileSettings x) => new LocalEntity<MobileSettings>(0, LocalEntityType.MobileSettings.ToString(), x, LocalEntityType.MobileSettings); }
 
+    public static class MobileToServerPushMapping { public static LocalEntity<MobileToServerPush> createLocalEntity(MobileToServerPush x) => new LocalEntity<MobileToServerPush>(0, LocalEntityType.MobileToServerSync.ToString(), x, LocalEntityType.MobileToServerSync); }
+
     public static class MobileLogMapping { public static LocalEntity<MobileLog> createLocalEntity(MobileLog x) => new LocalEntity<MobileLog>(0, x.Id.ToString(), x, LocalEntityType.MobileLog); }
 }
