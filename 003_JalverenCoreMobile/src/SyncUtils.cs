@@ -1,8 +1,5 @@
 using System;
 
-using Jalveren.Core.Models;
-using Jalveren.Core.Filters;
-
 using Xamarin.Forms;
 using Jalveren.Core.Mobile;
 
@@ -122,6 +119,39 @@ namespace Jalveren.Core.Mobile
             string message = String.Format("{0} scout tasks downloaded and saved ", len);
             MessagingCenter.Send(message, "progressmessage");
             return message;
+        }
+
+        /// <summary>
+        /// The client, the scout and the supervisor the download carries, each when present.
+        /// </summary>
+        static internal string unzipAndSaveClientScoutSupervisor(byte[] bytes)
+        {
+            MessagingCenter.Send("Begin Unzip client, scout and supervisor", "progressmessage");
+            var clients = OptionModule.ToList(SyncZip.unZipClient(bytes));
+            var users = ListModule.Append(OptionModule.ToList(SyncZip.unZipScout(bytes)), OptionModule.ToList(SyncZip.unZipSupervisor(bytes)));
+            foreach (var client in clients)
+            {
+                JalverenDb.ClientRepository.save(ClientMapping.createLocalEntity(client));
+            }
+            foreach (var user in users)
+            {
+                JalverenDb.UserRepository.saveUser(UserMapping.createLocalEntity(user));
+            }
+            string message = String.Format("{0} clients and {1} users downloaded and saved", clients.Length, users.Length);
+            MessagingCenter.Send(message, "progressmessage");
+            return message;
+        }
+
+        /// <summary>
+        /// Saves every kind of entity the download holds; answers each step's summary.
+        /// </summary>
+        static internal string[] unZipAndSaveDownload(byte[] bytes)
+        {
+            return new[]
+            {
+                unzipAndSaveClientScoutSupervisor(bytes), unzipAndSaveLocations(bytes), unzipAndSaveRespondents(bytes), unzipAndSaveRoutes(bytes),
+                unzipAndSaveSurveyCats(bytes), unzipAndSaveSurveys(bytes), unzipAndSaveScoutTask(bytes),
+            };
         }
 
         static internal FSharpAsync<byte[]> downloadSyncFile()
