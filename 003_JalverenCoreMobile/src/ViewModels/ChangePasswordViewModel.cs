@@ -1,9 +1,12 @@
 namespace Jalveren.Core.Mobile.ViewModels
 {
     using System;
+    using System.Linq;
+    using System.Threading.Tasks;
     using Chessie.ErrorHandling;
     using Microsoft.FSharp.Control;
     using Microsoft.FSharp.Core;
+    using Xamarin.Forms;
     using static Chessie.ErrorHandling.AsyncTrial;
 
     public static class ChangePasswordViewModel
@@ -20,6 +23,23 @@ namespace Jalveren.Core.Mobile.ViewModels
         // The server call happens only after both PINs pass validation. Local login details are
         // rewritten only when the response reports Success; the returned ScoutId is not used.
         return asyncTrial.Bind(FSharpAsync.AwaitTask(util.ChangePassword(changepassinfo)), Fn((ScoutLoginResponse _arg3) =>        asyncTrial.Bind(_arg3.Success ? Result<Guid, DomainMessage>.Succeed(_arg3.ScoutId) : Result<Guid, DomainMessage>.FailWith(DomainMessage.NewMobileChangePin("failed to update on server")), Fn((Guid _arg4) =>        asyncTrial.Return<JalverenMobileSettingsFlat, DomainMessage>(MobileSettingsServiceM.updateLoginInfo(mobile, newPin)))))); })))))).Item;
+
+        /// <summary>
+        /// The page's model: the stored settings (mobile, server), null before the first login.
+        /// </summary>
+        public static JalverenMobileSettingsFlat getViewModel() => MobileSettingsServiceM.getSettings().Result;
+
+        /// <summary>
+        /// changePin against the server the scout logged in to (the settings' ServerUrl); a failure
+        /// carries each message as text.
+        /// </summary>
+        public static async Task<OperationResult<JalverenMobileSettingsFlat>> attemptUpdatePassword(string mobile, string oldPin, string newPin)
+        {
+            var result = await FSharpAsync.StartAsTask(changePin(mobile, oldPin, newPin, DependencyService.Get<ISyncServices>(), getViewModel().ServerUrl, null), null, null);
+            return result is Result<JalverenMobileSettingsFlat, DomainMessage>.Ok ok
+                ? new OperationResult<JalverenMobileSettingsFlat>(ok.Item1, new string[0], OperationStatus.OK)
+                : new OperationResult<JalverenMobileSettingsFlat>(null, ((Result<JalverenMobileSettingsFlat, DomainMessage>.Bad)result).Item.Select(m => m.ToString()).ToArray(), OperationStatus.Fail);
+        }
 
         /// <summary>
         /// Length counts whitespace, so "  12" passes. Only an all-blank or shorter-than-four PIN
