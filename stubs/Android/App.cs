@@ -1,14 +1,75 @@
 // Stand-in for Mono.Android's application, activity and toast types (Android.App, Android.Content,
-// Android.OS, Android.Runtime, Android.Widget) and for Plugin.CurrentActivity: only the members the
-// Android head calls. Android's system creates the application and runs an activity's lifecycle;
-// here the launcher does it, through the Perform* methods.
+// Android.OS, Android.Runtime, Android.Widget), its permission check (Android.Manifest,
+// Android.Content.PM), Java.IO.File, and for Plugin.CurrentActivity: only the members the Android
+// head calls. Android's system creates the application and runs an activity's lifecycle; here the
+// launcher does it, through the Perform* methods. A context's files folder is
+// DeviceSettings.FilesFolder; a permission is denied when DeviceSettings.DeniedPermissions names
+// its group by Plugin.Permissions' name.
 using System;
 using System.Collections.Generic;
+using System.IO;
+
+namespace Android
+{
+    public static class Manifest
+    {
+        public static class Permission
+        {
+            public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
+        }
+    }
+}
+
+namespace Android.Content.PM
+{
+    public enum Permission
+    {
+        Denied = -1,
+        Granted = 0,
+    }
+}
 
 namespace Android.Content
 {
+    using Android.App;
+    using Android.Content.PM;
+
     public abstract class Context
     {
+        // The group (Plugin.Permissions' name) of each Android permission asked about.
+        static readonly Dictionary<string, string> PermissionGroups = new Dictionary<string, string>
+        {
+            [Manifest.Permission.AccessFineLocation] = "Location",
+        };
+
+        /// <summary>The app's files folder, made when missing, as Android makes it.</summary>
+        public Java.IO.File FilesDir => new Java.IO.File(Directory.CreateDirectory(DeviceSettings.FilesFolder).FullName);
+
+        public Permission CheckSelfPermission(string permission) =>
+            PermissionGroups.TryGetValue(permission, out var group) && DeviceSettings.DeniedPermissions.Contains(group)
+                ? Permission.Denied
+                : Permission.Granted;
+    }
+}
+
+namespace Java.IO
+{
+    public class File
+    {
+        internal File(string path) => AbsolutePath = Path.GetFullPath(path);
+
+        public File(File parent, string child) : this(Path.Combine(parent.AbsolutePath, child)) { }
+
+        public string AbsolutePath { get; }
+
+        /// <summary>Makes the folder and its missing parents; true when it made the folder.</summary>
+        public bool Mkdirs()
+        {
+            if (Directory.Exists(AbsolutePath))
+                return false;
+            Directory.CreateDirectory(AbsolutePath);
+            return true;
+        }
     }
 }
 

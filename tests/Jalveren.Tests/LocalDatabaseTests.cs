@@ -19,7 +19,7 @@ namespace Jalveren.Tests
 
         public LocalDatabaseTests()
         {
-            TestSQLite.FreshDevice();
+            TestDevice.FreshDevice();
             region = new LocationItem(LocationId.create(Guid.NewGuid()), client.Id, "Gauteng", "", null, client.LocationStructures.Head, null, null);
             outlet = new LocationItem(LocationId.create(Guid.NewGuid()), client.Id, "Spaza 12", "", FSharpOption<LocationId.T>.Some(region.Id),
                 client.LocationStructures.Tail.Head, FSharpOption<decimal>.Some(28.0473m), null);

@@ -1,25 +1,29 @@
 using System;
 using System.IO;
 using Android.App;
+using Android.Runtime;
+using Jalveren.Core.Mobile;
 using Jalveren.Core.Mobile.Repository;
-using SQLite;
+using Jalveren.Mobile.Droid;
 using Xamarin.Forms;
 
 namespace Jalveren.Tests
 {
-    // Test stand-in for the platform's ISQLite until the Android head brings its own (issue 12):
-    // a new connection to the database file in the device's files folder.
-    public sealed class TestSQLite : ISQLite
+    static class TestDevice
     {
-        public SQLiteConnection GetConnection() => new SQLiteConnection(Path.Combine(DeviceSettings.FilesFolder, "jalveren.db3"));
-
-        // A fresh device: the headless platform started, an empty files folder, this ISQLite registered.
+        // A fresh device: an empty files folder, the app's MainApplication created (Android creates
+        // it first; not started here), the headless platform started, and the Android head's
+        // platform classes registered. Their [assembly: Dependency] attributes are read only at
+        // DependencyService's first Get, which may have come before this assembly was loaded.
         internal static void FreshDevice()
         {
             DeviceSettings.Reset();
             DeviceSettings.FilesFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "jalveren-tests", Guid.NewGuid().ToString("N"))).FullName;
+            new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
             Forms.Init(new Activity(), null);
-            DependencyService.Register<ISQLite, TestSQLite>();
+            DependencyService.Register<ISQLite, SQLite_Android>();
+            DependencyService.Register<IJalverenGeoLocation, JalverenGeoLocation_Android>();
+            DependencyService.Register<ICameraProvider, CameraProvider_Android>();
         }
     }
 }
