@@ -26,7 +26,7 @@ namespace Jalveren.Tests
 
         public SyncTests()
         {
-            TestSQLite.FreshDevice();
+            TestDevice.FreshDevice();
             server = SyncServerApp.Start("http://127.0.0.1:0", dataDir);
         }
 
