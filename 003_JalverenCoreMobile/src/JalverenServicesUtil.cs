@@ -85,6 +85,41 @@ namespace Jalveren.Core.Mobile
         }
 
 
+        /// <summary>
+        /// mkWorkflowWrapperOpt with the names read from the loaded respondents, routes and
+        /// locations instead of the repositories (the same placeholders for what is missing); the
+        /// wrapper is put in front of the list built so far. The definition option must be Some.
+        /// </summary>
+        internal static FSharpList<FSharpOption<SurveyResultWorkflowWrapper>> mkWorkflowWrapperFromCaches(FSharpList<User> respondents, FSharpList<Route> routes,
+            FSharpList<LocationItem> locations, FSharpList<FSharpOption<SurveyResultWorkflowWrapper>> accList, SurveyResult sr, FSharpOption<SurveyDefinition> sdo, Unit unitVar)
+        {
+            var defined = sr.respondent as SurveyResultRespondent.DefinedRespondent;
+            var respondent = defined == null ? null : respondents.FirstOrDefault(x => x.GetId.Equals(defined.Item));
+            var route = sr.routeId == null ? null : routes.FirstOrDefault(x => x.Id.Equals(sr.routeId.Value));
+            var location = sr.locationId == null ? null : locations.FirstOrDefault(x => x.Id.Equals(sr.locationId.Value));
+            var wrapper = SurveyResultWorkflow.toWorkflowWrapper(sdo.Value, sr,
+                defined == null ? "Anonymous" : respondent == null ? "---" : respondent.GetUserInfo.GetFullName,
+                location != null ? location.Name : sr.locationId == null ? "---" : "",
+                route != null ? route.Name : sr.routeId == null ? "---" : "----");
+            return FSharpList<FSharpOption<SurveyResultWorkflowWrapper>>.Cons(FSharpOption<SurveyResultWorkflowWrapper>.Some(wrapper), accList);
+        }
+
+        /// <summary>
+        /// The result with the survey's skip rules applied (SurveyResultWorkflow
+        /// .scanAndUpdateSkippedQuestions), stored; the stored result is returned.
+        /// </summary>
+        internal static SurveyResult surveyPreSaveChecksAndUpdatesAndSave(SurveyDefinition survey, SurveyResult result)
+        {
+            var updated = SurveyResultWorkflow.scanAndUpdateSkippedQuestions(survey, result);
+            JalverenDb.SurveyResultRepository.save(SurveyResultMapping.createLocalEntity(updated));
+            return updated;
+        }
+
+        /// <summary>
+        /// Deletes the stored result with this id (a survey the scout cancels).
+        /// </summary>
+        public static void removeSurveyResult(string surveyResultId) => JalverenDb.SurveyResultRepository.remove(surveyResultId);
+
         public static FSharpOption<SurveyResultWorkflowWrapper> loadSurveyResultWorkflowWrapper(Guid surveyResultId)
         {
             var sro = JalverenDb.SurveyResultRepository.getByEntityIdUnwrapped(surveyResultId.ToString());

@@ -6,7 +6,6 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Chessie.ErrorHandling;
 using SQLite;
-using FSharp.Control;
 using Jalveren.Core.Mobile.Repository;
 
 
@@ -286,6 +285,46 @@ namespace Jalveren.Core.Mobile
 
 
         /// <summary>
+        /// The tasks still Assigned: the ones GetAllArchivedTasks leaves out.
+        /// </summary>
+        public static ScoutTaskInfoFlattened[] GetAllAssignedTasks() =>
+            mapTasks(SeqModule.ToList(JalverenDb.ScoutTaskRepository.getAll().Select(x => x.Entity).Where(x => x.Status.Equals(ScoutTaskStatus.Assigned)))).ToArray();
+
+        /// <summary>
+        /// startSurveyResponse as an OperationResult: the started task, whose SurveyResultId is the
+        /// new result.
+        /// </summary>
+        public static OperationResult<ScoutTaskInfoFlattened> StartTask(Guid taskId) => JalverenServicesUtil.getROPOperationResult(startSurveyResponse(taskId));
+
+        public static OperationResult<ScoutTaskInfoFlattened> CompleteTaskAndQueueToServer(Guid taskId) => JalverenServicesUtil.getROPOperationResult(completeAndQueueTask(taskId));
+
+        /// <summary>
+        /// The stored task with this id, or Bad when there is none.
+        /// </summary>
+        internal static Result<ScoutTask, DomainMessage> abs(string taskId)
+        {
+            var ent = JalverenDb.ScoutTaskRepository.getByEntityId(taskId);
+            return ent == null ? Result<ScoutTask, DomainMessage>.FailWith(DomainMessage.NewMobile_Error("Task not found"))
+                : Result<ScoutTask, DomainMessage>.Succeed(ent.Value.Entity);
+        }
+
+        /// <summary>
+        /// The stored survey definition with this id, or Bad when there is none.
+        /// </summary>
+        internal static Result<SurveyDefinition, DomainMessage> abt(string surveyId)
+        {
+            var survey = JalverenDb.SurveyDefinitionRepository.getByEntityIdUnwrapped(surveyId);
+            return survey == null ? Result<SurveyDefinition, DomainMessage>.FailWith(DomainMessage.NewMobile_Error("Survey not found"))
+                : Result<SurveyDefinition, DomainMessage>.Succeed(survey.Value);
+        }
+
+        /// <summary>
+        /// The task to complete: loaded as abs loads it.
+        /// </summary>
+        internal static Result<ScoutTask, DomainMessage> abu(string taskId) => abs(taskId);
+
+
+        /// <summary>
         /// The chained Binds stop at the first failure and return that error unchanged. The steps
         /// are: load the task, load its survey, initialize a result, then start it, save it and
         /// mark the task started.
@@ -314,7 +353,7 @@ namespace Jalveren.Core.Mobile
                                     // The task is marked started using the id of the new result.
                                     // Its saved form then points to the response that was just
                                     // created.
-                                    var taskStarted = ManageScoutTask.setTaskStarted(started.Id, task);
+                                    var taskStarted = ManageScoutTask.setTaskStarted(started.surveyResultId, task);
 
 
                                     var ent = ScoutTaskMapping.createLocalEntity(taskStarted);

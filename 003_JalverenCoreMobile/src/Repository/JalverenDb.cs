@@ -94,6 +94,14 @@ namespace Jalveren.Core.Mobile.Repository
             }
         }
 
+        static void remove<R>(string entityId)
+        {
+            using (var db = open())
+            {
+                db.Execute("delete from " + db.GetMapping(typeof(R)).TableName + " where EntityId = ?", entityId);
+            }
+        }
+
         static string text(Guid id) => id.ToString();
 
         public static class ClientRepository
@@ -177,6 +185,8 @@ namespace Jalveren.Core.Mobile.Repository
 
             public static FSharpList<LocalEntity<SurveyResult>> getByStatus(SurveyResultStatus status) =>
                 read<SurveyResultDb, SurveyResult>(LocalEntityType.SurveyResultLocal, " where Status = ?", status.ToString());
+
+            public static void remove(string entityId) => remove<SurveyResultDb>(entityId);
 
             public static int save(LocalEntity<SurveyResult> e) =>
                 JalverenDb.save(e, json => new SurveyResultDb(0, e.EntityId, text(e.Entity.surveyId.Item), e.Entity.surveyStage.ToString(), json));
