@@ -85,6 +85,11 @@ namespace Jalveren.Core.Mobile
     ImageDisplayType = 7,
     LongListSingleOptionDisplayType = 8,
     LongListMultiOptionDisplayType = 9,
+    /// <summary>
+    /// The pages size an option question shown as a map like a radio list; no survey display type
+    /// maps to it yet.
+    /// </summary>
+    MapDisplayType = 10,
   }
 
   [Microsoft.FSharp.Core.CompilationMapping(

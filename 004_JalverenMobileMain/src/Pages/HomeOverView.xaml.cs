@@ -25,10 +25,10 @@ namespace Jalveren.Mobile.Main.Pages
 
             // The today counts compare DateStarted with the device's local date, for completed
             // results too, so they are subsets of the overall counts.
-            noPending = results.Count(n => n.Status == ResultStatus.Pending);
-            noCompleted = results.Count(n => n.Status == ResultStatus.Completed);
-            noPendingToday = results.Count(n => n.Status == ResultStatus.Pending && n.DateStarted.Date == DateTime.Now.Date);
-            noCompletedToday = results.Count(n => n.Status == ResultStatus.Completed && n.DateStarted.Date == DateTime.Now.Date);
+            noPending = results.Count(n => n.Status == ResultStatus.Started);
+            noCompleted = results.Count(n => n.Status == ResultStatus.Complete);
+            noPendingToday = results.Count(n => n.Status == ResultStatus.Started && n.DateStarted.Date == DateTime.Now.Date);
+            noCompletedToday = results.Count(n => n.Status == ResultStatus.Complete && n.DateStarted.Date == DateTime.Now.Date);
 
             JalverenMobileSettingsFlat settings = MobileSettingsServiceM.getSettings().Result;
             Jalveren.Core.Mobile.ScoutInfo scout = SurveyUIServices.GetScoutInfo();

@@ -18,8 +18,8 @@ namespace Jalveren.Mobile.Main.Pages
         /// </summary>
         public HomePage()
         {
-            _pendingResults = SurveyUIServices.GetSurveyResultsByStatus(null, ResultStatus.Pending);
-            _completedResults = SurveyUIServices.GetSurveyResultsByStatus(null, ResultStatus.Completed);
+            _pendingResults = SurveyUIServices.GetSurveyResultsByStatus(null, ResultStatus.Started);
+            _completedResults = SurveyUIServices.GetSurveyResultsByStatus(null, ResultStatus.Complete);
 
             // The overview gets pending results followed by completed ones, in that order.
             List<SurveyResultWorkflowItem> totalResults = _pendingResults.Concat(_completedResults).ToList();

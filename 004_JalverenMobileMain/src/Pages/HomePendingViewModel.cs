@@ -48,7 +48,7 @@ namespace Jalveren.Mobile.Main.Pages
                 // shows as "05/03/24 - 09:07". The year is not zero-padded, so 2005 shows as "5".
                 DateStarted = string.Format("{0:00}/{1:00}/{2} - {3:00}:{4:00}", item.DateStarted.Day, item.DateStarted.Month, item.DateStarted.Year - 2000, item.DateStarted.Hour, item.DateStarted.Minute);
                 // Only Completed status is green. Pending rows show red.
-                StatusColor = item.Status == ResultStatus.Completed ? Color.Green : Color.Red;
+                StatusColor = item.Status == ResultStatus.Complete ? Color.Green : Color.Red;
                 // The three counts come straight from the item and are not checked against each
                 // other here.
                 StatusInfo = string.Format("Completed {0} of {1} screens , {2} remaining", item.CompletedScreens, item.TotalNoScreens, item.RemainingScreens);

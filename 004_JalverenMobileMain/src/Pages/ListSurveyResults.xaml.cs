@@ -141,7 +141,7 @@ namespace Jalveren.Mobile.Main.Pages
             try
             {
                 // Clone mode is not Draft, so it lists Complete results just like Done.
-                var fileds = _screenMode == LocalScreenMode.Draft ? ResultStatus.Draft : ResultStatus.Complete;
+                var fileds = _screenMode == LocalScreenMode.Draft ? ResultStatus.Started : ResultStatus.Complete;
 
                 Guid? locationId = null;
 

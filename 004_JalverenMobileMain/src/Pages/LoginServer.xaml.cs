@@ -80,7 +80,7 @@ namespace Jalveren.Mobile.Main.Pages
             // The endpoint text is passed exactly as typed, including any trailing whitespace.
             var result =await MobileSettingsServiceM.LoginToServer(txtMobile.Text, txtPin.Text, txtEndpoint.Text);
 
-            if (result.Status == OperationStatus.Failed)
+            if (result.Status == OperationStatus.Fail)
             {
                 // Only the first fail message is shown, so a failed result must carry at least one
                 // message.

@@ -90,7 +90,7 @@ namespace Jalveren.Mobile.Main.Pages
             //Validate and persist
             OperationResult<SurveyResultWorkflowItem> result = vm.ValidatateAndSaveResponses();
             
-            if (result.Status == OperationStatus.Successful)
+            if (result.Status == OperationStatus.OK)
             {
                 //Enable navigation
                 MessagingCenter.Send<MessageEnableNav>(new MessageEnableNav(true), "EnableNavigation");
@@ -157,7 +157,7 @@ namespace Jalveren.Mobile.Main.Pages
             // failed result must still carry it.
             var srwi = result.Result;
 
-            if (result.Status == OperationStatus.Successful)
+            if (result.Status == OperationStatus.OK)
             {
                 //Enable navigation
                 MessagingCenter.Send<MessageEnableNav>(new MessageEnableNav(true), "EnableNavigation");
@@ -202,7 +202,7 @@ namespace Jalveren.Mobile.Main.Pages
                 {
                     var result = vm.ValidatateAndSaveResponses();
 
-                    if (result.Status == OperationStatus.Successful)
+                    if (result.Status == OperationStatus.OK)
                     {
                         //Enable navigation
                         MessagingCenter.Send<MessageEnableNav>(new MessageEnableNav(true), "EnableNavigation");
@@ -250,7 +250,7 @@ namespace Jalveren.Mobile.Main.Pages
                 {
                     var result = vm.ValidatateAndSaveResponses();
 
-                    if (result.Status == OperationStatus.Successful)
+                    if (result.Status == OperationStatus.OK)
                     {
                         //Enable navigation
                         MessagingCenter.Send<MessageEnableNav>(new MessageEnableNav(true), "EnableNavigation");

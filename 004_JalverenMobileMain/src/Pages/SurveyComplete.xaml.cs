@@ -51,7 +51,7 @@ namespace Jalveren.Mobile.Main.Pages
             // The analytics event below is sent even when marking complete fails.
             OperationResult<SurveyResultWorkflowItem> p = vm.MarkComplete();
 
-            if (p.Status == OperationStatus.Successful)
+            if (p.Status == OperationStatus.OK)
             {
                 //Ask if marking complete should queue data locally? or complete sync now
                 var result = await this.DisplayActionSheet("If online please sync to server?",

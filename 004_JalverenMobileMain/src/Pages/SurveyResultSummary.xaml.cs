@@ -98,7 +98,7 @@ namespace Jalveren.Mobile.Main.Pages
             // As on the complete page, analytics is sent whether or not marking complete succeeds.
             OperationResult<SurveyResultWorkflowItem> p = vm.MarkComplete();
 
-            if (p.Status == OperationStatus.Successful)
+            if (p.Status == OperationStatus.OK)
             {
                 //Ask if marking complete should queue data locally? or complete sync now
                 var result = await this.DisplayActionSheet("If online please sync to server?",

@@ -21,7 +21,7 @@ namespace Jalveren.Mobile.Main.Pages
 
             // Only in-progress results are counted, so the button shows how many responses can
             // still be resumed.
-            var results = SurveyUIServices.GetSurveyResultsByStatus(surveyId, resultStatus: ResultStatus.InProgress)
+            var results = SurveyUIServices.GetSurveyResultsByStatus(surveyId, resultStatus: ResultStatus.Started)
                 .OrderByDescending(n => n.DateStarted)
                 .Select(n => new ListSurveyResultsViewModel.ResultItem(n));
             var c = results.Count();

@@ -19,7 +19,7 @@ namespace Jalveren.Mobile.Main.Pages
         public void StartTask()
         {
             var result = ScoutTaskServices.StartTask(TaskInfo.Id);
-            if(result.Status == OperationStatus.Failed)
+            if(result.Status == OperationStatus.Fail)
             {
                 foreach(var fail in result.FailMessages)
                 {

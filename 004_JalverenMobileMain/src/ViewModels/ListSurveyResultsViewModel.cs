@@ -67,7 +67,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
 
             // Default view: incomplete results started from three calendar months before now up to
             // now, for every location.
-            LoadResults(ResultStatus.Incomplete_, false, DateTime.Now.AddMonths(-3), DateTime.Now, null);
+            LoadResults(ResultStatus.Started, false, DateTime.Now.AddMonths(-3), DateTime.Now, null);
         }
 
         /// <summary>
@@ -97,8 +97,8 @@ namespace Jalveren.Mobile.Main.Viewmodels
             }
             else
             {
-                // Any status other than Complete_ is labelled incomplete.
-                this.Subtitle = status == ResultStatus.Complete_
+                // Any status other than Complete is labelled incomplete.
+                this.Subtitle = status == ResultStatus.Complete
                        ? string.Format("Completed Results ({0})", count)
                        : string.Format("Incomplete Results ({0})", count);
             }
@@ -142,8 +142,8 @@ namespace Jalveren.Mobile.Main.Viewmodels
                 this.DateStarted = string.Format("{0:00}/{1:00}/{2} - {3:00}:{4:00}",
                      date.Day, date.Month, date.Year - 2000, date.Hour, date.Minute);
                 this.DateStarted1 = date;
-                // Only Complete_ is shown green. Every other status is red.
-                this.StatusColor = item.Status == ResultStatus.Complete_
+                // Only Complete is shown green. Every other status is red.
+                this.StatusColor = item.Status == ResultStatus.Complete
                         ? Color.Green : Color.Red;
 
                 this.StatusInfo = string.Format("Completed {0} of {1} screens , {2} remaining",

@@ -38,7 +38,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
 			return height;
 		}
 
-		public override QuestionScreenResponseType ResponseType => QuestionScreenResponseType.IMAGE;
+		public override QuestionScreenResponseType ResponseType => QuestionScreenResponseType.ImageResponse;
 
 		public override ScreenResponseItem MapToResponse()
 		{

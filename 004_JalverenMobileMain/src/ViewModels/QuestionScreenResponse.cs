@@ -140,7 +140,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
         {
             get
             {
-                return QuestionScreenResponseType.Text;
+                return QuestionScreenResponseType.TextResponse;
             }
         }
 
@@ -205,12 +205,12 @@ namespace Jalveren.Mobile.Main.Viewmodels
         {
             get
             {
-                return QuestionScreenResponseType.SingleOption;
+                return QuestionScreenResponseType.SingleOptionResponse;
             }
         }
 
         /// <summary>
-        /// Height is 200, plus 50 with comments, 100 with photos and 300 for the ButtonGroup or Map
+        /// Height is 200, plus 50 with comments, 100 with photos and 300 for the RadioList or Map
         /// display. With all of them it is 650.
         /// </summary>
         public override double EstimatedRenderHeight()
@@ -224,7 +224,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
             {
                 return_value = return_value + 100d;
             }
-            if ((Question.DisplayType==ScreenQuestionDisplayType.ButtonGroup)||(Question.DisplayType == ScreenQuestionDisplayType.Map))
+            if ((Question.DisplayType==ScreenQuestionDisplayType.RadioListDisplayType)||(Question.DisplayType == ScreenQuestionDisplayType.MapDisplayType))
             {
                 return_value = return_value + 300d;
             }
@@ -262,7 +262,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
         {
             get
             {
-                return QuestionScreenResponseType.MultiOption;
+                return QuestionScreenResponseType.MultiOptionResponse;
             }
         }
 
@@ -286,7 +286,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
         }
 
         /// <summary>
-        /// Height is 200, plus 50 with comments, 100 with photos and 300 for the ButtonGroup or Map
+        /// Height is 200, plus 50 with comments, 100 with photos and 300 for the RadioList or Map
         /// display. With all of them it is 650.
         /// </summary>
         public override double EstimatedRenderHeight()
@@ -300,7 +300,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
             {
                 return_value = return_value + 100d;
             }
-            if ((Question.DisplayType == ScreenQuestionDisplayType.ButtonGroup) || (Question.DisplayType == ScreenQuestionDisplayType.Map))
+            if ((Question.DisplayType == ScreenQuestionDisplayType.RadioListDisplayType) || (Question.DisplayType == ScreenQuestionDisplayType.MapDisplayType))
             {
                 return_value = return_value + 300d;
             }

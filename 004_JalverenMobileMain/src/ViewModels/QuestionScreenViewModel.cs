@@ -63,7 +63,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
 
             // On an error status the fail messages are iterated but not reported, and Result is
             // returned regardless, so callers can receive a default value.
-            if (ret.Status == OperationStatus.Error)
+            if (ret.Status == OperationStatus.Fail)
             {
                 foreach (var message in ret.FailMessages)
                 {
@@ -81,7 +81,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
             var otherStuff = SurveyUIServices.GetSurveyResultSummary(WorkflowItem.SurveyResultId);
             otherStuff.Screens.Where(screen => screen.Questions.Any(q => q.QuestionText.Contains("key word")));
 
-            if (ret.Status == OperationStatus.Error)
+            if (ret.Status == OperationStatus.Fail)
             {
                 foreach (var message in ret.FailMessages)
                 {
@@ -100,7 +100,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
 
             surveyResultSummary.Screens.Where(screen => screen.Questions.Any(q => q.QuestionText.ToLower().Contains(search)));
 
-            if (ret.Status == OperationStatus.Error)
+            if (ret.Status == OperationStatus.Fail)
             {
                 foreach (var message in ret.FailMessages)
                 {
@@ -262,7 +262,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
 
             switch (qb.ResponseType)
             {
-                case QuestionScreenResponseType.TextResponseType:
+                case QuestionScreenResponseType.TextResponse:
                     var qt = qb as QuestionScreenTextResponse;
                     // Each response type accepts only the display types listed below; any other
                     // display type throws instead of binding an empty section.
@@ -272,15 +272,15 @@ namespace Jalveren.Mobile.Main.Viewmodels
                     tableSection.Add(tc);
                     break;
 
-                case QuestionScreenResponseType.SingleOptionResponseType:
+                case QuestionScreenResponseType.SingleOptionResponse:
                     var so = qb as QuestionScreenSingleOptionResponse;
-                    if (so.Question.DisplayType == ScreenQuestionDisplayType.PickerDisplayType)
+                    if (so.Question.DisplayType == ScreenQuestionDisplayType.DropdownDisplayType)
                     {
                         var pc = BindSingleOptionQuestionToPickerCell(so);
                         manualCleanup = pc;
                         tableSection.Add(pc);
                     }
-                    else if (so.Question.DisplayType == ScreenQuestionDisplayType.SingleOptionLongListDisplayType)
+                    else if (so.Question.DisplayType == ScreenQuestionDisplayType.LongListSingleOptionDisplayType)
                     {
                         var sol = BindSingleOptionQuestionToLongListCell(so);
                         manualCleanup = sol;
@@ -292,15 +292,15 @@ namespace Jalveren.Mobile.Main.Viewmodels
                     }
                     break;
 
-                case QuestionScreenResponseType.MutliOptionResponseType:
+                case QuestionScreenResponseType.MultiOptionResponse:
                     var mo = qb as QuestionScreenMultiOptionResponse;
-                    if (mo.Question.DisplayType == ScreenQuestionDisplayType.MultiOptionCellDisplayType)
+                    if (mo.Question.DisplayType == ScreenQuestionDisplayType.CheckboxListDisplayType)
                     {
                         var mc = BindMultiOptionQuestionToMultiOptionCell(mo);
                         manualCleanup = mc;
                         tableSection.Add(mc);
                     }
-                    else if (mo.Question.DisplayType == ScreenQuestionDisplayType.MultiOptionLongListCellDisplayType)
+                    else if (mo.Question.DisplayType == ScreenQuestionDisplayType.LongListMultiOptionDisplayType)
                     {
                         var mol = BindMultiOptionQuestionToMultiOptionLongListCell(mo);
                         manualCleanup = mol;
@@ -312,9 +312,9 @@ namespace Jalveren.Mobile.Main.Viewmodels
                     }
                     break;
 
-                case QuestionScreenResponseType.RatingResponseType:
+                case QuestionScreenResponseType.RatingResponse:
                     var rr = qb as QuestionScreenRatingResponse;
-                    if (rr.Question.DisplayType == ScreenQuestionDisplayType.SliderDisplayType)
+                    if (rr.Question.DisplayType == ScreenQuestionDisplayType.RatingDisplayType)
                     {
                         var src = BindRatingQuestionToSliderCell(rr);
                         manualCleanup = src;
@@ -326,9 +326,9 @@ namespace Jalveren.Mobile.Main.Viewmodels
                     }
                     break;
 
-                case QuestionScreenResponseType.DateResponseType:
+                case QuestionScreenResponseType.DateResponse:
                     var dr = qb as QuestionScreenDateResponse;
-                    if (dr.Question.DisplayType == ScreenQuestionDisplayType.DateCellDisplayType)
+                    if (dr.Question.DisplayType == ScreenQuestionDisplayType.DateDisplayType)
                     {
                         var dc = BindDateQuestionToDateCell(dr);
                         manualCleanup = dc;
@@ -340,9 +340,9 @@ namespace Jalveren.Mobile.Main.Viewmodels
                     }
                     break;
 
-                case QuestionScreenResponseType.ImageResponseType:
+                case QuestionScreenResponseType.ImageResponse:
                     var ir = qb as QuestionScreenImageResponse;
-                    if (ir.Question.DisplayType == ScreenQuestionDisplayType.ImageCellDisplayType)
+                    if (ir.Question.DisplayType == ScreenQuestionDisplayType.ImageDisplayType)
                     {
                         var ic = BindImageQuestionToImageCell(ir);
                         manualCleanup = ic;
@@ -662,21 +662,21 @@ namespace Jalveren.Mobile.Main.Viewmodels
             {
                 switch (qsResponse.ResponseType)
                 {
-                    case QuestionScreenResponseType.TextResponseType:
+                    case QuestionScreenResponseType.TextResponse:
                         var qst = qsResponse as QuestionScreenTextResponse;
                         var tBindingImage = ImageAttachmentFileName(qst.QuestionImageAttachment);
                         var ret = SurveyUIServices.ValidateTextResponse(dataService, qst.TextResponse, qst.Question.QuestionResponseItemId, tBindingImage, qsResponse.QuestionComment);
                         qst.SetValidationMessages(ret.FailMessages);
                         opResults.Add(ret);
                         break;
-                    case QuestionScreenResponseType.SingleOptionResponseType:
+                    case QuestionScreenResponseType.SingleOptionResponse:
                         var qso = qsResponse as QuestionScreenSingleOptionResponse;
                         var soBindingImage = ImageAttachmentFileName(qso.QuestionImageAttachment);
                         var ret2 = SurveyUIServices.ValidateSingleOptionResponse(dataService, qso.SelectedOptionIdResponse, qso.Question.QuestionResponseItemId, soBindingImage, qsResponse.QuestionComment);
                         qso.SetValidationMessages(ret2.FailMessages);
                         opResults.Add(ret2);
                         break;
-                    case QuestionScreenResponseType.MutliOptionResponseType:
+                    case QuestionScreenResponseType.MultiOptionResponse:
                         var qmo = qsResponse as QuestionScreenMultiOptionResponse;
                         var moBindingImage = ImageAttachmentFileName(qmo.QuestionImageAttachment);
                         string[] options = qmo.SelectedIds().Select(n => n.ToString()).ToArray();
@@ -684,19 +684,19 @@ namespace Jalveren.Mobile.Main.Viewmodels
                         qmo.SetValidationMessages(ret3.FailMessages);
                         opResults.Add(ret3);
                         break;
-                    case QuestionScreenResponseType.RatingResponseType:
+                    case QuestionScreenResponseType.RatingResponse:
                         var qr = qsResponse as QuestionScreenRatingResponse;
                         var rBindingImage = ImageAttachmentFileName(qr.QuestionImageAttachment);
                         // The rating response is cast to int, so any fractional slider value is
                         // truncated before validation.
                         SurveyUIServices.ValidateRatingResponse(dataService, (int)qr.RatingResponse, qr.Question.QuestionResponseItemId, rBindingImage, qsResponse.QuestionComment);
                         break;
-                    case QuestionScreenResponseType.DateResponseType:
+                    case QuestionScreenResponseType.DateResponse:
                         var qd = qsResponse as QuestionScreenDateResponse;
                         var dBindingImage = ImageAttachmentFileName(qd.QuestionImageAttachment);
                         SurveyUIServices.ValidateDateResponse(dataService, qd.DateResponse, qd.Question.QuestionResponseItemId, dBindingImage, qsResponse.QuestionComment);
                         break;
-                    case QuestionScreenResponseType.ImageResponseType:
+                    case QuestionScreenResponseType.ImageResponse:
                         var qi = qsResponse as QuestionScreenImageResponse;
                         var iBindingImage = ImageAttachmentFileName(qi.QuestionImage);
                         SurveyUIServices.ValidateImageResponse(dataService, iBindingImage, qi.Question.QuestionResponseItemId, qsResponse.QuestionComment);
@@ -709,7 +709,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
             // Only text, single and multi option results go into opResults, so the save proceeds
             // when those pass even if rating, date or image validation reports failures; with no
             // such questions All is true on the empty list.
-            if (opResults.All(n => n.Status == OperationStatus.Ok))
+            if (opResults.All(n => n.Status == OperationStatus.OK))
             {
                 // MapToResponse runs on every binding, including ones whose validation was not
                 // collected, and the whole screen is saved in one call.

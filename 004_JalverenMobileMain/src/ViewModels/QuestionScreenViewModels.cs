@@ -60,7 +60,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
 
 
 
-        public override QuestionScreenResponseType ResponseType => QuestionScreenResponseType.Rating;
+        public override QuestionScreenResponseType ResponseType => QuestionScreenResponseType.RatingResponse;
 
 
 
@@ -152,7 +152,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
 
 
 
-        public override QuestionScreenResponseType ResponseType => QuestionScreenResponseType.Date;
+        public override QuestionScreenResponseType ResponseType => QuestionScreenResponseType.DateResponse;
 
 
 

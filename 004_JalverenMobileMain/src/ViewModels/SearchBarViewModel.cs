@@ -29,7 +29,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
         {
             var operationResult = SurveyUIServices.MarkSurveyCompleteAndQueueToServer(_surveyResultId);
 
-            if (operationResult.Status == OperationStatus.Ok)
+            if (operationResult.Status == OperationStatus.OK)
             {
                 //.. mark attached scout task, complete
                 var scoutTaskId = SurveyUIServices.GetSurveyResultWorkflow(_surveyResultId).Result.ScoutTaskId;

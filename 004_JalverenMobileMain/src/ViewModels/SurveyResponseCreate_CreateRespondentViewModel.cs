@@ -105,7 +105,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
         public OperationResult<Guid> Save()
         {
             // Starts as Ok, and every check that fails adds a message. This assumes that adding a
-            // fail message changes the status to Failed, because the check below reads it.
+            // fail message changes the status to Fail, because the check below reads it.
             var operationResult = OperationResult<Guid>.OkResult(Guid.Empty);
 
             // First name, last name and mobile are each required. Whitespace counts as empty, and
@@ -127,7 +127,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
 
             // Stops before saving, so no respondent is created while any required field is
             // missing.
-            if (operationResult.Status == OperationStatus.Failed)
+            if (operationResult.Status == OperationStatus.Fail)
             {
                 //.. called should validate res, before saving.
                 return operationResult;

@@ -123,7 +123,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
             RespondentName = operationResultToSurveyResultSummary.WorkflowSummary.RespondentName;
             RespondentLabel = operationResultToSurveyResultSummary.WorkflowSummary.RespondentLabel;
             SurveyStatus = operationResultToSurveyResultSummary.WorkflowSummary.Status.ToString();
-            SurveyStatusColor = operationResultToSurveyResultSummary.WorkflowSummary.Status == ResultStatus.Completed
+            SurveyStatusColor = operationResultToSurveyResultSummary.WorkflowSummary.Status == ResultStatus.Complete
                 ? Color.Green : Color.Red;
             var dateStarted = operationResultToSurveyResultSummary.WorkflowSummary.DateStarted;
             // Example: a start at 5 March 2024, 09:07 reads "05/03/24 - 09:07". The year is minus
@@ -176,8 +176,8 @@ namespace Jalveren.Mobile.Main.Viewmodels
         {
             switch (status)
             {
-                case ScreenCompletionStatus.Answered: return Color.Green; break;
-                case ScreenCompletionStatus.Unanswered:
+                case ScreenCompletionStatus.Completed: return Color.Green; break;
+                case ScreenCompletionStatus.Pending:
                     if (isRequired)
                     {
                         return Color.Red;
@@ -187,7 +187,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
                         return Color.FromHex("#ffbf00");
                     }
                     break;
-                case ScreenCompletionStatus.ShowCondition: return Color.Gray; break;
+                case ScreenCompletionStatus.Skipped: return Color.Gray; break;
                 default: return Color.Red;
             }
         }
@@ -200,7 +200,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
         {
             var operationResult = SurveyUIServices.MarkSurveyCompleteAndQueueToServer(_surveyResultId);
 
-            if (operationResult.Status == OperationStatus.Ok)
+            if (operationResult.Status == OperationStatus.OK)
             {
                 //.. mark attached scout task, complete
                 var scoutTaskId = SurveyUIServices.GetSurveyResultWorkflow(_surveyResultId).Result.ScoutTaskId;

@@ -69,12 +69,12 @@ namespace Jalveren.Mobile.Main.Pages.Survey
                 return;
             }
 
-            // Geofencing is only checked when there is a location; only the Error status blocks,
+            // Geofencing is only checked when there is a location; only the Fail status blocks,
             // and only its first message is shown.
             if (_vm.WorkflowInfo.LocationId.HasValue)
             {
                 var geoValidateResult = Core.Mobile.SurveyUIServices.ValidateGeoFencing(_vm.WorkflowInfo.SurveyId, _vm.WorkflowInfo.LocationId.Value, geoRef.Position);
-                if (geoValidateResult.Status == Core.Mobile.OperationStatus.Error)
+                if (geoValidateResult.Status == Core.Mobile.OperationStatus.Fail)
                 {
                     var failMsg = geoValidateResult.FailMessages[0];
                     DisplayAlert("Geo Fencing Validation Failure", failMsg, "OK");

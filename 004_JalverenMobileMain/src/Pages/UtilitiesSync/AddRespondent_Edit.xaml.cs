@@ -30,7 +30,7 @@ namespace Jalveren.Mobile.Main.Pages.UtilitiesSync
             // missing field at once.
             var res = this.vm.Save();
 
-            if(res.Status!= OperationStatus.Success)
+            if(res.Status!= OperationStatus.OK)
             {
                 // For example, missing first and last names give "First Name is required,Last Name
                 // is required".
@@ -123,7 +123,7 @@ namespace Jalveren.Mobile.Main.Pages.UtilitiesSync
 
         public OperationResult<Guid> Save()
         {
-            // Starts as success and relies on AddFailMessage to switch the status to Error, which
+            // Starts as success and relies on AddFailMessage to switch the status to Fail, which
             // the check below reads.
             var res = OperationResult<Guid>.OkResult(Guid.Empty);
             if (String.IsNullOrWhiteSpace(this.FirstName))
@@ -143,7 +143,7 @@ namespace Jalveren.Mobile.Main.Pages.UtilitiesSync
 
             // Returns before saving when any required field failed, so a partial respondent is
             // never written.
-            if (res.Status == OperationStatus.Error)
+            if (res.Status == OperationStatus.Fail)
                 return res;
 
             // Optional fields pass through as empty strings when left blank.

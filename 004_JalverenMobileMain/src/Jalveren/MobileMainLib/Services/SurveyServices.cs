@@ -95,7 +95,7 @@ namespace Jalveren.MobileMainLib.Services
                 routeId,
                 geoRefAttempt.Position);
 
-            if (surveyRes.Status == OperationStatus.Error)
+            if (surveyRes.Status == OperationStatus.Fail)
             {
                 return Guid.Empty;
             }
