@@ -202,6 +202,108 @@ namespace Jalveren.Core.Mobile
             Guid.Empty, "", Guid.Empty, "", "", "", DateTime.MinValue, DateTime.MinValue, DateTime.MinValue, "", Guid.Empty, DateTime.MinValue);
     }
 
+    /// <summary>
+    /// A choice in the pages' pickers and lists: the id as text, the name shown.
+    /// </summary>
+    [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
+    public sealed class LookupItem
+    {
+        internal string id;
+        internal string name;
+
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
+        public string Id => id;
+
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
+        public string Name => name;
+
+        public LookupItem(string id, string name)
+        {
+            this.id = id;
+            this.name = name;
+        }
+    }
+
+    /// <summary>
+    /// A route to choose, and whether the scout on the device works it.
+    /// </summary>
+    [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
+    public sealed class RouteLookupItem
+    {
+        internal string id;
+        internal string name;
+        internal bool isAssignedToScout;
+
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
+        public string Id => id;
+
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
+        public string Name => name;
+
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
+        public bool IsAssignedToScout => isAssignedToScout;
+
+        public RouteLookupItem(string id, string name, bool isAssignedToScout)
+        {
+            this.id = id;
+            this.name = name;
+            this.isAssignedToScout = isAssignedToScout;
+        }
+    }
+
+    /// <summary>
+    /// The scout logged in on the device: full name and user id as text.
+    /// </summary>
+    [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
+    public sealed class ScoutInfo
+    {
+        internal string name;
+        internal string id;
+
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
+        public string Name => name;
+
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
+        public string Id => id;
+
+        public ScoutInfo(string name, string id)
+        {
+            this.name = name;
+            this.id = id;
+        }
+    }
+
+    /// <summary>
+    /// A step of a long job as the "progress" message carries it: what, how many done, of how many.
+    /// </summary>
+    [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
+    public sealed class ProgressInfo
+    {
+        internal string message;
+        internal int noCompleted;
+        internal int totalNo;
+
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
+        public string Message => message;
+
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
+        public int NoCompleted => noCompleted;
+
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
+        public int TotalNo => totalNo;
+
+        public ProgressInfo(string message, int noCompleted, int totalNo)
+        {
+            this.message = message;
+            this.noCompleted = noCompleted;
+            this.totalNo = totalNo;
+        }
+    }
+
     public static partial class SettingsServiceM
     {
         /// <summary>

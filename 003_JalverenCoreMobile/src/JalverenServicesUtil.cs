@@ -116,6 +116,15 @@ namespace Jalveren.Core.Mobile
         }
 
         /// <summary>
+        /// The ids put in the stored push queue for the next push (MobilePushService.addToPush).
+        /// </summary>
+        internal static void addToPushQueue(System.Collections.Generic.IEnumerable<MobilePushId> ids)
+        {
+            var queue = JalverenDb.MobileToServerPushRepository.get();
+            JalverenDb.MobileToServerPushRepository.save(queue.UpdateEntity(ids.Aggregate(queue.Entity, (q, id) => MobilePushService.addToPush(id, q))));
+        }
+
+        /// <summary>
         /// Deletes the stored result with this id (a survey the scout cancels).
         /// </summary>
         public static void removeSurveyResult(string surveyResultId) => JalverenDb.SurveyResultRepository.remove(surveyResultId);

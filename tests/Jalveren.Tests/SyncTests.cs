@@ -20,7 +20,7 @@ namespace Jalveren.Tests
     // loopback port with its store in a temp folder: login, download, push, PIN change.
     public class SyncTests : IDisposable
     {
-        const string Mobile = "0821234567";
+        internal const string Mobile = "0821234567";
         readonly string dataDir = Directory.CreateTempSubdirectory("jalveren-server").FullName;
         readonly WebApplication server;
 

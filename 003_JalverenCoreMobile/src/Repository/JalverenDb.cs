@@ -158,6 +158,9 @@ namespace Jalveren.Core.Mobile.Repository
 
         public static class SurveyCategoryRepository
         {
+            public static FSharpOption<LocalEntity<SurveyCategory>> getByEntityId(string entityId) =>
+                byEntityId<SurveyCategoryDb, SurveyCategory>(LocalEntityType.SurveyCategoryLocal, entityId);
+
             public static int saveSurveyCategory(LocalEntity<SurveyCategory> e) =>
                 save(e, json => new SurveyCategoryDb(0, e.EntityId, text(e.Entity.CustomerId.Item), null, e.Entity.Name, json));
         }
@@ -168,6 +171,8 @@ namespace Jalveren.Core.Mobile.Repository
                 byEntityId<SurveyDefinitionDb, SurveyDefinition>(LocalEntityType.SurveyDefinitionLocal, entityId);
 
             public static FSharpOption<SurveyDefinition> getByEntityIdUnwrapped(string entityId) => unwrapped(getByEntityId(entityId));
+
+            public static FSharpList<LocalEntity<SurveyDefinition>> getAll() => read<SurveyDefinitionDb, SurveyDefinition>(LocalEntityType.SurveyDefinitionLocal, "");
 
             public static int save(LocalEntity<SurveyDefinition> e) =>
                 JalverenDb.save(e, json => new SurveyDefinitionDb(0, e.EntityId, text(e.Entity.CustomerId.Item), e.Entity.Name, text(e.Entity.CategoryId.Item), json));

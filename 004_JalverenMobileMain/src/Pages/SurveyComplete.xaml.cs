@@ -49,7 +49,7 @@ namespace Jalveren.Mobile.Main.Pages
         private async void BtnMarkComplete_Clicked(object sender, EventArgs e)
         {
             // The analytics event below is sent even when marking complete fails.
-            OperationResult<SurveyResultWorkflowItem> p = vm.MarkComplete();
+            var p = vm.MarkComplete();
 
             if (p.Status == OperationStatus.OK)
             {

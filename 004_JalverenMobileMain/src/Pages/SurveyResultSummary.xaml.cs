@@ -96,7 +96,7 @@ namespace Jalveren.Mobile.Main.Pages
         private async void BtnMarkComplete_Clicked(object sender, EventArgs e)
         {
             // As on the complete page, analytics is sent whether or not marking complete succeeds.
-            OperationResult<SurveyResultWorkflowItem> p = vm.MarkComplete();
+            var p = vm.MarkComplete();
 
             if (p.Status == OperationStatus.OK)
             {

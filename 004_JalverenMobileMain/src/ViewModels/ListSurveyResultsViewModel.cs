@@ -33,13 +33,13 @@ namespace Jalveren.Mobile.Main.Viewmodels
         {
             var result = SurveyUIServices.CloneExistingSurveyResponse(surveyResultId);
 
-            if (result.IsNone())
+            if (result == null)
             {
                 return null;
             }
             else
             {
-                return result.Value.Id.Value;
+                return result.Value.SurveyResultId;
             }
         }
         /// <summary>
