@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Jalveren.Core;
 using Jalveren.Core.Mobile;
+using Jalveren.Core.Mobile.ViewModels;
 using Jalveren.SyncServer;
 using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
@@ -169,6 +170,23 @@ namespace Jalveren.Tests
             Assert.Null(SurveyUIServices.CloneExistingSurveyResponse(Guid.NewGuid()));
             JalverenServicesUtil.removeSurveyResult(clone.SurveyResultId.ToString());
             Assert.Null(SurveyUIServices.GetSurveyResultSummary(clone.SurveyResultId));
+        }
+
+        [Fact]
+        public async Task A_location_and_a_respondent_added_on_the_phone_are_in_the_lookups_and_reach_the_server()
+        {
+            var parent = Assert.Single(UtilityAddLocationViewModel.getRouteParentLocationItems(Soweto));
+            Assert.Equal(("Soweto", "Outlet", "Town"), (parent.ParentLocation, UtilityAddLocationViewModel.addLocationEditInSurveyResponseViewModel(Soweto).LocationStructurename,
+                UtilityAddLocationViewModel.chooseParentLocationforEditInSurveyResponseViewModel(Soweto).LocationStructurename));
+
+            var shop = UtilityAddLocationViewModel.saveLocation("Kwik Spar", "", 27.9m, -26.2m, parent.Id, Soweto);
+            var added = UtilityAddRespondentViewModel.saveRespondent(new SaveRespondentEdit(shop, "Sizwe", "Mokoena", "0730001111", "", "sizwe@example.com", "12 Vilakazi St", "", ""));
+
+            Assert.Contains(SurveyUIServices.GetLookupLocations(Soweto), l => l.Id == shop.ToString() && l.Name == "Kwik Spar");
+            var respondent = Assert.Single(SurveyUIServices.GetLookupRespondents(shop));
+            Assert.Equal((added.Result.ToString(), "Sizwe Mokoena"), (respondent.Id, respondent.Name));
+            Assert.Equal(3, (await SyncUtilityM.TriggerPush()).Length);
+            Assert.False(SyncInfoService.hasPendingItemsForPush());
         }
 
         [Fact]
