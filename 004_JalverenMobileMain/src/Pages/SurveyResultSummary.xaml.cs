@@ -96,9 +96,9 @@ namespace Jalveren.Mobile.Main.Pages
         private async void BtnMarkComplete_Clicked(object sender, EventArgs e)
         {
             // As on the complete page, analytics is sent whether or not marking complete succeeds.
-            OperationResult<SurveyResultWorkflowItem> p = vm.MarkComplete();
+            var p = vm.MarkComplete();
 
-            if (p.Status == OperationStatus.Successful)
+            if (p.Status == OperationStatus.OK)
             {
                 //Ask if marking complete should queue data locally? or complete sync now
                 var result = await this.DisplayActionSheet("If online please sync to server?",
