@@ -74,6 +74,7 @@ namespace Jalveren.SyncServer
         sealed class SeedQuestion
         {
             public string Kind, Text, Rule, RuleMessage, ShownWhen;
+            public bool LongList; // the long-list display of an option question
             public string[] Options;
             public int Min, Max;
         }
@@ -174,6 +175,11 @@ namespace Jalveren.SyncServer
                     {
                         survey = Ok(ManageSurvey.addMultipleOptionsToOptionQuestion(List(q.Options.Select(o => Tuple.Create(o.ToLowerInvariant(), o))), question.GetId, survey)).Item2;
                     }
+                    if (q.LongList && q.Kind == "single")
+                    {
+                        // A single-choice question is created as a dropdown and then shown as a long list.
+                        survey = Ok(ManageSurvey.updateDisplayType(QuestionDisplayType.LongListSingleOptionDisplayType, question.GetId, survey));
+                    }
                     if (q.Rule != null)
                     {
                         survey = Ok(AddRule(q, question.GetId, survey));
@@ -200,8 +206,8 @@ namespace Jalveren.SyncServer
             switch (q.Kind)
             {
                 case "text": return ManageSurvey.addTextQuestion(q.Text, parent, survey);
-                case "single": return ManageSurvey.addSingleOptionQuestion(q.Text, QuestionDisplayType.RadioListDisplayType, parent, survey);
-                case "multi": return ManageSurvey.addMultiOptionQuestion(q.Text, QuestionDisplayType.CheckboxListDisplayType, parent, survey);
+                case "single": return ManageSurvey.addSingleOptionQuestion(q.Text, QuestionDisplayType.DropdownDisplayType, parent, survey);
+                case "multi": return ManageSurvey.addMultiOptionQuestion(q.Text, q.LongList ? QuestionDisplayType.LongListMultiOptionDisplayType : QuestionDisplayType.CheckboxListDisplayType, parent, survey);
                 case "rating": return ManageSurvey.addRatingQuestion(q.Text, parent, q.Min, q.Max, survey);
                 case "date": return ManageSurvey.addDateQuestion(q.Text, parent, survey);
                 case "image": return ManageSurvey.addImageQuestion(q.Text, parent, survey);

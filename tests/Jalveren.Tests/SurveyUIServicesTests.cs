@@ -104,7 +104,7 @@ namespace Jalveren.Tests
         {
             var result = Start("Shop audit", Soweto, Spaza).Result.SurveyResultId;
             var first = SurveyUIServices.GetScreenQuestions(result, SurveyUIServices.GetSurveyResultWorkflow(result).Result.NextScreenId.Value).Result;
-            Assert.Equal(("The shelf", ScreenQuestionDisplayType.RadioListDisplayType), (first.SectionName, Assert.Single(first.ScreenItems).DisplayType));
+            Assert.Equal(("The shelf", ScreenQuestionDisplayType.DropdownDisplayType), (first.SectionName, Assert.Single(first.ScreenItems).DisplayType));
 
             string picture = await AnswerEveryScreen(result);
 
