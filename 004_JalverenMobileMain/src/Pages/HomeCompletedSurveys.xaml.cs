@@ -4,11 +4,7 @@ using Jalveren.Mobile;
 using Jalveren.Mobile.Main.Viewmodels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Jalveren.Mobile.JalverenAppConstants;
 using Jalveren.Core.Mobile;
-using Jalveren.Mobile.DataFieldsUI;
-using Jalveren.Mobile.DataFieldsUI.ViewModels;
-using Jalveren.Mobile.DataFields;
 
 namespace Jalveren.Mobile.Main.Pages
 {

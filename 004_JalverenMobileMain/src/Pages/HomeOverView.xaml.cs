@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Jalveren.Mobile;
-using static Jalveren.Mobile.JalverenAppConstants;
 using Jalveren.Mobile.Main.Viewmodels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

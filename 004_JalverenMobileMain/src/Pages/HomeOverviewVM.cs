@@ -9,9 +9,6 @@ using Jalveren.Mobile.Main.Viewmodels;
 using Jalveren.Core.Mobile;
 using Jalveren.Mobile.Main.Services;
 using Jalveren.Mobile.Main.Controls;
-using Jalveren.Mobile.Main.CoreUI;
-using Jalveren.Mobile.Main.Pages.Surveys;
-using Jalveren.Mobile.Shared.Services;
 
 namespace Jalveren.Mobile.Main.Pages
 {

@@ -3,7 +3,6 @@ using Jalveren.Mobile;
 using Jalveren.Mobile.Main.Viewmodels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Jalveren.Mobile.JalverenAppConstants;
 using Jalveren.Core.Mobile;
 
 namespace Jalveren.Mobile.Main.Pages

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Xamarin.Forms;
-using Version = Jalveren.Core.Mobile.Version;
 
 using Jalveren.Core.Mobile;
 using Jalveren.Mobile.Main.Viewmodels;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Jalveren.Core.Mobile;
-using Jalveren.Mobile.Main.ViewModels;
+using Jalveren.Mobile.Main.Viewmodels;
 using Xamarin.Forms;
 
 namespace Jalveren.Mobile.Main.Pages

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Jalveren.Mobile.Main.Viewmodels;
-using Jalveren.Mobile.Main.ViewModels;
 using Jalveren.Core.Mobile;
 
 namespace Jalveren.Mobile.Main.Pages

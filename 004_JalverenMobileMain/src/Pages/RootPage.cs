@@ -23,7 +23,7 @@ namespace Jalveren.Mobile.Main.Pages
             // The menu gets this page so that its selections can call back into NavigateAsync.
             Master = new MenuPage(this);
 
-            BindingContext = new ViewModels.ViewModelBaseWithCommonProperties()
+            BindingContext = new Viewmodels.ViewModelBaseWithCommonProperties()
             {
                 Title = "Jalveren",
 

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Jalveren.Core;
 using Jalveren.Core.Mobile;
-using Jalveren.Mobile.Main.ViewModels;
 using Xamarin.Forms;
 
 namespace Jalveren.Mobile.Main.Viewmodels

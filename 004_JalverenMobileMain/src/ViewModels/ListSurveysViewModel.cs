@@ -1,6 +1,5 @@
 using Jalveren.Core;
 using Jalveren.Core.Mobile;
-using Jalveren.Mobile.Main.ViewModels;
 using System.Collections.ObjectModel;
 using System.Linq;
 

@@ -1,5 +1,4 @@
 using Jalveren.Core.Mobile;
-using Jalveren.Mobile.Main.ViewModels;
 using System.Linq;
 using Xamarin.Forms;
 

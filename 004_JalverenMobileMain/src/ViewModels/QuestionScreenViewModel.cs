@@ -3,7 +3,6 @@ using Jalveren.Core;
 using Jalveren.Core.Mobile;
 using Jalveren.Mobile.Main.Controls;
 using Jalveren.Mobile.Main.Services;
-using Jalveren.Mobile.Main.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;

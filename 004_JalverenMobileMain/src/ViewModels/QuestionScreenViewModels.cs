@@ -1,10 +1,6 @@
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
 using Jalveren.Core.Mobile;
-using Jalveren.Mobile.Models;
-using Jalveren.Mobile.Screens;
-using Jalveren.Mobile.ViewModels;
-using Jalveren.Mobile.Views;
 using System;
 using Xamarin.Forms;
 

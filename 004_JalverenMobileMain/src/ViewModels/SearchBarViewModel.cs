@@ -1,7 +1,6 @@
 namespace Jalveren.Mobile.Main.Viewmodels
 {
     using Jalveren.Core.Mobile;
-    using Jalveren.Mobile.Main.ViewModels;
     using System;
     using System.Windows.Input;
     using Xamarin.Forms;

@@ -1,5 +1,4 @@
 using Jalveren.Core.Mobile;
-using Jalveren.Mobile.Main.ViewModels;
 using System;
 using System.Windows.Input;
 using Xamarin.Forms;

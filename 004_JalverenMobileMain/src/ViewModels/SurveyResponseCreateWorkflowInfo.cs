@@ -9,7 +9,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
     /// </summary>
     public class SurveyResponseCreateWorkflowInfo
     {
-        public SurveyResponseCreateWorkflowInfo(Guid surveyId, Guid? routeId, Guid? locationId, Guid? respondentId)
+        public SurveyResponseCreateWorkflowInfo(Guid surveyId, Guid? routeId = null, Guid? locationId = null, Guid? respondentId = null)
         {
             SurveyId = surveyId;
             RouteId = routeId;

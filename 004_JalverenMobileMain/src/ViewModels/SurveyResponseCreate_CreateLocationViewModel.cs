@@ -12,7 +12,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
     /// Lets the user enter a new location on the chosen route, with a name, description, parent and
     /// GPS position.
     /// </summary>
-    public class SurveyResponseCreate_CreateLocationViewModel : Jalveren.Mobile.Main.ViewModels.ViewModelBaseWithCommonProperties
+    public class SurveyResponseCreate_CreateLocationViewModel : Jalveren.Mobile.Main.Viewmodels.ViewModelBaseWithCommonProperties
     {
         private readonly AddLocationEditInSurveyResponse _pageInfo;
 

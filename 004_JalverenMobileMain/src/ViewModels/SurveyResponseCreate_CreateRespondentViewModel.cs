@@ -8,7 +8,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
     /// <summary>
     /// Create Respondent - Mobile
     /// </summary>
-    public class SurveyResponseCreate_CreateRespondentViewModel : Jalveren.Mobile.Main.ViewModels.ViewModelBaseWithCommonProperties
+    public class SurveyResponseCreate_CreateRespondentViewModel : Jalveren.Mobile.Main.Viewmodels.ViewModelBaseWithCommonProperties
     {
 
         string firstName = string.Empty;

@@ -7,7 +7,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
     /// <summary>
     /// Lets the user pick a location on the route already chosen.
     /// </summary>
-    public class SurveyResponseCreate_GetLocationViewModel : Jalveren.Mobile.Main.ViewModels.ViewModelBaseWithCommonProperties
+    public class SurveyResponseCreate_GetLocationViewModel : Jalveren.Mobile.Main.Viewmodels.ViewModelBaseWithCommonProperties
     {
         public SurveyResponseCreate_GetLocationViewModel(SurveyResponseCreateWorkflowInfo workflowInfo)
         {

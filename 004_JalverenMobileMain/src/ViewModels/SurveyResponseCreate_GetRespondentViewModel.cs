@@ -11,7 +11,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
     /// Lets the user pick a respondent at the chosen location, or go on without one when the survey
     /// forbids respondent selection.
     /// </summary>
-    public class SurveyResponseCreate_GetRespondentViewModel : Jalveren.Mobile.Main.ViewModels.ViewModelBaseWithCommonProperties
+    public class SurveyResponseCreate_GetRespondentViewModel : Jalveren.Mobile.Main.Viewmodels.ViewModelBaseWithCommonProperties
     {
         readonly IJalverenGeoLocation geoLocationService;
         public SurveyResponseCreate_GetRespondentViewModel(SurveyResponseCreateWorkflowInfo workflowInfo)

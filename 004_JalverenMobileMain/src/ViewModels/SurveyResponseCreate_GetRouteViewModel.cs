@@ -7,7 +7,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
     /// <summary>
     /// First step of creating a response: lists the routes the user can choose from.
     /// </summary>
-    public class SurveyResponseCreate_GetRouteViewModel : Jalveren.Mobile.Main.ViewModels.ViewModelBaseWithCommonProperties
+    public class SurveyResponseCreate_GetRouteViewModel : Jalveren.Mobile.Main.Viewmodels.ViewModelBaseWithCommonProperties
     {
 
         ObservableCollection<RouteLookupItem> routes = new ObservableCollection<RouteLookupItem>();

@@ -81,7 +81,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
     /// <summary>
     /// Summary of one survey result: header details plus its answers grouped by screen.
     /// </summary>
-    public class SurveyResultSummaryViewModel : Jalveren.Mobile.Main.ViewModels.ViewModelBaseWithCommonProperties
+    public class SurveyResultSummaryViewModel : Jalveren.Mobile.Main.Viewmodels.ViewModelBaseWithCommonProperties
     {
         Guid _surveyResultId;
         public SurveyResultSummaryViewModel(Guid surveyResultId)

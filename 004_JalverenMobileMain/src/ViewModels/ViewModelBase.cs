@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
-namespace Jalveren.Mobile.Main.ViewModels
+namespace Jalveren.Mobile.Main.Viewmodels
 {
     public class ViewModelBase : INotifyPropertyChanged
     {

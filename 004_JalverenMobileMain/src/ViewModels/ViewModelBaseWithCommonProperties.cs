@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 
-namespace Jalveren.Mobile.Main.ViewModels
+namespace Jalveren.Mobile.Main.Viewmodels
 {
     public class ViewModelBaseWithCommonProperties : ViewModelBase
     {

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 using Jalveren.Core.Mobile;
 using Jalveren.Mobile.Main.Viewmodels;
-using Jalveren.Mobile.Main.ViewModels;
 using Jalveren.Core.Mobile.ViewModels;
 
 namespace Jalveren.Mobile.Main.Pages.UtilitiesSync

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using Jalveren.Core.Mobile;
 using Jalveren.Core.Mobile.ViewModels;
 using Jalveren.Mobile.Main.Viewmodels;
-using Jalveren.Mobile.Main.ViewModels;
 using System.Linq;
 
 namespace Jalveren.Mobile.Main.Pages.UtilitiesSync
