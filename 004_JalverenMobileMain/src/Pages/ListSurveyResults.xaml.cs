@@ -145,9 +145,9 @@ namespace Jalveren.Mobile.Main.Pages
 
                 Guid? locationId = null;
 
-                // Index 0 means no location filter; any other index filters on the picked item's
-                // id.
-                if (locationPicker.SelectedIndex != 0)
+                // Index 0, or none picked (-1), means no location filter; any other index filters
+                // on the picked item's id.
+                if (locationPicker.SelectedIndex > 0)
                 {
                     var g = (locationPicker.SelectedItem as ListSurveyResultsViewModel.LocationPickerItem).Id;
                     // The picker item holds its id as a string, so a value that does not parse as

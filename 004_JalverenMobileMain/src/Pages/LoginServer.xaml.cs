@@ -27,7 +27,8 @@ namespace Jalveren.Mobile.Main.Pages
             serverlabel.IsVisible = false;
             txtEndpoint.IsVisible = false;
 
-            txtEndpoint.Text = "https://surveyapi.example ";
+            // The endpoint last saved with Save, else the default.
+            txtEndpoint.Text = Application.Current.Properties.TryGetValue("endpoint", out var endpoint) ? (string)endpoint : "https://surveyapi.example ";
 
             var tapGestureRecognizer = new TapGestureRecognizer();
             tapGestureRecognizer.Tapped += TapImage_Tapped;
@@ -41,6 +42,7 @@ namespace Jalveren.Mobile.Main.Pages
 
         void BtnSave_Clicked(object sender, EventArgs e)
         {
+            Application.Current.Properties["endpoint"] = txtEndpoint.Text;
             MessagingCenter.Send(new MessageInfo(), Mobile.Main.Viewmodels.MenuType.Surveys.ToString());
         }
 

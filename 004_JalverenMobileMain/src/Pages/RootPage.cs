@@ -429,6 +429,7 @@ namespace Jalveren.Mobile.Main.Pages
                 case Mobile.Main.Viewmodels.MenuType.ViewRoutes:
                     page = new JalverenNavigationPage(new AssignedRoutes());
                     break;
+                case Mobile.Main.Viewmodels.MenuType.Utility:
                 case Mobile.Main.Viewmodels.MenuType.SettingsOptions:
                     page = new JalverenNavigationPage(new Settings.SettingsOptions());
                     break;
@@ -437,7 +438,7 @@ namespace Jalveren.Mobile.Main.Pages
                     break;
             }
 
-            // A MenuType with no case, for example Utility, does nothing here, so Detail and the
+            // A MenuType with no case, for example About, does nothing here, so Detail and the
             // menu state are left unchanged.
             if (page == null)
                 return;

@@ -70,7 +70,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
         }
 
         /// <summary>
-        /// Keeps only results whose start lies within startDate and endDate, both inclusive,
+        /// Keeps only results whose start lies within startDate and endDate's day, both inclusive,
         /// ordered newest first. A null locationId means all locations. isCloneRequest only changes
         /// the subtitle.
         /// </summary>
@@ -80,7 +80,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
             var donests = (from n in srs
                            orderby n.DateStarted descending
                            select new ResultItem(n))
-                .Where(n => (n.DateStarted1 >=startDate) && (n.DateStarted1 <=endDate))
+                .Where(n => (n.DateStarted1 >=startDate) && (n.DateStarted1.Date <=endDate))
                  .Where(n => locationId.HasValue==true ?n.LocationId==locationId.Value:true)
                 .AsEnumerable();
 

@@ -112,17 +112,17 @@ namespace Jalveren.Mobile.Main.Viewmodels
             // all three messages can be gathered in a single call.
             if (string.IsNullOrWhiteSpace(FirstName))
             {
-                operationResult.AddFailMessage("First Name is required");
+                operationResult = operationResult.AddFailMessage("First Name is required");
             }
 
             if (string.IsNullOrWhiteSpace(LastName))
             {
-                operationResult.AddFailMessage("Last Name is required");
+                operationResult = operationResult.AddFailMessage("Last Name is required");
             }
 
             if (string.IsNullOrWhiteSpace(Mobile))
             {
-                operationResult.AddFailMessage("Mobile is required");
+                operationResult = operationResult.AddFailMessage("Mobile is required");
             }
 
             // Stops before saving, so no respondent is created while any required field is

@@ -127,17 +127,17 @@ namespace Jalveren.Mobile.Main.Pages.UtilitiesSync
             var res = OperationResult<Guid>.OkResult(Guid.Empty);
             if (String.IsNullOrWhiteSpace(this.FirstName))
             {
-                res.AddFailMessage("First Name is required");
+                res = res.AddFailMessage("First Name is required");
             }
 
             if (String.IsNullOrWhiteSpace(this.LastName))
             {
-                res.AddFailMessage("Last Name is required");
+                res = res.AddFailMessage("Last Name is required");
             }
 
             if (String.IsNullOrWhiteSpace(this.Mobile))
             {
-                res.AddFailMessage("Mobile is required");
+                res = res.AddFailMessage("Mobile is required");
             }
 
             // Returns before saving when any required field failed, so a partial respondent is
