@@ -64,15 +64,20 @@ namespace Xamarin.Forms.Platform.Android
     public class FormsAppCompatActivity : global::Android.App.Activity
     {
         Application _application;
-        bool _started;
+        bool _started, _resumed, _updating, _again;
+        List<Page> _onScreen = new List<Page>();
 
         /// <summary>Shows the application: every page and view in it, and each one added later or
-        /// pushed modally, counts as shown.</summary>
+        /// pushed modally, counts as shown (its renderer is made). While the activity is resumed,
+        /// the pages on screen (PagesOnScreen) get Appearing, as their renderers give it on a
+        /// phone when attached, and Disappearing when they leave the screen.</summary>
         protected void LoadApplication(Application application)
         {
             _application = application ?? throw new ArgumentNullException(nameof(application));
-            application.DescendantAdded += (sender, e) => Show(e.Element);
+            application.DescendantAdded += (sender, e) => ShowAll(e.Element);
+            application.DescendantRemoved += (sender, e) => UpdateScreen();
             application.ModalPushed += (sender, e) => ShowAll(e.Modal);
+            application.ModalPopped += (sender, e) => UpdateScreen();
             application.PropertyChanged += (sender, e) =>
             {
                 if (e.PropertyName == nameof(Application.MainPage))
@@ -81,17 +86,81 @@ namespace Xamarin.Forms.Platform.Android
             ShowAll(application);
         }
 
-        static void ShowAll(Element element)
+        /// <summary>The pages the user sees, outermost first: the top modal page, or else the
+        /// main page; inside a flyout (master-detail) page its detail, or its flyout while the menu
+        /// is out; inside a navigation or tabbed page its current page.</summary>
+        public static IEnumerable<Page> PagesOnScreen(Application application)
+        {
+            var main = application?.MainPage;
+            for (var page = main?.Navigation.ModalStack.LastOrDefault() ?? main; page != null; page = Inside(page))
+                yield return page;
+        }
+
+        static Page Inside(Page page) => page switch
+        {
+            FlyoutPage flyout => flyout.IsPresented ? flyout.Flyout : flyout.Detail, // MasterDetailPage too
+            NavigationPage nav => nav.CurrentPage,
+            MultiPage<Page> tabs => tabs.CurrentPage,
+            _ => null,
+        };
+
+        void ShowAll(Element element)
         {
             Show(element);
             foreach (var child in element.Descendants())
                 Show(child);
+            UpdateScreen();
         }
 
-        static void Show(Element element)
+        void Show(Element element)
         {
-            if (element is VisualElement visual)
+            if (element is VisualElement visual && !visual.IsPlatformEnabled)
+            {
                 visual.IsPlatformEnabled = true;
+                // A tab picked, the menu pulled out or pushed in: another page comes on screen.
+                if (element is Page)
+                    element.PropertyChanged += (sender, e) =>
+                    {
+                        if (e.PropertyName == "CurrentPage" || e.PropertyName == "IsPresented")
+                            UpdateScreen();
+                    };
+            }
+        }
+
+        // Pages that left the screen get Disappearing, then those on it Appearing (Xamarin.Forms
+        // sends each once until it disappears). A page that navigates while appearing starts
+        // the round again.
+        void UpdateScreen()
+        {
+            if (_application == null)
+                return;
+            lock (this)
+            {
+                if (_updating)
+                {
+                    _again = true;
+                    return;
+                }
+                _updating = true;
+                try
+                {
+                    do
+                    {
+                        _again = false;
+                        var now = _resumed ? PagesOnScreen(_application).ToList() : new List<Page>();
+                        foreach (var gone in _onScreen.Except(now).Reverse().ToList())
+                            gone.SendDisappearing();
+                        _onScreen = now;
+                        foreach (var page in now.TakeWhile(p => !_again))
+                            page.SendAppearing();
+                    }
+                    while (_again);
+                }
+                finally
+                {
+                    _updating = false;
+                }
+            }
         }
 
         // As on Android: the first start starts the application, a stop puts it to sleep, a later
@@ -110,6 +179,21 @@ namespace Xamarin.Forms.Platform.Android
         {
             base.OnStop();
             _application?.SendSleep();
+        }
+
+        // The pages come on screen when the activity is resumed and leave it when it is paused.
+        protected override void OnResume()
+        {
+            base.OnResume();
+            _resumed = true;
+            UpdateScreen();
+        }
+
+        protected override void OnPause()
+        {
+            base.OnPause();
+            _resumed = false;
+            UpdateScreen();
         }
     }
 

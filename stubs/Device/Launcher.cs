@@ -14,6 +14,7 @@ using Android.App;
 using Android.Runtime;
 using Jalveren.Mobile.Droid;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Activity = Android.App.Activity;
 using FormsApplication = Xamarin.Forms.Application;
 
@@ -47,26 +48,10 @@ namespace Jalveren.Phone
         /// <summary>The Xamarin.Forms application the activity loaded (Application.Current).</summary>
         public FormsApplication App { get; }
 
-        /// <summary>The page the user sees: the top modal page, or else the main page; inside a
-        /// master-detail page its detail (its master while the menu is out), inside a navigation
-        /// or tabbed page its current page.</summary>
-        public Page PageOnScreen()
-        {
-            var main = App?.MainPage;
-            return Inside(main?.Navigation.ModalStack.LastOrDefault() ?? main);
-        }
-
-        // RootPage is a MasterDetailPage, which Xamarin.Forms 5 marks obsolete.
-#pragma warning disable CS0618
-        static Page Inside(Page page) => page switch
-        {
-            MasterDetailPage md => Inside(md.IsPresented ? md.Master : md.Detail) ?? md,
-            FlyoutPage fp => Inside(fp.IsPresented ? fp.Flyout : fp.Detail) ?? fp,
-            NavigationPage nav => Inside(nav.CurrentPage) ?? nav,
-            MultiPage<Page> tabs => Inside(tabs.CurrentPage) ?? tabs,
-            _ => page,
-        };
-#pragma warning restore CS0618
+        /// <summary>The page the user sees: the innermost of the pages on screen (the top modal
+        /// page, or else the main page; inside a master-detail page its detail, its master while
+        /// the menu is out; inside a navigation or tabbed page its current page).</summary>
+        public Page PageOnScreen() => FormsAppCompatActivity.PagesOnScreen(App).LastOrDefault();
     }
 
     public static class Launcher
@@ -81,8 +66,12 @@ namespace Jalveren.Phone
             foreach (var permission in options.DeniedPermissions)
                 DeviceSettings.DeniedPermissions.Add(permission);
 
-            // A new process: the application's static client is not made yet.
+            // A new process: the application's static client is not made yet, and no page of an
+            // earlier launch listens to Xamarin.Forms' messages (its subscribers are cleared with
+            // the member Xamarin.Forms keeps for that, which it does not make public).
             MainApplication.apiClient = null;
+            typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance)
+                .Invoke(MessagingCenter.Instance, null);
 
             // Xamarin.Android loads every assembly of the package when the process starts, so
             // they are all there before MainActivity calls Forms.Init and DependencyService reads
