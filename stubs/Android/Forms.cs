@@ -270,12 +270,33 @@ namespace Xamarin.Forms.Platform.Android
             new SizeRequest(Size.Zero);
     }
 
-    /// <summary>Animation ticks every 16 ms on a pool thread while an animation runs.</summary>
+    /// <summary>Animation ticks every 16 ms on a pool thread while an animation runs. A phone
+    /// ticks, starts and stops animations on its one main thread; here they come from any thread,
+    /// so they take turns.</summary>
     sealed class HeadlessTicker : Ticker
     {
+        readonly object _turn = new object();
         Timer _timer;
 
-        protected override void EnableTimer() => _timer = new Timer(_ => SendSignals(), null, 16, 16);
+        public override int Insert(Func<long, bool> timeout)
+        {
+            lock (_turn) return base.Insert(timeout);
+        }
+
+        public override void Remove(int handle)
+        {
+            lock (_turn) base.Remove(handle);
+        }
+
+        public override void Remove(int handle, IDispatcher dispatcher)
+        {
+            lock (_turn) base.Remove(handle, dispatcher);
+        }
+
+        protected override void EnableTimer() => _timer = new Timer(_ =>
+        {
+            lock (_turn) SendSignals();
+        }, null, 16, 16);
 
         protected override void DisableTimer()
         {
