@@ -37,6 +37,9 @@ namespace Android.App
         /// "Location", "Storage", "Calendar"); every other permission is granted.</summary>
         public static ISet<string> DeniedPermissions { get; } = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
+        /// <summary>The permissions the app asked the user for (Android's permission dialog), in order.</summary>
+        public static List<string> PermissionsAsked { get; } = new List<string>();
+
         /// <summary>The taps the user will make, one per alert or action sheet, in order: the text
         /// of the button tapped. With none queued, an alert is dismissed with its cancel button (the
         /// only button of a one-button alert) and an action sheet with its cancel button, or its
@@ -65,13 +68,14 @@ namespace Android.App
         }
 
         /// <summary>A fresh device: the settings above back to their defaults, no location fix, no
-        /// location listeners, no queued taps, nothing shown.</summary>
+        /// location listeners, no queued taps, nothing shown or asked.</summary>
         public static void Reset()
         {
             FilesFolder = DefaultFilesFolder;
             PlayServicesInstalled = true;
             IsConnected = true;
             DeniedPermissions.Clear();
+            lock (PermissionsAsked) PermissionsAsked.Clear();
             _fix = null;
             LocationServices.FusedLocationApi.Clear();
             while (AlertAnswers.TryDequeue(out _)) { }

@@ -55,8 +55,9 @@ namespace Jalveren.Mobile.Main.Pages
 
                 var result = await SyncUtilityM.TriggerPush();
                 // Attachments are pushed only after the records have been pushed, never in
-                // parallel.
+                // parallel; the recent logs go last.
                 var imageAttachments = await SyncUtilityM.TriggerPushAttachments();
+                await SyncUtilityM.TriggerPushAllRecentLogs();
 
                 var message = $"Pushed data to server : { result.Count() } entities and { imageAttachments.Count() } attachments";
                 this.Progress(message);
