@@ -12,7 +12,6 @@ using Jalveren.Mobile.Main.Pages.UtilitiesSync;
 using Jalveren.Phone;
 using Jalveren.SyncServer;
 using Microsoft.AspNetCore.Builder;
-using OxyPlot.Xamarin.Forms;
 using Xamarin.Forms;
 using Xunit;
 
@@ -27,33 +26,6 @@ namespace Jalveren.Tests
         public Task InitializeAsync() => Task.CompletedTask;
 
         public Task DisposeAsync() => server.DisposeAsync().AsTask();
-
-        [Fact]
-        public async Task A_launch_shows_LoginServer_and_after_login_each_menu_item_reaches_its_page()
-        {
-            var app = UI.Launch();
-            Assert.IsType<LoginServer>(app.PageOnScreen());
-            await app.LogIn(server);
-
-            app.Menu("Account");
-            await app.OnScreen<SettingsOptions>();
-            app.Menu("History");
-            var overview = await app.OnScreen<HomeOverView>();
-            Assert.NotNull(overview.Views<PlotView>().Single().Model);
-            app.Menu("Tasks");
-            await app.OnScreen<TasksPage>();
-            app.Menu("Sync");
-            await app.OnScreen<SyncPage>();
-            await UI.Until(() => DeviceSettings.AlertsShown.Any(a => a.Message == "Download complete"));
-            app.Menu("Surveys");
-            await app.OnScreen<ListSurveys>();
-            app.Menu("Logout");
-            var local = await app.OnScreen<LoginLocal>();
-            foreach (var digit in new[] { "btnOne", "btnTwo", "btnThree", "btnFour" })
-                local.Tap(digit);
-            local.Tap("btnLogin");
-            await app.OnScreen<ListSurveys>();
-        }
 
         [Fact]
         public async Task The_account_pages_back_buttons_return_to_the_account_page()

@@ -78,10 +78,9 @@ namespace Jalveren.Tests
         /// <summary>The phone's back button on the page on screen.</summary>
         internal static void Back(this LaunchedApp app) => app.PageOnScreen().SendBackButtonPressed();
 
-        /// <summary>Logs in on LoginServer as a user does: taps the logo, types the server's
-        /// address and saves it, then types the seed scout's mobile and PIN and taps Login; waits
-        /// for the surveys list the download ends on.</summary>
-        internal static async Task<ListSurveys> LogIn(this LaunchedApp app, WebApplication server)
+        /// <summary>On LoginServer, as a user does: taps the logo, types the server's address and
+        /// saves it; answers the LoginServer shown next.</summary>
+        internal static async Task<LoginServer> SaveEndpoint(this LaunchedApp app, WebApplication server)
         {
             var login = await app.OnScreen<LoginServer>();
             var logo = login.View<Image>("img");
@@ -89,9 +88,17 @@ namespace Jalveren.Tests
             login.View<Entry>("txtEndpoint").Text = server.Urls.First();
             login.Tap("btnSave");
             await Until(() => app.PageOnScreen() is LoginServer again && again != login, () => "a new LoginServer");
-            login = (LoginServer)app.PageOnScreen();
+            return (LoginServer)app.PageOnScreen();
+        }
+
+        /// <summary>Logs in on LoginServer as a user does: saves the server's address, then types
+        /// the seed scout's mobile and the PIN and taps Login; waits for the surveys list the
+        /// download ends on.</summary>
+        internal static async Task<ListSurveys> LogIn(this LaunchedApp app, WebApplication server, string pin = "1234")
+        {
+            var login = await app.SaveEndpoint(server);
             login.View<Entry>("txtMobile").Text = SyncTests.Mobile;
-            login.View<Entry>("txtPin").Text = "1234";
+            login.View<Entry>("txtPin").Text = pin;
             login.Tap("btnLogin");
             return await app.OnScreen<ListSurveys>();
         }
