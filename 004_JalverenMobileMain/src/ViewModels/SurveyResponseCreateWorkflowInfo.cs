@@ -38,6 +38,17 @@ namespace Jalveren.Mobile.Main.Viewmodels
 
         public bool SelectionOfRespondentOnMobileEnabled { get; set; }
 
+        /// <summary>
+        /// A copy with these route, location and respondent ids, for going back a step: the
+        /// survey's settings and the geo reference stay.
+        /// </summary>
+        public SurveyResponseCreateWorkflowInfo With(Guid? routeId = null, Guid? locationId = null, Guid? respondentId = null)
+        {
+            var info = (SurveyResponseCreateWorkflowInfo)MemberwiseClone();
+            (info.RouteId, info.LocationId, info.RespondentId) = (routeId, locationId, respondentId);
+            return info;
+        }
+
 
     }
 

@@ -87,7 +87,7 @@ namespace Jalveren.Mobile.Main.Pages.Survey
             // Hardware back starts the location step again with only survey and route, dropping
             // any location or respondent already chosen; returning true keeps the platform from
             // also popping the page.
-            MessagingCenter.Send(new SurveyResponseCreateWorkflowInfo(_vm.WorkflowInfo.SurveyId, _vm.WorkflowInfo.RouteId, null, null) , MenuType.ResponseCreate_GetLocation.ToString());
+            MessagingCenter.Send(_vm.WorkflowInfo.With(_vm.WorkflowInfo.RouteId), MenuType.ResponseCreate_GetLocation.ToString());
             return true;
         }
     }

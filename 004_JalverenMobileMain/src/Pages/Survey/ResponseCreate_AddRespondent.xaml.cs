@@ -51,7 +51,7 @@ namespace Jalveren.Mobile.Main.Pages.Survey
         {
             // Back sends a fresh workflow copy that keeps survey, route, location and respondent
             // ids; returning true stops the default navigation.
-            MessagingCenter.Send(new SurveyResponseCreateWorkflowInfo(_vm.WorkflowInfo.SurveyId, _vm.WorkflowInfo.RouteId, _vm.WorkflowInfo.LocationId, _vm.WorkflowInfo.RespondentId), MenuType.ResponseCreate_GetRespondent.ToString());
+            MessagingCenter.Send(_vm.WorkflowInfo.With(_vm.WorkflowInfo.RouteId, _vm.WorkflowInfo.LocationId, _vm.WorkflowInfo.RespondentId), MenuType.ResponseCreate_GetRespondent.ToString());
             return true;
         }
     }

@@ -96,7 +96,7 @@ namespace Jalveren.Mobile.Main.Pages.Survey
         protected override bool OnBackButtonPressed()
         {
             // Back goes to the route step with only the survey id, so the route is chosen again.
-            MessagingCenter.Send(new SurveyResponseCreateWorkflowInfo(_vm.WorkflowInfo.SurveyId), MenuType.ResponseCreate_GetRoute.ToString());
+            MessagingCenter.Send(_vm.WorkflowInfo.With(), MenuType.ResponseCreate_GetRoute.ToString());
             return true;
         }
     }

@@ -125,7 +125,7 @@ namespace Jalveren.Mobile.Main.Pages.Survey
         {
             // Back returns to the location step, keeping the route and location but dropping the
             // respondent.
-            MessagingCenter.Send(new SurveyResponseCreateWorkflowInfo(_vm.WorkflowInfo.SurveyId, _vm.WorkflowInfo.RouteId, _vm.WorkflowInfo.LocationId), MenuType.ResponseCreate_GetLocation.ToString());
+            MessagingCenter.Send(_vm.WorkflowInfo.With(_vm.WorkflowInfo.RouteId, _vm.WorkflowInfo.LocationId), MenuType.ResponseCreate_GetLocation.ToString());
             return true;
         }
     }

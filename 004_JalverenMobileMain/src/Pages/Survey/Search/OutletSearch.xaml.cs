@@ -75,7 +75,7 @@ namespace Jalveren.Mobile.Main.Pages.Survey.Search
         {
             // Back starts the workflow over with only the survey id, so the route and any outlet
             // already picked are dropped.
-            MessagingCenter.Send(new SurveyResponseCreateWorkflowInfo(_vm.WorkflowInfo.SurveyId), MenuType.ResponseCreate_GetRoute.ToString());
+            MessagingCenter.Send(_vm.WorkflowInfo.With(), MenuType.ResponseCreate_GetRoute.ToString());
             return true;
         }
     }

@@ -77,7 +77,7 @@ namespace Jalveren.Mobile.Main.Pages.Survey.Search
         {
             // Back resends this same step with only the survey id, clearing any route already
             // picked.
-            MessagingCenter.Send(new SurveyResponseCreateWorkflowInfo(_vm.WorkflowInfo.SurveyId), MenuType.ResponseCreate_GetRoute.ToString());
+            MessagingCenter.Send(_vm.WorkflowInfo.With(), MenuType.ResponseCreate_GetRoute.ToString());
             return true;
         }
     }
