@@ -57,6 +57,7 @@ namespace Jalveren.SyncServer
         {
             public string Name, Intro, RouteLabel, RespondentLabel, LocationLabel;
             public bool EnforceGeoLocationCapture;
+            public string[] MobileOptions; // what the phone may do: selectLocation, createLocation, selectRespondent, createRespondent
             public SeedSection[] Sections;
         }
 
@@ -198,6 +199,10 @@ namespace Jalveren.SyncServer
                 survey = new SurveyDefinition(survey.Id, survey.Name, survey.Intro, survey.MobileOptions, survey.CustomerId, survey.CategoryId, survey.Items,
                     survey.Status, SurveyGeoLocationCapture.GeoLocationCaptureEnforced, survey.GeoFencingEnforcement, survey.RespondentRequirement, survey.CustomLabels);
             }
+            foreach (var option in s.MobileOptions ?? new string[0])
+            {
+                survey = Ok(MobileOption(option)(SurveyOptionSetting.Enabled, survey));
+            }
             return Ok(ManageSurvey.setLive(survey));
         }
 
@@ -214,6 +219,15 @@ namespace Jalveren.SyncServer
                 default: throw new InvalidDataException("seed: unknown question kind " + q.Kind);
             }
         }
+
+        static Func<SurveyOptionSetting, SurveyDefinition, Result<SurveyDefinition, DomainMessage>> MobileOption(string option) => option switch
+        {
+            "selectLocation" => ManageSurvey.setEnableSelectionOfLocationOnMobile,
+            "createLocation" => ManageSurvey.setEnableCreationOfLocationOnMobile,
+            "selectRespondent" => ManageSurvey.setEnableSelectionOfRespondentOnMobile,
+            "createRespondent" => ManageSurvey.setEnableCreationOfRespondentOnMobile,
+            _ => throw new InvalidDataException("seed: unknown mobile option " + option),
+        };
 
         static Result<SurveyDefinition, DomainMessage> AddRule(SeedQuestion q, SurveyItemId.T questionId, SurveyDefinition survey)
         {

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Jalveren.Mobile.Main.Pages;
+using Jalveren.Mobile.Main.Pages.Survey;
 using Jalveren.Phone;
 using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
@@ -64,9 +65,30 @@ namespace Jalveren.Tests
             page.View<ListView>(list).SelectedItem = page.View<ListView>(list).ItemsSource.Cast<object>()
                 .SelectMany(i => i is IEnumerable<T> group ? group.Cast<object>() : new[] { i }).OfType<T>().First(which);
 
+        /// <summary>Taps the first item of the (ungrouped) list the page names that matches.</summary>
+        internal static void TapItem<T>(this Page page, string list, Func<T, bool> which) =>
+            ((IListViewController)page.View<ListView>(list)).NotifyRowTapped(page.View<ListView>(list).ItemsSource.Cast<T>().ToList().FindIndex(new Predicate<T>(which)), null);
+
         /// <summary>Picks the entry of the picker the page names by its text.</summary>
         internal static void Pick(this Page page, string picker, string text) =>
             page.View<Picker>(picker).SelectedIndex = page.View<Picker>(picker).Items.IndexOf(text);
+
+        /// <summary>Starts a new response to the survey from the list: New on its options page,
+        /// then OK on each page asking for its route, location and respondent (the first route and
+        /// location, no respondent); waits for its screens.</summary>
+        internal static async Task<ListScreens> StartResponse(this LaunchedApp app, ListSurveys surveys, string survey)
+        {
+            surveys.Pick<Core.Mobile.ListSurveyItem>("listView", s => s.Name == survey);
+            (await app.OnScreen<Survey_Options>()).Tap("btnCreateNew");
+            await Until(() => app.PageOnScreen() is ResponseCreate_GetRoute or ListScreens, () => "the route or the screens");
+            if (app.PageOnScreen() is ResponseCreate_GetRoute route)
+            {
+                route.Tap("btnOk");
+                (await app.OnScreen<ResponseCreate_GetLocation>()).Tap("btnOk");
+                (await app.OnScreen<ResponseCreate_GetRespondent>()).Tap("BtnComplete");
+            }
+            return await app.OnScreen<ListScreens>();
+        }
 
         /// <summary>Opens the side menu and picks the entry with the title.</summary>
         internal static void Menu(this LaunchedApp app, string title)
