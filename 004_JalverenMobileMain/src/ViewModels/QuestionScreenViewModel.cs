@@ -568,7 +568,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
             }
             else
             {
-                sliderCell.SelectedValue = rr.Question.Min;
+                rr.RatingResponse = rr.Question.Min;
             }
 
             return sliderCell;
@@ -592,10 +592,9 @@ namespace Jalveren.Mobile.Main.Viewmodels
                 HelpEnabled = !string.IsNullOrWhiteSpace(dr.Question.QuestionHelp)
             };
 
-            // This overwrites any date already on the response every time the cell is built,
-            // setting it to five days before the current local time before the two-way binding
-            // takes over.
-            dr.DateResponse = DateTime.Now.AddDays(-5);
+            // A date not yet answered starts five days before the current local time; a saved
+            // date is kept.
+            if (dr.Question.SavedAnswer == null) dr.DateResponse = DateTime.Now.AddDays(-5);
 
             string dateResponseBindingName = string.Format("QuestionBindings[{0}].DateResponse", dr.ScreenOrder);
             dateCell.SetBinding(DateCell.SelectedDateProperty, dateResponseBindingName, BindingMode.TwoWay);

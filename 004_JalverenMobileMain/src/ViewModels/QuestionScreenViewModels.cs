@@ -20,8 +20,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
             Question = q;
             ScreenOrder = screenOrder;
 
-            // With no saved answer the rating keeps the default 0, and MapToResponse submits that
-            // 0.
+            // With no saved answer the question screen starts the rating at the question's Min.
             if (q.SavedAnswer != null)
             {
                 RatingResponse = (double)q.SavedAnswer;

@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.App;
+using Jalveren.Core;
+using Jalveren.Core.Mobile;
+using Jalveren.Core.Mobile.Repository;
+using Jalveren.Mobile.Main.Controls;
+using Jalveren.Mobile.Main.Pages;
+using Jalveren.Mobile.Main.Pages.Survey;
+using Jalveren.Mobile.Main.Pages.Survey.Search;
+using Jalveren.Mobile.Main.Viewmodels;
+using Jalveren.Phone;
+using Jalveren.SyncServer;
+using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json.Linq;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Jalveren.Tests
+{
+    // Issue 11 and jobs 11-13 of issue 13: the question screens of a new "Shop audit" response
+    // (the launch gives the fix the survey's geo capture needs), its completion, its summary.
+    public class QuestionScreenTests : IAsyncLifetime
+    {
+        readonly string dataDir = Directory.CreateTempSubdirectory("jalveren-server").FullName;
+        readonly WebApplication server;
+        LaunchedApp app;
+
+        public QuestionScreenTests() => server = SyncServerApp.Start("http://127.0.0.1:0", dataDir);
+
+        public async Task InitializeAsync()
+        {
+            app = UI.Launch(new LaunchOptions { Location = (-26.2383, 27.9085, 8f) });
+            await app.LogIn(server);
+        }
+
+        public Task DisposeAsync() => server.DisposeAsync().AsTask();
+
+        // Surveys -> Shop audit -> start new -> the screen at this place in ListScreens.
+        async Task<QuestionScreen> NewShopAudit(int screen)
+        {
+            app.Menu("Surveys");
+            (await app.OnScreen<ListSurveys>()).Pick<ListSurveyItem>("listView", s => s.Name == "Shop audit");
+            (await app.OnScreen<Survey_Options>()).Tap("btnCreateNew");
+            (await app.OnScreen<ListScreens>()).View<ListView>("ScreensListView").NotifyRowTapped(screen, null);
+            return await app.OnScreen<QuestionScreen>();
+        }
+
+        // The question screen's one cell of type T, and the view of that cell with the id.
+        static T Cell<T>(Page screen) where T : QuestionCell =>
+            screen.Views<TableView>().SelectMany(t => t.Root.SelectMany(section => section)).OfType<T>().Single();
+
+        static T In<T>(QuestionCell cell, string id) where T : VisualElement => cell.View.Views<T>().Single(v => v.AutomationId == id);
+
+        // Leaves the page by the button or toolbar item; the next question screen, or null.
+        async Task<QuestionScreen> Leave(Page page, Action<Page> how)
+        {
+            how(page);
+            await UI.Until(() => app.PageOnScreen() != page, () => "the page to change");
+            return app.PageOnScreen() as QuestionScreen;
+        }
+
+        Task<QuestionScreen> Next(Page screen) => Leave(screen, s => s.Tap("btnNext"));
+
+        static Guid Started() => JalverenDb.SurveyResultRepository.getByStatus(SurveyResultStatus.SurveyResultInProgress).Single().Entity.surveyResultId.Item;
+
+        static string[] Answers(Guid result) =>
+            SurveyUIServices.GetSurveyResultSummary(result).Screens.SelectMany(s => s.Questions.Select(q => $"{s.Status}: {q.AnswerInText}")).ToArray();
+
+        [Fact]
+        public async Task Each_kind_is_answered_with_its_cell_and_stored_a_skip_rule_reveals_its_question_and_Previous_goes_back()
+        {
+            var screen = await NewShopAudit(0);
+            var brand = In<Picker>(Cell<PickerCell>(screen), "Answer");
+            brand.SelectedIndex = brand.Items.IndexOf("Acme");
+            screen = await Next(screen);
+            In<Switch>(Cell<MultiOptionCell>(screen), "Bread").IsToggled = true;
+            In<Switch>(Cell<MultiOptionCell>(screen), "Airtime").IsToggled = true;
+            screen = await Next(screen);
+            Assert.Equal(1, In<Slider>(Cell<SliderCell>(screen), "Answer").Value);
+            screen = await Next(screen);
+            In<DatePicker>(Cell<DateCell>(screen), "Answer").Date = new DateTime(2024, 3, 5);
+            screen = await Next(screen);
+            Cell<ImageCellAlt>(screen);
+
+            // Previous (the phone's back button), leaving the unsaved screen: the date saved.
+            DeviceSettings.AlertAnswers.Enqueue("Continue away from question screen, question(s) will not be saved?");
+            screen = await Leave(screen, _ => app.Back());
+            Assert.Equal(new DateTime(2024, 3, 5), In<DatePicker>(Cell<DateCell>(screen), "Answer").Date);
+            screen = await Next(screen);
+            ((IButtonController)In<Button>(Cell<ImageCellAlt>(screen), "Answer")).SendClicked();
+            Assert.Null(await Next(screen));
+
+            var picture = Answers(Started())[4].Substring("Completed: ".Length);
+            Assert.Equal(new[] { "Completed: Acme", "Completed: Bread, Airtime", "Completed: 1", "Completed: 2024-03-05", "Completed: " + picture, "Skipped: " },
+                Answers(Started()));
+            Assert.True(File.Exists(Path.Combine(DependencyService.Get<ICameraProvider>().ImageDirectory(), picture)));
+
+            // "Other" reveals the brand's name, which is checked before it is saved.
+            (await app.OnScreen<SurveyComplete>()).Tap("btnGoSummary");
+            (await app.OnScreen<Mobile.Main.Pages.SurveyResultSummary>()).Pick<GroupedScreenItem>("lstView", i => i.AnswerInText == "Acme");
+            screen = await app.OnScreen<QuestionScreen>();
+            brand = In<Picker>(Cell<PickerCell>(screen), "Answer");
+            brand.SelectedIndex = brand.Items.IndexOf("Other");
+            screen = await Next(screen);
+            var name = In<Entry>(Cell<TextQuestionCell>(screen), "Answer");
+            name.Text = "Brand 7";
+            DeviceSettings.AlertAnswers.Enqueue("Correct validation errors?");
+            screen.Tap("btnNext");
+            await UI.Until(() => In<Label>(Cell<TextQuestionCell>(screen), "Validation").Text == "SurveyResult_BuildTextResponse_RuleFail - Letters only");
+            Assert.Same(screen, app.PageOnScreen());
+            name.Text = "Brand X";
+            Assert.Null(await Next(screen));
+            Assert.Equal(("Completed: Other", "Completed: Brand X"), (Answers(Started())[0], Answers(Started())[5]));
+        }
+    }
+}
