@@ -115,5 +115,29 @@ namespace Jalveren.Tests
             Assert.Null(await Next(screen));
             Assert.Equal(("Completed: Other", "Completed: Brand X"), (Answers(Started())[0], Answers(Started())[5]));
         }
+
+        [Fact]
+        public async Task A_survey_marked_complete_is_pushed_on_Sync_now_and_kept_for_a_later_sync_on_Sync_later()
+        {
+            var results = Path.Combine(dataDir, "results.json");
+            var completed = new System.Collections.Generic.List<Guid>();
+            foreach (var answer in new[] { "Sync later", "Sync now" })
+            {
+                for (var screen = await NewShopAudit(0); screen != null; screen = await Next(screen)) { }
+                completed.Add(Started());
+                DeviceSettings.AlertAnswers.Enqueue(answer);
+                (await app.OnScreen<SurveyComplete>()).Tap("btnMarkComplete");
+                if (answer == "Sync later")
+                {
+                    await app.OnScreen<HomeOverView>();
+                    Assert.False(File.Exists(results));
+                }
+            }
+            await app.OnScreen<SyncPage>();
+            await UI.Until(() => DeviceSettings.AlertsShown.Any(a => a.Message == "Download complete"));
+            var onServer = JArray.Parse(File.ReadAllText(results)).Select(row => row["Entity"].ToObject<SurveyResult>());
+            Assert.Equal(completed.Order(), onServer.Where(r => r.surveyStage.IsSurveyResultApproved).Select(r => r.surveyResultId.Item).Order());
+        }
+
     }
 }
