@@ -139,5 +139,29 @@ namespace Jalveren.Tests
             Assert.Equal(completed.Order(), onServer.Where(r => r.surveyStage.IsSurveyResultApproved).Select(r => r.surveyResultId.Item).Order());
         }
 
+        [Fact]
+        public async Task The_summary_and_the_search_detail_edit_go_to_a_screen_and_delete_the_result()
+        {
+            var screen = await NewShopAudit(2);
+            Cell<SliderCell>(screen);
+            screen = await Leave(screen, s => s.Toolbar("Summary"));
+            // Edit opens the first screen not yet answered; a question picked opens its screen.
+            screen = await Leave(await app.OnScreen<Mobile.Main.Pages.SurveyResultSummary>(), s => s.Toolbar("Edit"));
+            Cell<PickerCell>(screen);
+            screen = await Leave(screen, s => s.Toolbar("Search"));
+            var search = await app.OnScreen<SearchDetail>();
+            search.Pick<GroupedScreenItem>("lstView", i => i.QuestionText == "When was the last delivery?");
+            screen = await app.OnScreen<QuestionScreen>();
+            Cell<DateCell>(screen);
+            screen = await Leave(screen, s => s.Toolbar("Search"));
+            screen = await Leave(await app.OnScreen<SearchDetail>(), s => s.Toolbar("Edit"));
+            Cell<MultiOptionCell>(screen);
+            screen = await Leave(screen, s => s.Toolbar("Search"));
+            search = await app.OnScreen<SearchDetail>();
+            DeviceSettings.AlertAnswers.Enqueue("Yes");
+            search.Toolbar("Delete");
+            await app.OnScreen<HomeOverView>();
+            Assert.Empty(JalverenDb.SurveyResultRepository.getByStatus(SurveyResultStatus.SurveyResultInProgress));
+        }
     }
 }
