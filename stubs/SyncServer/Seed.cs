@@ -74,7 +74,8 @@ namespace Jalveren.SyncServer
         /// </summary>
         sealed class SeedQuestion
         {
-            public string Kind, Text, Rule, RuleMessage, ShownWhen;
+            public string Kind, Text, Rule, RuleMessage, ShownWhen, Comment, Photo;
+            public bool Required;
             public bool LongList; // the long-list display of an option question
             public string[] Options;
             public int Min, Max;
@@ -184,6 +185,18 @@ namespace Jalveren.SyncServer
                     if (q.Rule != null)
                     {
                         survey = Ok(AddRule(q, question.GetId, survey));
+                    }
+                    if (q.Required)
+                    {
+                        survey = Ok(ManageSurveyRules.addRequiredRuleToQuestion(null, question.GetId, survey));
+                    }
+                    if (q.Comment != null)
+                    {
+                        survey = Ok(ManageSurveyRules.addEnableCommentRule(question.GetId, q.Comment, survey));
+                    }
+                    if (q.Photo != null)
+                    {
+                        survey = Ok(ManageSurveyRules.addEnableImageAttachmentRule(question.GetId, q.Photo, survey));
                     }
                 }
             }
