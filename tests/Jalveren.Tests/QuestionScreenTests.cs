@@ -79,7 +79,10 @@ namespace Jalveren.Tests
             In<Switch>(Cell<MultiOptionCell>(screen), "Bread").IsToggled = true;
             In<Switch>(Cell<MultiOptionCell>(screen), "Airtime").IsToggled = true;
             screen = await Next(screen);
-            Assert.Equal(1, In<Slider>(Cell<SliderCell>(screen), "Answer").Value);
+            var rating = Cell<SliderCell>(screen);
+            Assert.Equal(1, In<Slider>(rating, "Answer").Value);
+            In<Entry>(rating, "Comment").Text = "Swept";
+            ((IButtonController)In<Button>(rating, "AttachPicture")).SendClicked();
             screen = await Next(screen);
             In<DatePicker>(Cell<DateCell>(screen), "Answer").Date = new DateTime(2024, 3, 5);
             screen = await Next(screen);
@@ -96,22 +99,23 @@ namespace Jalveren.Tests
             var picture = Answers(Started())[4].Substring("Completed: ".Length);
             Assert.Equal(new[] { "Completed: Acme", "Completed: Bread, Airtime", "Completed: 1", "Completed: 2024-03-05", "Completed: " + picture, "Skipped: " },
                 Answers(Started()));
-            Assert.True(File.Exists(Path.Combine(DependencyService.Get<ICameraProvider>().ImageDirectory(), picture)));
+            var stored = JalverenDb.SurveyResultRepository.getByStatus(SurveyResultStatus.SurveyResultInProgress).Single().Entity.questionResponseItems.Single(i => i.response.IsRatingResponse);
+            var floor = ((QuestionResponseAttachment.Photo)stored.attachment).Item.FileName;
+            Assert.Equal("Swept", ((QuestionComment.Comment)stored.comment).Item);
+            Assert.All(new[] { picture, floor }, p => Assert.True(File.Exists(Path.Combine(DependencyService.Get<ICameraProvider>().ImageDirectory(), p))));
 
-            // "Other" reveals the brand's name, which is checked before it is saved.
+            // "Other" reveals the brand's name, which is required: left empty it is refused.
             (await app.OnScreen<SurveyComplete>()).Tap("btnGoSummary");
             (await app.OnScreen<Mobile.Main.Pages.SurveyResultSummary>()).Pick<GroupedScreenItem>("lstView", i => i.AnswerInText == "Acme");
             screen = await app.OnScreen<QuestionScreen>();
             brand = In<Picker>(Cell<PickerCell>(screen), "Answer");
             brand.SelectedIndex = brand.Items.IndexOf("Other");
             screen = await Next(screen);
-            var name = In<Entry>(Cell<TextQuestionCell>(screen), "Answer");
-            name.Text = "Brand 7";
             DeviceSettings.AlertAnswers.Enqueue("Correct validation errors?");
             screen.Tap("btnNext");
-            await UI.Until(() => In<Label>(Cell<TextQuestionCell>(screen), "Validation").Text == "SurveyResult_BuildTextResponse_RuleFail - Letters only");
+            await UI.Until(() => In<Label>(Cell<TextQuestionCell>(screen), "Validation").Text == "SurveyResult_BuildTextResponse_RuleFail - This is a required field");
             Assert.Same(screen, app.PageOnScreen());
-            name.Text = "Brand X";
+            In<Entry>(Cell<TextQuestionCell>(screen), "Answer").Text = "Brand X";
             Assert.Null(await Next(screen));
             Assert.Equal(("Completed: Other", "Completed: Brand X"), (Answers(Started())[0], Answers(Started())[5]));
         }
@@ -123,7 +127,8 @@ namespace Jalveren.Tests
             var completed = new System.Collections.Generic.List<Guid>();
             foreach (var answer in new[] { "Sync later", "Sync now" })
             {
-                for (var screen = await NewShopAudit(0); screen != null; screen = await Next(screen)) { }
+                for (var screen = await NewShopAudit(0); screen != null; screen = await Next(screen))
+                    if (In<Button>(Cell<QuestionCell>(screen), "AttachPicture") is { IsVisible: true } attach) ((IButtonController)attach).SendClicked();
                 completed.Add(Started());
                 DeviceSettings.AlertAnswers.Enqueue(answer);
                 (await app.OnScreen<SurveyComplete>()).Tap("btnMarkComplete");
@@ -136,6 +141,7 @@ namespace Jalveren.Tests
             await app.OnScreen<SyncPage>();
             await UI.Until(() => DeviceSettings.AlertsShown.Any(a => a.Message == "Download complete"));
             var onServer = JArray.Parse(File.ReadAllText(results)).Select(row => row["Entity"].ToObject<SurveyResult>());
+            Assert.Equal(2, Directory.GetFiles(Path.Combine(dataDir, "attachments")).Length); // the rating's photo of each
             Assert.Equal(completed.Order(), onServer.Where(r => r.surveyStage.IsSurveyResultApproved).Select(r => r.surveyResultId.Item).Order());
         }
 
