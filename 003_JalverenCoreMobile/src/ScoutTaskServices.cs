@@ -285,10 +285,12 @@ namespace Jalveren.Core.Mobile
 
 
         /// <summary>
-        /// The tasks still Assigned: the ones GetAllArchivedTasks leaves out.
+        /// The tasks still to do: Assigned, and StartedByScout until their survey is completed
+        /// (TasksPage opens a started one's result).
         /// </summary>
         public static ScoutTaskInfoFlattened[] GetAllAssignedTasks() =>
-            mapTasks(SeqModule.ToList(JalverenDb.ScoutTaskRepository.getAll().Select(x => x.Entity).Where(x => x.Status.Equals(ScoutTaskStatus.Assigned)))).ToArray();
+            mapTasks(SeqModule.ToList(JalverenDb.ScoutTaskRepository.getAll().Select(x => x.Entity)
+                .Where(x => x.Status.Equals(ScoutTaskStatus.Assigned) || x.Status.Equals(ScoutTaskStatus.StartedByScout)))).ToArray();
 
         /// <summary>
         /// startSurveyResponse as an OperationResult: the started task, whose SurveyResultId is the

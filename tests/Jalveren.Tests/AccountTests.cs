@@ -12,7 +12,6 @@ using Jalveren.Mobile.Main.Pages.Settings;
 using Jalveren.Phone;
 using Jalveren.SyncServer;
 using Microsoft.AspNetCore.Builder;
-using Newtonsoft.Json.Linq;
 using OxyPlot.Xamarin.Forms;
 using Xamarin.Forms;
 using Xunit;
@@ -33,9 +32,7 @@ namespace Jalveren.Tests
 
         public Task DisposeAsync() => server.DisposeAsync().AsTask();
 
-        // The entities of one of the server's tables ({name}.json in its data folder).
-        IEnumerable<T> OnServer<T>(string table) =>
-            JArray.Parse(File.ReadAllText(Path.Combine(dataDir, table + ".json"))).Select(row => row["Entity"].ToObject<T>());
+        IEnumerable<T> OnServer<T>(string table) => UI.OnServer<T>(dataDir, table);
 
         // The next alert shown after the action.
         static async Task<DeviceAlert> Alert(Action action)

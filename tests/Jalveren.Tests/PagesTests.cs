@@ -18,7 +18,10 @@ namespace Jalveren.Tests
     // in on its login page against the sync server's stand-in, and used through its pages.
     public partial class PagesTests : IAsyncLifetime
     {
-        readonly WebApplication server = SyncServerApp.Start("http://127.0.0.1:0", Directory.CreateTempSubdirectory("jalveren-server").FullName);
+        readonly string dataDir = Directory.CreateTempSubdirectory("jalveren-server").FullName;
+        readonly WebApplication server;
+
+        public PagesTests() => server = SyncServerApp.Start("http://127.0.0.1:0", dataDir);
 
         public Task InitializeAsync() => Task.CompletedTask;
 

@@ -190,7 +190,7 @@ namespace Jalveren.Tests
         }
 
         [Fact]
-        public void An_assigned_task_starts_a_result_for_its_place_and_respondent_and_leaves_the_assigned_list()
+        public void An_assigned_task_starts_a_result_for_its_place_and_respondent_and_an_unknown_one_is_refused()
         {
             var tasks = ScoutTaskServices.GetAllAssignedTasks();
             var audit = tasks.Single(t => t.SurveyName == "Shop audit");
@@ -200,7 +200,6 @@ namespace Jalveren.Tests
             var result = SurveyUIServices.GetSurveyResultWorkflow(started.Result.SurveyResultId).Result;
 
             Assert.Equal((audit.Id, "Spaza 12", "Nomsa Khumalo"), (result.ScoutTaskId, result.LocationName, result.RespondentName));
-            Assert.Equal("Customer visit", Assert.Single(ScoutTaskServices.GetAllAssignedTasks()).SurveyName);
             Assert.Equal(DomainMessage.NewMobile_Error("Task not found").ToString(), ScoutTaskServices.StartTask(Guid.NewGuid()).FailMessages.Single());
         }
     }

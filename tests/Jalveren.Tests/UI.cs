@@ -8,6 +8,7 @@ using Jalveren.Mobile.Main.Pages;
 using Jalveren.Mobile.Main.Pages.Survey;
 using Jalveren.Phone;
 using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xunit;
 
@@ -99,6 +100,10 @@ namespace Jalveren.Tests
 
         /// <summary>The phone's back button on the page on screen.</summary>
         internal static void Back(this LaunchedApp app) => app.PageOnScreen().SendBackButtonPressed();
+
+        /// <summary>The entities of one of the server's tables ({table}.json in its data folder).</summary>
+        internal static IEnumerable<T> OnServer<T>(string dataDir, string table) =>
+            JArray.Parse(File.ReadAllText(Path.Combine(dataDir, table + ".json"))).Select(row => row["Entity"].ToObject<T>());
 
         /// <summary>On LoginServer, as a user does: taps the logo, types the server's address and
         /// saves it; answers the LoginServer shown next.</summary>
