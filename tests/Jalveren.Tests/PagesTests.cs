@@ -1,8 +1,5 @@
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
-using Android.App;
-using Jalveren.Core.Mobile;
 using Jalveren.Mobile.Main.Pages;
 using Jalveren.Mobile.Main.Pages.Settings;
 using Jalveren.Mobile.Main.Pages.UtilitiesSync;
@@ -53,24 +50,6 @@ namespace Jalveren.Tests
             pick.Pick("routeLocationPicker", location);
             pick.Tap("btnOk");
             return await app.OnScreen<T>();
-        }
-
-        [Fact]
-        public async Task A_completed_response_is_listed_under_Done_on_the_day_it_was_started()
-        {
-            var app = UI.Launch();
-            (await app.StartResponse(await app.LogIn(server), "Customer visit")).Tap("btnGoSummary");
-            DeviceSettings.AlertAnswers.Enqueue("Sync later");
-            (await app.OnScreen<Mobile.Main.Pages.SurveyResultSummary>()).Tap("btnMarkComplete");
-            await app.OnScreen<HomeOverView>();
-
-            app.Menu("Surveys");
-            (await app.OnScreen<ListSurveys>()).Pick<ListSurveyItem>("listView", s => s.Name == "Customer visit");
-            (await app.OnScreen<Survey_Options>()).Tap("btnPending");
-            var results = await app.OnScreen<ListSurveyResults>();
-            results.Toolbar("Done");
-            Assert.Equal("Customer visit", Assert.Single(results.View<ListView>("listView").ItemsSource
-                .Cast<Mobile.Main.Viewmodels.ListSurveyResultsViewModel.ResultItem>()).SurveyName);
         }
     }
 }

@@ -76,8 +76,8 @@ namespace Jalveren.Tests
 
         /// <summary>Starts a new response to the survey from the list: New on its options page,
         /// then OK on each page asking for its route, location and respondent (the first route and
-        /// location, no respondent); waits for its screens.</summary>
-        internal static async Task<ListScreens> StartResponse(this LaunchedApp app, ListSurveys surveys, string survey)
+        /// location unless one is named, no respondent); waits for its screens.</summary>
+        internal static async Task<ListScreens> StartResponse(this LaunchedApp app, ListSurveys surveys, string survey, string location = null)
         {
             surveys.Pick<Core.Mobile.ListSurveyItem>("listView", s => s.Name == survey);
             (await app.OnScreen<Survey_Options>()).Tap("btnCreateNew");
@@ -85,7 +85,10 @@ namespace Jalveren.Tests
             if (app.PageOnScreen() is ResponseCreate_GetRoute route)
             {
                 route.Tap("btnOk");
-                (await app.OnScreen<ResponseCreate_GetLocation>()).Tap("btnOk");
+                var place = await app.OnScreen<ResponseCreate_GetLocation>();
+                if (location != null)
+                    place.Pick("routeLocationPicker", location);
+                place.Tap("btnOk");
                 (await app.OnScreen<ResponseCreate_GetRespondent>()).Tap("BtnComplete");
             }
             return await app.OnScreen<ListScreens>();
