@@ -8,6 +8,7 @@ using Jalveren.Mobile.Main.Pages;
 using Jalveren.Mobile.Main.Pages.Survey;
 using Jalveren.Phone;
 using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xunit;
 
@@ -75,8 +76,8 @@ namespace Jalveren.Tests
 
         /// <summary>Starts a new response to the survey from the list: New on its options page,
         /// then OK on each page asking for its route, location and respondent (the first route and
-        /// location, no respondent); waits for its screens.</summary>
-        internal static async Task<ListScreens> StartResponse(this LaunchedApp app, ListSurveys surveys, string survey)
+        /// location unless one is named, no respondent); waits for its screens.</summary>
+        internal static async Task<ListScreens> StartResponse(this LaunchedApp app, ListSurveys surveys, string survey, string location = null)
         {
             surveys.Pick<Core.Mobile.ListSurveyItem>("listView", s => s.Name == survey);
             (await app.OnScreen<Survey_Options>()).Tap("btnCreateNew");
@@ -84,7 +85,10 @@ namespace Jalveren.Tests
             if (app.PageOnScreen() is ResponseCreate_GetRoute route)
             {
                 route.Tap("btnOk");
-                (await app.OnScreen<ResponseCreate_GetLocation>()).Tap("btnOk");
+                var place = await app.OnScreen<ResponseCreate_GetLocation>();
+                if (location != null)
+                    place.Pick("routeLocationPicker", location);
+                place.Tap("btnOk");
                 (await app.OnScreen<ResponseCreate_GetRespondent>()).Tap("BtnComplete");
             }
             return await app.OnScreen<ListScreens>();
@@ -99,6 +103,10 @@ namespace Jalveren.Tests
 
         /// <summary>The phone's back button on the page on screen.</summary>
         internal static void Back(this LaunchedApp app) => app.PageOnScreen().SendBackButtonPressed();
+
+        /// <summary>The entities of one of the server's tables ({table}.json in its data folder).</summary>
+        internal static IEnumerable<T> OnServer<T>(string dataDir, string table) =>
+            JArray.Parse(File.ReadAllText(Path.Combine(dataDir, table + ".json"))).Select(row => row["Entity"].ToObject<T>());
 
         /// <summary>On LoginServer, as a user does: taps the logo, types the server's address and
         /// saves it; answers the LoginServer shown next.</summary>
