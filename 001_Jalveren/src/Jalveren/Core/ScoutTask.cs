@@ -10,16 +10,9 @@ namespace Jalveren.Core
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
-    public sealed class ScoutTaskStatus : StructuralValue<ScoutTaskStatus>
+    public sealed class ScoutTaskStatus : StructuralUnion<ScoutTaskStatus>
     {
-        internal readonly int _tag;
-
-        internal ScoutTaskStatus(int tag)
-        {
-            _tag = tag;
-        }
-
-        public int Tag { get { return _tag; } }
+        internal ScoutTaskStatus(int tag) : base(tag) { }
 
         public static ScoutTaskStatus Assigned { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get; } = new ScoutTaskStatus(0);
 
@@ -30,8 +23,6 @@ namespace Jalveren.Core
         public static ScoutTaskStatus CancelledByScout { [CompilationMapping(SourceConstructFlags.UnionCase, 3)] get; } = new ScoutTaskStatus(3);
 
         public static ScoutTaskStatus CancelledBySupervisor { [CompilationMapping(SourceConstructFlags.UnionCase, 4)] get; } = new ScoutTaskStatus(4);
-
-        internal override object[] Fields() { return new object[] { _tag }; }
     }
 
     /// <summary>
@@ -122,16 +113,9 @@ namespace Jalveren.Core
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
-    public class ScoutTaskStatusInfo : StructuralValue<ScoutTaskStatusInfo>
+    public class ScoutTaskStatusInfo : StructuralUnion<ScoutTaskStatusInfo>
     {
-        internal readonly int _tag;
-
-        internal ScoutTaskStatusInfo(int tag)
-        {
-            _tag = tag;
-        }
-
-        public int Tag { get { return _tag; } }
+        internal ScoutTaskStatusInfo(int tag) : base(tag) { }
 
         public static ScoutTaskStatusInfo Ready { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get; } = new ScoutTaskStatusInfo(0);
 
@@ -150,8 +134,6 @@ namespace Jalveren.Core
         public bool IsReady { get { return _tag == 0; } }
 
         public bool IsStartedByScoutInfo { get { return _tag == 1; } }
-
-        internal override object[] Fields() { return new object[] { _tag }; }
 
         public override int CompareTo(ScoutTaskStatusInfo obj)
         {
@@ -178,7 +160,7 @@ namespace Jalveren.Core
             [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             public ScoutTaskStarted Item { get { return item; } }
 
-            internal override object[] Fields() { return new object[] { _tag, item }; }
+            internal override object[] CaseFields { get { return new object[] { item }; } }
         }
 
         [Serializable]
@@ -191,7 +173,7 @@ namespace Jalveren.Core
             [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             public ScoutTaskCompleted Item { get { return item; } }
 
-            internal override object[] Fields() { return new object[] { _tag, item }; }
+            internal override object[] CaseFields { get { return new object[] { item }; } }
         }
 
         [Serializable]
@@ -204,7 +186,7 @@ namespace Jalveren.Core
             [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
             public ScoutTaskCancelled Item { get { return item; } }
 
-            internal override object[] Fields() { return new object[] { _tag, item }; }
+            internal override object[] CaseFields { get { return new object[] { item }; } }
         }
 
         [Serializable]
@@ -217,7 +199,7 @@ namespace Jalveren.Core
             [CompilationMapping(SourceConstructFlags.Field, 4, 0)]
             public SupervisorTaskCancelled Item { get { return item; } }
 
-            internal override object[] Fields() { return new object[] { _tag, item }; }
+            internal override object[] CaseFields { get { return new object[] { item }; } }
         }
     }
 

@@ -98,23 +98,14 @@ namespace Jalveren.Core
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
-    public class QueryWriteResult : StructuralValue<QueryWriteResult>
+    public class QueryWriteResult : StructuralUnion<QueryWriteResult>
     {
-        internal readonly int _tag;
-
-        internal QueryWriteResult(int tag)
-        {
-            _tag = tag;
-        }
-
-        public int Tag { get { return _tag; } }
+        internal QueryWriteResult(int tag) : base(tag) { }
 
         public static QueryWriteResult WriteSuccess { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get; } = new QueryWriteResult(0);
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static QueryWriteResult NewWriteFailure(string item) { return new WriteFailure(item); }
-
-        internal override object[] Fields() { return new object[] { _tag }; }
 
         [Serializable]
         public class WriteFailure : QueryWriteResult
@@ -126,7 +117,7 @@ namespace Jalveren.Core
             [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             public string Item { get { return item; } }
 
-            internal override object[] Fields() { return new object[] { _tag, item }; }
+            internal override object[] CaseFields { get { return new object[] { item }; } }
         }
     }
 

@@ -11,16 +11,9 @@ namespace Jalveren.Core
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
-    public sealed class UserType : StructuralValue<UserType>
+    public sealed class UserType : StructuralUnion<UserType>
     {
-        internal readonly int _tag;
-
-        internal UserType(int tag)
-        {
-            _tag = tag;
-        }
-
-        public int Tag { get { return _tag; } }
+        internal UserType(int tag) : base(tag) { }
 
         public static UserType HQUserType { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get; } = new UserType(0);
 
@@ -31,8 +24,6 @@ namespace Jalveren.Core
         public static UserType ScoutUserType { [CompilationMapping(SourceConstructFlags.UnionCase, 3)] get; } = new UserType(3);
 
         public static UserType RespondentUserType { [CompilationMapping(SourceConstructFlags.UnionCase, 4)] get; } = new UserType(4);
-
-        internal override object[] Fields() { return new object[] { _tag }; }
     }
 
     [Serializable]
@@ -212,16 +203,9 @@ namespace Jalveren.Core
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
-    public abstract class User : StructuralValue<User>
+    public abstract class User : StructuralUnion<User>
     {
-        internal readonly int _tag;
-
-        internal User(int tag)
-        {
-            _tag = tag;
-        }
-
-        public int Tag { get { return _tag; } }
+        internal User(int tag) : base(tag) { }
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static User NewHQ(HQUser item) { return new HQ(item); }
@@ -270,9 +254,7 @@ namespace Jalveren.Core
             }
         }
 
-        // Every comparison below goes through UserComparers, so Fields only names the tag.
-        internal override object[] Fields() { return new object[] { _tag }; }
-
+        // Every comparison below goes through UserComparers, so the cases list no CaseFields.
         public override int CompareTo(User obj)
         {
             if (obj == null)
