@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
@@ -11,27 +10,15 @@ namespace Jalveren.Core.Mobile
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
-    public sealed class MobileLogType
+    public sealed class MobileLogType : StructuralUnion<MobileLogType>
     {
-        internal readonly int _tag;
-
-        internal MobileLogType(int tag)
-        {
-            _tag = tag;
-        }
-
-        public int Tag => _tag;
+        internal MobileLogType(int tag) : base(tag) { }
 
         public static MobileLogType LogTypeInfo { [CompilationMapping(SourceConstructFlags.UnionCase, 0)] get; } = new MobileLogType(0);
 
         public static MobileLogType LogTypeDebug { [CompilationMapping(SourceConstructFlags.UnionCase, 1)] get; } = new MobileLogType(1);
 
         public static MobileLogType LogTypeError { [CompilationMapping(SourceConstructFlags.UnionCase, 2)] get; } = new MobileLogType(2);
-
-        public bool Equals(object obj, IEqualityComparer comp) => obj is MobileLogType other && other._tag == _tag;
-
-        public override string ToString() =>
-            ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<MobileLogType, string>, Unit, string, string, MobileLogType>("%+A")).Invoke(this);
     }
 
     /// <summary>
