@@ -12,8 +12,8 @@ namespace Jalveren.Core.Mobile.Repository
     /// The device's local database: a table per row class, each row holding its entity as JSON
     /// (Serialized) beside the columns it is looked up by. Each call opens the connection the
     /// platform's ISQLite gives (a new connection to the app's database file), makes sure the
-    /// tables are there, and closes it when done. An entity is saved over the row with its
-    /// EntityId, or as a new row.
+    /// tables are there (the first call on a database file makes them), and closes it when done.
+    /// An entity is saved over the row with its EntityId, or as a new row.
     /// </summary>
     public static class JalverenDb
     {
@@ -23,10 +23,18 @@ namespace Jalveren.Core.Mobile.Repository
             typeof(SurveyDefinitionDb), typeof(SurveyResultDb), typeof(ScoutTaskDb), typeof(MobileSettingsDb), typeof(MobileToServerPushDb), typeof(MobileLogDb),
         };
 
+        // The database file the tables were last made in; another file (a new install, a fresh
+        // device in the tests) gets them on its first connection.
+        static volatile string tablesMadeIn;
+
         static SQLiteConnection open()
         {
             var db = DependencyService.Get<ISQLite>().GetConnection();
-            db.CreateTables(CreateFlags.None, tables);
+            if (db.DatabasePath != tablesMadeIn)
+            {
+                db.CreateTables(CreateFlags.None, tables);
+                tablesMadeIn = db.DatabasePath;
+            }
             return db;
         }
 
