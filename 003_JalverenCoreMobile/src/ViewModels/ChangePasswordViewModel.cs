@@ -1,7 +1,6 @@
 namespace Jalveren.Core.Mobile.ViewModels
 {
     using System;
-    using System.Linq;
     using System.Threading.Tasks;
     using Chessie.ErrorHandling;
     using Microsoft.FSharp.Control;
@@ -35,10 +34,8 @@ namespace Jalveren.Core.Mobile.ViewModels
         /// </summary>
         public static async Task<OperationResult<JalverenMobileSettingsFlat>> attemptUpdatePassword(string mobile, string oldPin, string newPin)
         {
-            var result = await FSharpAsync.StartAsTask(changePin(mobile, oldPin, newPin, DependencyService.Get<ISyncServices>(), getViewModel().ServerUrl, null), null, null);
-            return result is Result<JalverenMobileSettingsFlat, DomainMessage>.Ok ok
-                ? new OperationResult<JalverenMobileSettingsFlat>(ok.Item1, new string[0], OperationStatus.OK)
-                : new OperationResult<JalverenMobileSettingsFlat>(null, ((Result<JalverenMobileSettingsFlat, DomainMessage>.Bad)result).Item.Select(m => m.ToString()).ToArray(), OperationStatus.Fail);
+            return JalverenServicesUtil.getROPOperationResult(
+                await FSharpAsync.StartAsTask(changePin(mobile, oldPin, newPin, DependencyService.Get<ISyncServices>(), getViewModel().ServerUrl, null), null, null));
         }
 
         /// <summary>
