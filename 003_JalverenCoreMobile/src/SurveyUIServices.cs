@@ -28,6 +28,14 @@ namespace Jalveren.Core.Mobile
                 : Result<SurveyResultWorkflowWrapper, DomainMessage>.Succeed(wrapper.Value);
         }
 
+        /// <summary>
+        /// The result stored (surveyPreSaveChecksAndUpdatesAndSave) and wrapped with the survey in
+        /// hand, its names read as loadSurveyResultWorkflowWrapper reads them.
+        /// </summary>
+        static Result<SurveyResultWorkflowWrapper, DomainMessage> savedWrapper(SurveyDefinition survey, SurveyResult result) =>
+            Result<SurveyResultWorkflowWrapper, DomainMessage>.Succeed(JalverenServicesUtil.mkWorkflowWrapperOpt(
+                JalverenServicesUtil.surveyPreSaveChecksAndUpdatesAndSave(survey, result), FSharpOption<SurveyDefinition>.Some(survey), null).Value);
+
         static User scout() => JalverenDb.UserRepository.getByEntityId(MobileSettingsServiceM.getSettings().Result.ScoutId.ToString())?.Value.Entity;
 
         static ListSurveyItem listItem(SurveyDefinition survey, User scout)
@@ -114,8 +122,7 @@ namespace Jalveren.Core.Mobile
                     result = respondentId == Guid.Empty ? result : SurveyResultWorkflow.updateRespondent(SurveyResultRespondent.NewDefinedRespondent(UserId.create(respondentId)), result);
                     result = position == null ? result : SurveyResultWorkflow.updateCoordinates(
                         FSharpOption<Coordinates>.Some(new Coordinates((decimal)position.Latitude, (decimal)position.Longitude)), result);
-                    var saved = JalverenServicesUtil.surveyPreSaveChecksAndUpdatesAndSave(survey, SurveyResultWorkflow.startSurveyResult(result));
-                    return loadWrapper(saved.surveyResultId.Item);
+                    return savedWrapper(survey, SurveyResultWorkflow.startSurveyResult(result));
                 })), workflowItem);
 
         /// <summary>
@@ -135,7 +142,7 @@ namespace Jalveren.Core.Mobile
                 }), init.questionResponseItems);
                 var clone = new SurveyResult(init.surveyResultId, init.surveyId, SurveyResultStatus.SurveyResultInProgress, r.scoutId, r.locationId, r.respondent, r.routeId,
                     init.startDate, null, null, r.coordinates, answers, null, init.clientId);
-                return loadWrapper(JalverenServicesUtil.surveyPreSaveChecksAndUpdatesAndSave(w.SurveyDefinition, clone).surveyResultId.Item);
+                return savedWrapper(w.SurveyDefinition, clone);
             }));
             return cloned is Result<SurveyResultWorkflowWrapper, DomainMessage>.Ok ok ? FSharpOption<SurveyResultWorkflowItem>.Some(workflowItem(ok.Item1)) : null;
         }
