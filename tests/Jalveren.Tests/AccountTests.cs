@@ -10,8 +10,6 @@ using Jalveren.Core.Mobile.ViewModels;
 using Jalveren.Mobile.Main.Pages;
 using Jalveren.Mobile.Main.Pages.Settings;
 using Jalveren.Phone;
-using Jalveren.SyncServer;
-using Microsoft.AspNetCore.Builder;
 using OxyPlot.Xamarin.Forms;
 using Xamarin.Forms;
 using Xunit;
@@ -21,19 +19,8 @@ namespace Jalveren.Tests
     // Issue 13, the scout's account jobs from the app's start (launched into a fresh folder, the
     // sync server in-process): log in to the server and with the PIN pad, the permissions page,
     // sync, change PIN, the menu and log out.
-    public class AccountTests : IAsyncLifetime
+    public class AccountTests : WithServer
     {
-        readonly string dataDir = Directory.CreateTempSubdirectory("jalveren-server").FullName;
-        readonly WebApplication server;
-
-        public AccountTests() => server = SyncServerApp.Start("http://127.0.0.1:0", dataDir);
-
-        public Task InitializeAsync() => Task.CompletedTask;
-
-        public Task DisposeAsync() => server.DisposeAsync().AsTask();
-
-        IEnumerable<T> OnServer<T>(string table) => UI.OnServer<T>(dataDir, table);
-
         // The next alert shown after the action.
         static async Task<DeviceAlert> Alert(Action action)
         {
@@ -57,7 +44,7 @@ namespace Jalveren.Tests
         {
             var app = UI.Launch();
             var login = await app.SaveEndpoint(server);
-            login.View<Entry>("txtMobile").Text = SyncTests.Mobile;
+            login.View<Entry>("txtMobile").Text = ScoutMobile;
             login.View<Entry>("txtPin").Text = "9999";
             var refused = await Alert(() => login.Tap("btnLogin"));
             Assert.Equal(("wrong username or pin", "Login failed"), (refused.Title, refused.Message));
@@ -71,7 +58,7 @@ namespace Jalveren.Tests
                 .Cast<IEnumerable<ListSurveyItem>>().SelectMany(g => g).Select(s => s.Name));
             var settings = MobileSettingsServiceM.getSettings().Result;
             var scout = Assert.IsType<User.Scout>(Assert.Single(OnServer<User>("users"), u => u.GetId.Item == settings.ScoutId));
-            Assert.Equal(("Thandi Dlamini", server.Urls.First(), SyncTests.Mobile, "1234", ServerTokenStatusFlat.TokenOk),
+            Assert.Equal(("Thandi Dlamini", server.Urls.First(), ScoutMobile, "1234", ServerTokenStatusFlat.TokenOk),
                 (scout.GetUserInfo.GetFullName, settings.ServerUrl, settings.Login.Mobile, settings.Login.Pin, settings.Token.Status));
         }
 
@@ -158,7 +145,7 @@ namespace Jalveren.Tests
 
             Task<DeviceAlert> Change(string oldPin, string newPin)
             {
-                page.View<Entry>("txtMobile").Text = SyncTests.Mobile;
+                page.View<Entry>("txtMobile").Text = ScoutMobile;
                 page.View<Entry>("txtExistingPin").Text = oldPin;
                 page.View<Entry>("txtNewPin").Text = newPin;
                 return Alert(() => page.Tap("btnChangePW"));

@@ -42,7 +42,7 @@ namespace Jalveren.Tests
             var overview = await app.OnScreen<HomeOverView>();
             var labels = Labels(overview);
             Assert.StartsWith($"Last sync: {DateTime.Today:d}", labels[2]);
-            Assert.Equal(new[] { "Thandi Dlamini", SyncTests.Mobile, "Pending: 1", "Completed: 1", "Pending today: 1", "Completed today: 1" }, labels.Where((_, i) => i != 2));
+            Assert.Equal(new[] { "Thandi Dlamini", ScoutMobile, "Pending: 1", "Completed: 1", "Pending today: 1", "Completed today: 1" }, labels.Where((_, i) => i != 2));
             var pie = Assert.IsType<PieSeries>(Assert.Single(overview.Views<PlotView>().Single().Model.Series));
             Assert.Equal(new[] { 1.0, 1, 1, 1 }, pie.Slices.Select(s => s.Value));
 
@@ -139,7 +139,7 @@ namespace Jalveren.Tests
             await MarkComplete(app, "Sync now");
             await app.OnScreen<SyncPage>();
             await UI.Until(() => DeviceSettings.AlertsShown.Any(a => a.Message == "Download complete"));
-            var onServer = UI.OnServer<ScoutTask>(dataDir, "tasks").Single(t => t.Status.Equals(ScoutTaskStatus.CompletedByScout));
+            var onServer = OnServer<ScoutTask>("tasks").Single(t => t.Status.Equals(ScoutTaskStatus.CompletedByScout));
             Assert.Equal(resultId, Assert.IsType<ScoutTaskStatusInfo.CompletedByScoutInfo>(onServer.StatusInfo).Item.SurveyResultId.Item);
             app.Menu("Tasks");
             Assert.Equal("Customer visit", (await app.OnScreen<TasksPage>()).View<ListView>("listView").ItemsSource.Cast<ListScoutTasksRouteGroup>().Single().Single().SurveyName);

@@ -1,11 +1,8 @@
-using System.IO;
 using System.Threading.Tasks;
 using Jalveren.Mobile.Main.Pages;
 using Jalveren.Mobile.Main.Pages.Settings;
 using Jalveren.Mobile.Main.Pages.UtilitiesSync;
 using Jalveren.Phone;
-using Jalveren.SyncServer;
-using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
 using Xunit;
 
@@ -13,17 +10,8 @@ namespace Jalveren.Tests
 {
     // Issues 10 and 12: the app launched through the device's launcher into a fresh folder, logged
     // in on its login page against the sync server's stand-in, and used through its pages.
-    public partial class PagesTests : IAsyncLifetime
+    public partial class PagesTests : WithServer
     {
-        readonly string dataDir = Directory.CreateTempSubdirectory("jalveren-server").FullName;
-        readonly WebApplication server;
-
-        public PagesTests() => server = SyncServerApp.Start("http://127.0.0.1:0", dataDir);
-
-        public Task InitializeAsync() => Task.CompletedTask;
-
-        public Task DisposeAsync() => server.DisposeAsync().AsTask();
-
         [Fact]
         public async Task The_account_pages_back_buttons_return_to_the_account_page()
         {

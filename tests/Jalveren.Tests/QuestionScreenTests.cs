@@ -12,8 +12,6 @@ using Jalveren.Mobile.Main.Pages.Survey;
 using Jalveren.Mobile.Main.Pages.Survey.Search;
 using Jalveren.Mobile.Main.Viewmodels;
 using Jalveren.Phone;
-using Jalveren.SyncServer;
-using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xunit;
@@ -22,21 +20,15 @@ namespace Jalveren.Tests
 {
     // Issue 11 and jobs 11-13 of issue 13: the question screens of a new "Shop audit" response
     // (the launch gives the fix the survey's geo capture needs), its completion, its summary.
-    public class QuestionScreenTests : IAsyncLifetime
+    public class QuestionScreenTests : WithServer
     {
-        readonly string dataDir = Directory.CreateTempSubdirectory("jalveren-server").FullName;
-        readonly WebApplication server;
         LaunchedApp app;
 
-        public QuestionScreenTests() => server = SyncServerApp.Start("http://127.0.0.1:0", dataDir);
-
-        public async Task InitializeAsync()
+        public override async Task InitializeAsync()
         {
             app = UI.Launch(new LaunchOptions { Location = (-26.2383, 27.9085, 8f) });
             await app.LogIn(server);
         }
-
-        public Task DisposeAsync() => server.DisposeAsync().AsTask();
 
         // Surveys -> Shop audit -> start new -> the screen at this place in ListScreens.
         async Task<QuestionScreen> NewShopAudit(int screen)

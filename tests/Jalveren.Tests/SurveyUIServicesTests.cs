@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using Jalveren.Core;
 using Jalveren.Core.Mobile;
 using Jalveren.Core.Mobile.ViewModels;
-using Jalveren.SyncServer;
-using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
 using Xunit;
 
@@ -15,23 +13,15 @@ namespace Jalveren.Tests
     // Issue 9: the services the pages call, on a fresh device logged in to the sync server's
     // stand-in and synced from it (its seed: two live surveys of every question kind, the
     // scout's route, locations, respondents and tasks).
-    public class SurveyUIServicesTests : IAsyncLifetime
+    public class SurveyUIServicesTests : WithServer
     {
-        readonly WebApplication server;
+        public SurveyUIServicesTests() => TestDevice.FreshDevice();
 
-        public SurveyUIServicesTests()
+        public override async Task InitializeAsync()
         {
-            TestDevice.FreshDevice();
-            server = SyncServerApp.Start("http://127.0.0.1:0", Directory.CreateTempSubdirectory("jalveren-server").FullName);
-        }
-
-        public async Task InitializeAsync()
-        {
-            await MobileSettingsServiceM.LoginToServer(SyncTests.Mobile, "1234", server.Urls.First());
+            await LoginToServer();
             await SyncUtilityM.TriggerSync();
         }
-
-        public Task DisposeAsync() => server.DisposeAsync().AsTask();
 
         static ListSurveyItem Survey(string name) => SurveyUIServices.GetAllSurveys().Single(s => s.Name == name);
 

@@ -1,12 +1,9 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Jalveren.Core;
 using Jalveren.Core.Mobile;
 using Jalveren.Core.Mobile.Repository;
-using Jalveren.SyncServer;
-using Microsoft.AspNetCore.Builder;
 using Xunit;
 
 namespace Jalveren.Tests
@@ -14,26 +11,14 @@ namespace Jalveren.Tests
     // Issue 8: a fresh device against the sync server's stand-in, started in-process on a free
     // loopback port with its store in a temp folder: the download after a login. (Login, push and
     // PIN change through the pages: AccountTests.)
-    public class SyncTests : IDisposable
+    public class SyncTests : WithServer
     {
-        internal const string Mobile = "0821234567";
-        readonly string dataDir = Directory.CreateTempSubdirectory("jalveren-server").FullName;
-        readonly WebApplication server;
-
-        public SyncTests()
-        {
-            TestDevice.FreshDevice();
-            server = SyncServerApp.Start("http://127.0.0.1:0", dataDir);
-        }
-
-        public void Dispose() => server.DisposeAsync().AsTask().Wait();
-
-        Task<OperationResult<JalverenMobileSettingsFlat>> Login(string pin) => MobileSettingsServiceM.LoginToServer(Mobile, pin, server.Urls.First());
+        public SyncTests() => TestDevice.FreshDevice();
 
         [Fact]
         public async Task TriggerSync_fills_the_local_tables_from_the_download_and_keeps_the_servers_stamp()
         {
-            var scoutId = (await Login("1234")).Result.ScoutId;
+            var scoutId = (await LoginToServer()).Result.ScoutId;
             int before = EpochUtil.toEpoch(DateTime.Now);
             Assert.Equal(7, (await SyncUtilityM.TriggerSync()).Length);
 

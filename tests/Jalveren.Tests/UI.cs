@@ -4,9 +4,11 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Jalveren.Core.Mobile;
 using Jalveren.Mobile.Main.Pages;
 using Jalveren.Mobile.Main.Pages.Survey;
 using Jalveren.Phone;
+using Jalveren.SyncServer;
 using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
@@ -104,10 +106,6 @@ namespace Jalveren.Tests
         /// <summary>The phone's back button on the page on screen.</summary>
         internal static void Back(this LaunchedApp app) => app.PageOnScreen().SendBackButtonPressed();
 
-        /// <summary>The entities of one of the server's tables ({table}.json in its data folder).</summary>
-        internal static IEnumerable<T> OnServer<T>(string dataDir, string table) =>
-            JArray.Parse(File.ReadAllText(Path.Combine(dataDir, table + ".json"))).Select(row => row["Entity"].ToObject<T>());
-
         /// <summary>On LoginServer, as a user does: taps the logo, types the server's address and
         /// saves it; answers the LoginServer shown next.</summary>
         internal static async Task<LoginServer> SaveEndpoint(this LaunchedApp app, WebApplication server)
@@ -127,10 +125,35 @@ namespace Jalveren.Tests
         internal static async Task<ListSurveys> LogIn(this LaunchedApp app, WebApplication server, string pin = "1234")
         {
             var login = await app.SaveEndpoint(server);
-            login.View<Entry>("txtMobile").Text = SyncTests.Mobile;
+            login.View<Entry>("txtMobile").Text = WithServer.ScoutMobile;
             login.View<Entry>("txtPin").Text = pin;
             login.Tap("btnLogin");
             return await app.OnScreen<ListSurveys>();
         }
+    }
+
+    // A test class whose tests each have the sync server's stand-in running in-process on a free
+    // loopback port, its store in a fresh temp folder (seeded from its seed.json).
+    public abstract class WithServer : IAsyncLifetime
+    {
+        /// <summary>The seed's scout Thandi's mobile (PIN 1234).</summary>
+        internal const string ScoutMobile = "0821234567";
+
+        protected readonly string dataDir = Directory.CreateTempSubdirectory("jalveren-server").FullName;
+        protected readonly WebApplication server;
+
+        protected WithServer() => server = SyncServerApp.Start("http://127.0.0.1:0", dataDir);
+
+        public virtual Task InitializeAsync() => Task.CompletedTask;
+
+        public Task DisposeAsync() => server.DisposeAsync().AsTask();
+
+        /// <summary>The entities of one of the server's tables ({table}.json in its data folder).</summary>
+        protected IEnumerable<T> OnServer<T>(string table) =>
+            JArray.Parse(File.ReadAllText(Path.Combine(dataDir, table + ".json"))).Select(row => row["Entity"].ToObject<T>());
+
+        /// <summary>Thandi logs in to the server below the pages (as LoginServer's Login does).</summary>
+        protected Task<OperationResult<JalverenMobileSettingsFlat>> LoginToServer() =>
+            MobileSettingsServiceM.LoginToServer(ScoutMobile, "1234", server.Urls.First());
     }
 }
