@@ -12,7 +12,6 @@ using Jalveren.Mobile.Main.Pages.Survey;
 using Jalveren.Mobile.Main.Pages.Survey.Search;
 using Jalveren.Mobile.Main.Viewmodels;
 using Jalveren.Phone;
-using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xunit;
 
@@ -132,7 +131,7 @@ namespace Jalveren.Tests
             }
             await app.OnScreen<SyncPage>();
             await UI.Until(() => DeviceSettings.AlertsShown.Any(a => a.Message == "Download complete"));
-            var onServer = JArray.Parse(File.ReadAllText(results)).Select(row => row["Entity"].ToObject<SurveyResult>());
+            var onServer = OnServer<SurveyResult>("results");
             Assert.Equal(2, Directory.GetFiles(Path.Combine(dataDir, "attachments")).Length); // the rating's photo of each
             Assert.Equal(completed.Order(), onServer.Where(r => r.surveyStage.IsSurveyResultApproved).Select(r => r.surveyResultId.Item).Order());
         }
