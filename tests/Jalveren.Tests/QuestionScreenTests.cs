@@ -33,9 +33,7 @@ namespace Jalveren.Tests
         async Task<QuestionScreen> NewShopAudit(int screen)
         {
             app.Menu("Surveys");
-            (await app.OnScreen<ListSurveys>()).Pick<ListSurveyItem>("listView", s => s.Name == "Shop audit");
-            (await app.OnScreen<Survey_Options>()).Tap("btnCreateNew");
-            (await app.OnScreen<ListScreens>()).View<ListView>("ScreensListView").NotifyRowTapped(screen, null);
+            (await app.StartResponse(await app.OnScreen<ListSurveys>(), "Shop audit")).View<ListView>("ScreensListView").NotifyRowTapped(screen, null);
             return await app.OnScreen<QuestionScreen>();
         }
 
