@@ -12,9 +12,6 @@ using Jalveren.Mobile.Main.Pages.Survey;
 using Jalveren.Mobile.Main.Pages.Survey.Search;
 using Jalveren.Mobile.Main.Viewmodels;
 using Jalveren.Phone;
-using Jalveren.SyncServer;
-using Microsoft.AspNetCore.Builder;
-using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xunit;
 
@@ -22,29 +19,21 @@ namespace Jalveren.Tests
 {
     // Issue 11 and jobs 11-13 of issue 13: the question screens of a new "Shop audit" response
     // (the launch gives the fix the survey's geo capture needs), its completion, its summary.
-    public class QuestionScreenTests : IAsyncLifetime
+    public class QuestionScreenTests : WithServer
     {
-        readonly string dataDir = Directory.CreateTempSubdirectory("jalveren-server").FullName;
-        readonly WebApplication server;
         LaunchedApp app;
 
-        public QuestionScreenTests() => server = SyncServerApp.Start("http://127.0.0.1:0", dataDir);
-
-        public async Task InitializeAsync()
+        public override async Task InitializeAsync()
         {
             app = UI.Launch(new LaunchOptions { Location = (-26.2383, 27.9085, 8f) });
             await app.LogIn(server);
         }
 
-        public Task DisposeAsync() => server.DisposeAsync().AsTask();
-
         // Surveys -> Shop audit -> start new -> the screen at this place in ListScreens.
         async Task<QuestionScreen> NewShopAudit(int screen)
         {
             app.Menu("Surveys");
-            (await app.OnScreen<ListSurveys>()).Pick<ListSurveyItem>("listView", s => s.Name == "Shop audit");
-            (await app.OnScreen<Survey_Options>()).Tap("btnCreateNew");
-            (await app.OnScreen<ListScreens>()).View<ListView>("ScreensListView").NotifyRowTapped(screen, null);
+            (await app.StartResponse(await app.OnScreen<ListSurveys>(), "Shop audit")).View<ListView>("ScreensListView").NotifyRowTapped(screen, null);
             return await app.OnScreen<QuestionScreen>();
         }
 
@@ -140,7 +129,7 @@ namespace Jalveren.Tests
             }
             await app.OnScreen<SyncPage>();
             await UI.Until(() => DeviceSettings.AlertsShown.Any(a => a.Message == "Download complete"));
-            var onServer = JArray.Parse(File.ReadAllText(results)).Select(row => row["Entity"].ToObject<SurveyResult>());
+            var onServer = OnServer<SurveyResult>("results");
             Assert.Equal(2, Directory.GetFiles(Path.Combine(dataDir, "attachments")).Length); // the rating's photo of each
             Assert.Equal(completed.Order(), onServer.Where(r => r.surveyStage.IsSurveyResultApproved).Select(r => r.surveyResultId.Item).Order());
         }
