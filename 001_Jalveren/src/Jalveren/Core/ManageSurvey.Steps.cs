@@ -18,10 +18,7 @@ namespace Jalveren.Core
         /// </summary>
         internal static Result<SurveyItem, string> findQuestion(SurveyItemId.T questionId, SurveyDefinition survey)
         {
-            FSharpOption<SurveyItem> question = survey.GetQuestionById(questionId);
-            return question == null
-                ? Result<SurveyItem, string>.NewBad(FSharpList<string>.Cons("Question not found", FSharpList<string>.Empty))
-                : Result<SurveyItem, string>.NewOk(question.Value, FSharpList<string>.Empty);
+            return Trial.failIfNone("Question not found", survey.GetQuestionById(questionId));
         }
 
         internal static SurveyDefinition WithItems(SurveyDefinition survey, FSharpList<SurveyItem> items)
@@ -128,16 +125,6 @@ namespace Jalveren.Core
             return FSharpOption<SurveyOptions>.Some(new SurveyOptions(o.SelectionOfLocationOnMobile, o.CreationOfLocationOnMobile, o.SelectionOfRespondentOnMobile, setting));
         }
 
-        /// <summary>
-        /// Ok with the item a lookup found, else Bad with the one message given.
-        /// </summary>
-        internal static Result<SurveyItem, DomainMessage> FoundOr(FSharpOption<SurveyItem> item, DomainMessage notFound)
-        {
-            return item == null
-                ? Result<SurveyItem, DomainMessage>.NewBad(FSharpList<DomainMessage>.Cons(notFound, FSharpList<DomainMessage>.Empty))
-                : Result<SurveyItem, DomainMessage>.NewOk(item.Value, FSharpList<DomainMessage>.Empty);
-        }
-
         // ---- creation and categories ----
 
         internal sealed partial class CategoryIdRemapper
@@ -219,7 +206,7 @@ namespace Jalveren.Core
             /// </summary>
             public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinitionStatus status)
             {
-                return Trial.trial.Bind(FoundOr(survey.GetFormById(formId), DomainMessage.NewSurveyCreateion_AddForm_InvalidSurveyStatus("failed to lookup form")), new FormBindContinuation(intro, formId, survey));
+                return Trial.trial.Bind(Trial.failIfNone(DomainMessage.NewSurveyCreateion_AddForm_InvalidSurveyStatus("failed to lookup form"), survey.GetFormById(formId)), new FormBindContinuation(intro, formId, survey));
             }
         }
 
@@ -232,7 +219,7 @@ namespace Jalveren.Core
         {
             public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinitionStatus status)
             {
-                return Trial.trial.Bind(FoundOr(survey.GetSectionById(sectionId), DomainMessage.NewSurveyCreation_RemoveSection_SectionNotFound("Section not found")), new SectionRemovalStep(sectionId, survey));
+                return Trial.trial.Bind(Trial.failIfNone(DomainMessage.NewSurveyCreation_RemoveSection_SectionNotFound("Section not found"), survey.GetSectionById(sectionId)), new SectionRemovalStep(sectionId, survey));
             }
         }
 
@@ -245,7 +232,7 @@ namespace Jalveren.Core
         {
             public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinitionStatus status)
             {
-                return Trial.trial.Bind(FoundOr(survey.GetFormById(formId), DomainMessage.NewSurveyCreation_RemoveSection_SectionNotFound("Form not found")), new FormRemovalStep(formId, survey));
+                return Trial.trial.Bind(Trial.failIfNone(DomainMessage.NewSurveyCreation_RemoveSection_SectionNotFound("Form not found"), survey.GetFormById(formId)), new FormRemovalStep(formId, survey));
             }
         }
 

@@ -83,13 +83,8 @@ namespace Jalveren.Core
         /// </summary>
         internal static Result<QuestionResponseItem, DomainMessage> GetQuestionResponseItem(SurveyResultWorkflowWrapper workflowWrapper, SurveyQuestionResultId.T questionResponseId)
         {
-            FSharpOption<QuestionResponseItem> item = ListModule.TryFind(new ResponseItemIdMatcher(questionResponseId), workflowWrapper.SurveyResult.questionResponseItems);
-            if (item != null)
-            {
-                return Result<QuestionResponseItem, DomainMessage>.NewOk(item.Value, FSharpList<DomainMessage>.Empty);
-            }
-            DomainMessage failure = DomainMessage.NewSurveyResult_UpdateResponse_ResponseItemNotFound("Response item not found");
-            return Result<QuestionResponseItem, DomainMessage>.NewBad(FSharpList<DomainMessage>.Cons(failure, FSharpList<DomainMessage>.Empty));
+            return Trial.failIfNone(DomainMessage.NewSurveyResult_UpdateResponse_ResponseItemNotFound("Response item not found"),
+                ListModule.TryFind(new ResponseItemIdMatcher(questionResponseId), workflowWrapper.SurveyResult.questionResponseItems));
         }
 
         /// <summary>
