@@ -144,11 +144,6 @@ namespace Jalveren.Core
             return WithStageAndItems(surveyResult, surveyResult.surveyStage, ListModule.Map(new ResponseItemReplacer(responseItem), surveyResult.questionResponseItems));
         }
 
-        internal static SurveyResult UpdateResponseItem(SurveyResult surveyResult, QuestionResponseItem responseItem)
-        {
-            return SetResponseItem(surveyResult, responseItem);
-        }
-
         /// <summary>
         /// A built item is Answered (even when left blank, so that its screen counts as done) and
         /// keeps its ids; the attachment keeps only its file name.

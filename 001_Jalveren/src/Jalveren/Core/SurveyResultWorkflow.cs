@@ -1330,7 +1330,7 @@ namespace Jalveren.Core
         }
 
         /// <summary>
-        /// Wraps UpdateResponseItem so it can be bound in the Result chain.
+        /// Wraps SetResponseItem so it can be bound in the Result chain.
         /// </summary>
         internal sealed class SurveyResultItemUpdater : FSharpFunc<SurveyResult, Result<SurveyResult, DomainMessage>>
         {
@@ -1347,7 +1347,7 @@ namespace Jalveren.Core
             public override Result<SurveyResult, DomainMessage> Invoke(SurveyResult surveyResult)
             {
                 return Result<SurveyResult, DomainMessage>.NewOk(
-                    UpdateResponseItem(surveyResult, responseItem),
+                    SetResponseItem(surveyResult, responseItem),
                     FSharpList<DomainMessage>.Empty);
             }
         }
