@@ -25,7 +25,6 @@ namespace Chessie.ErrorHandling
             public FSharpList<TMessage> Item { get; }
         }
 
-        public bool IsOk => this is Ok;
         public bool IsBad => this is Bad;
 
         public static Result<TSuccess, TMessage> NewOk(TSuccess item1, FSharpList<TMessage> item2) => new Ok(item1, item2);
