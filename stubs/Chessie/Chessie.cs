@@ -1,6 +1,6 @@
 // Stand-in for the Chessie.ErrorHandling library, which NuGet does not serve here. It holds only
 // the members Jalveren's code calls (Result with its Ok/Bad cases, the trial and asyncTrial
-// builders, Trial.lift, Trial.failIfNone and the C# Bind extension), written from those callers.
+// builders, Trial.lift and the C# Bind extension), written from those callers.
 using System;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
@@ -59,10 +59,6 @@ namespace Chessie.ErrorHandling
         /// <summary>Maps the value of a success.</summary>
         public static Result<TOut, TMsg> lift<TIn, TOut, TMsg>(FSharpFunc<TIn, TOut> f, Result<TIn, TMsg> result) =>
             trial.Bind(result, FSharpFunc<TIn, Result<TOut, TMsg>>.FromConverter(v => Result<TOut, TMsg>.Succeed(f.Invoke(v))));
-
-        /// <summary>Ok with the option's value, or Bad with the one message when it is None.</summary>
-        public static Result<T, TMsg> failIfNone<TMsg, T>(TMsg message, FSharpOption<T> result) =>
-            result == null ? Result<T, TMsg>.FailWith(message) : Result<T, TMsg>.Succeed(result.Value);
     }
 
     /// <summary>An asynchronous Result.</summary>

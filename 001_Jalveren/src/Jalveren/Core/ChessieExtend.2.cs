@@ -27,6 +27,14 @@ namespace Jalveren.Core
         }
 
         /// <summary>
+        /// Ok with the option's value, or Bad with the one message when it is None.
+        /// </summary>
+        internal static Result<T, TMsg> okOrFail<TMsg, T>(TMsg message, FSharpOption<T> option)
+        {
+            return option == null ? Result<T, TMsg>.FailWith(message) : Result<T, TMsg>.Succeed(option.Value);
+        }
+
+        /// <summary>
         /// A success whose earlier warnings come before the new ones.
         /// </summary>
         internal static Result<b, c> azn<b, c>(FSharpList<c> msgs, b x, FSharpList<c> msgs2)

@@ -18,7 +18,7 @@ namespace Jalveren.Core
         /// </summary>
         internal static Result<SurveyItem, string> findQuestion(SurveyItemId.T questionId, SurveyDefinition survey)
         {
-            return Trial.failIfNone("Question not found", survey.GetQuestionById(questionId));
+            return ChessieExtend.okOrFail("Question not found", survey.GetQuestionById(questionId));
         }
 
         internal static SurveyDefinition WithItems(SurveyDefinition survey, FSharpList<SurveyItem> items)
@@ -206,7 +206,7 @@ namespace Jalveren.Core
             /// </summary>
             public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinitionStatus status)
             {
-                return Trial.trial.Bind(Trial.failIfNone(DomainMessage.NewSurveyCreateion_AddForm_InvalidSurveyStatus("failed to lookup form"), survey.GetFormById(formId)), new FormBindContinuation(intro, formId, survey));
+                return Trial.trial.Bind(ChessieExtend.okOrFail(DomainMessage.NewSurveyCreateion_AddForm_InvalidSurveyStatus("failed to lookup form"), survey.GetFormById(formId)), new FormBindContinuation(intro, formId, survey));
             }
         }
 
@@ -219,7 +219,7 @@ namespace Jalveren.Core
         {
             public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinitionStatus status)
             {
-                return Trial.trial.Bind(Trial.failIfNone(DomainMessage.NewSurveyCreation_RemoveSection_SectionNotFound("Section not found"), survey.GetSectionById(sectionId)), new SectionRemovalStep(sectionId, survey));
+                return Trial.trial.Bind(ChessieExtend.okOrFail(DomainMessage.NewSurveyCreation_RemoveSection_SectionNotFound("Section not found"), survey.GetSectionById(sectionId)), new SectionRemovalStep(sectionId, survey));
             }
         }
 
@@ -232,7 +232,7 @@ namespace Jalveren.Core
         {
             public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinitionStatus status)
             {
-                return Trial.trial.Bind(Trial.failIfNone(DomainMessage.NewSurveyCreation_RemoveSection_SectionNotFound("Form not found"), survey.GetFormById(formId)), new FormRemovalStep(formId, survey));
+                return Trial.trial.Bind(ChessieExtend.okOrFail(DomainMessage.NewSurveyCreation_RemoveSection_SectionNotFound("Form not found"), survey.GetFormById(formId)), new FormRemovalStep(formId, survey));
             }
         }
 

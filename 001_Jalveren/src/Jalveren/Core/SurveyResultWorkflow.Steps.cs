@@ -83,7 +83,7 @@ namespace Jalveren.Core
         /// </summary>
         internal static Result<QuestionResponseItem, DomainMessage> GetQuestionResponseItem(SurveyResultWorkflowWrapper workflowWrapper, SurveyQuestionResultId.T questionResponseId)
         {
-            return Trial.failIfNone(DomainMessage.NewSurveyResult_UpdateResponse_ResponseItemNotFound("Response item not found"),
+            return ChessieExtend.okOrFail(DomainMessage.NewSurveyResult_UpdateResponse_ResponseItemNotFound("Response item not found"),
                 ListModule.TryFind(new ResponseItemIdMatcher(questionResponseId), workflowWrapper.SurveyResult.questionResponseItems));
         }
 
