@@ -50,12 +50,25 @@ namespace Jalveren.Core.Mobile
         /// </summary>
         public Task<ScoutLoginResponse> Login(string username, string password, string password2)
         {
-            return PostJson<ScoutLoginResponse>(password2, "login", new { Mobile = username, Pin = password });
+            return Refused(PostJson<ScoutLoginResponse>(password2, "login", new { Mobile = username, Pin = password }));
         }
 
         public Task<ScoutLoginResponse> ChangePassword(ChangePWInfo changePWInfo)
         {
-            return PostJson<ScoutLoginResponse>(changePWInfo.EndPoint, "changepin", changePWInfo);
+            return Refused(PostJson<ScoutLoginResponse>(changePWInfo.EndPoint, "changepin", changePWInfo));
+        }
+
+        /// <summary>
+        /// The server's answer, or a refusal (Success false) when the request can't be made or the
+        /// server can't be reached: an address that is no URI, no connection, a timeout.
+        /// </summary>
+        static async Task<ScoutLoginResponse> Refused(Task<ScoutLoginResponse> request)
+        {
+            try { return await request.ConfigureAwait(false); }
+            catch (Exception e) when (e is UriFormatException || e is HttpRequestException || e is TaskCanceledException)
+            {
+                return new ScoutLoginResponse(false, null, null, Guid.Empty);
+            }
         }
 
         /// <summary>

@@ -40,10 +40,18 @@ namespace Jalveren.Tests
         }
 
         [Fact]
-        public async Task Job1_LoginServer_refuses_a_wrong_pin_then_logs_in_and_the_first_sync_lists_the_surveys()
+        public async Task Job1_LoginServer_refuses_an_unreachable_server_and_a_wrong_pin_then_logs_in_and_the_first_sync_lists_the_surveys()
         {
             var app = UI.Launch();
-            var login = await app.SaveEndpoint(server);
+            // The page's own default address is no URI here: a refusal, not the app's end.
+            var login = await app.OnScreen<LoginServer>();
+            login.View<Entry>("txtMobile").Text = ScoutMobile;
+            login.View<Entry>("txtPin").Text = "1234";
+            var unreachable = await Alert(() => login.Tap("btnLogin"));
+            Assert.Equal(("wrong username or pin", "Login failed"), (unreachable.Title, unreachable.Message));
+            await UI.Until(() => login.View<Button>("btnLogin").IsEnabled);
+
+            login = await app.SaveEndpoint(server);
             login.View<Entry>("txtMobile").Text = ScoutMobile;
             login.View<Entry>("txtPin").Text = "9999";
             var refused = await Alert(() => login.Tap("btnLogin"));
