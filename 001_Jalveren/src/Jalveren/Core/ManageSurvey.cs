@@ -9,10 +9,10 @@ namespace Jalveren.Core
     {
         internal static Result<String, DomainMessage> validateName(String name)
         {
-            // The length test runs before the whitespace test, so a null name throws here instead
-            // of returning Bad. Valid names are 1 to 100 characters and need at least one
+            // The whitespace test runs before the length test, so a null name returns Bad here.
+            // Valid names are 1 to 100 characters and need at least one
             // non-whitespace character.
-            if (name.Length <= 100 && !String.IsNullOrWhiteSpace(name))
+            if (!String.IsNullOrWhiteSpace(name) && name.Length <= 100)
                 return Result<String, DomainMessage>.NewOk(name, ListModule.Empty<DomainMessage>());
             else
             {
