@@ -178,7 +178,10 @@ namespace Jalveren.Core
         internal static ScreenStatus GetScreenStatus(SurveyResult result, FSharpList<SurveyItem> itemsInScreen)
         {
             // Only the first item's recorded result decides the status of the whole screen.
-            // itemsInScreen must be non-empty, because Head throws on an empty F# list.
+            // An empty itemsInScreen has no first item to look up, so it gives Unknown.
+            if (itemsInScreen.IsEmpty)
+                return ScreenStatus.Unknown;
+
             var matchValue = result.GetByQuestionId(itemsInScreen.Head.GetId);
             // No recorded answer for the first item yet gives Unknown rather than Pending.
             if (matchValue == null)
