@@ -333,9 +333,9 @@ namespace Jalveren.Mobile.Main.Pages
                 string cont = "Continue away from question screen, question(s) will not be saved?";
                 string remain = "Remain on screen?";
                 // With no cancel or destroy button, dismissing the sheet returns something other
-                // than `remain`. That is treated as "continue", so the unsaved screen is left.
+                // than `remain`. Only an explicit "continue" leaves the unsaved screen.
                 string action = await DisplayActionSheet("Survey screen has not been saved:", null, null, cont, remain);
-                if(action == remain)
+                if(action != cont)
                     return;
 
                 // The flag is reset here so the new screen starts out as navigable. A question
