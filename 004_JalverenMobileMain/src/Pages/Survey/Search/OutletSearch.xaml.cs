@@ -56,6 +56,7 @@ namespace Jalveren.Mobile.Main.Pages.Survey.Search
             {
                 items.Add(locList);
             }
+            OutletListView.ItemsSource = items;
         }
 
         /// <summary>
