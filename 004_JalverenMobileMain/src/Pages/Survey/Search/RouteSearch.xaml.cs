@@ -58,6 +58,7 @@ namespace Jalveren.Mobile.Main.Pages.Survey.Search
             {
                 items.Add(locList);
             }
+            RouteListView.ItemsSource = items;
         }
 
         /// <summary>
