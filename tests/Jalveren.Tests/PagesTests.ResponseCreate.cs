@@ -161,6 +161,7 @@ namespace Jalveren.Tests
             var respondent = await app.OnScreen<ResponseCreate_GetRespondent>();
             Assert.Equal(new[] { "Select Respondent", "Lindiwe Sithole", "Sizwe Mahlangu" }, respondent.View<Picker>("respondentPicker").Items);
             Assert.Equal("Lindiwe Sithole", respondent.View<Picker>("respondentPicker").SelectedItem);
+            Assert.True(respondent.View<Picker>("respondentPicker").IsVisible);
             respondent.Tap("btnAddRespondent");
             await app.OnScreen<ResponseCreate_AddRespondent>();
             app.Back();

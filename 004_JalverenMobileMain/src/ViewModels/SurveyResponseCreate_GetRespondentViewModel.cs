@@ -39,9 +39,9 @@ namespace Jalveren.Mobile.Main.Viewmodels
             // picker only shows the prompt.
             EnforceAnonymousRespondent = !survey.SelectionOfRespondentOnMobileEnabled;
 
-            // Same flag as the selection setting, so this is true exactly when selection is
-            // enabled.
-            HideRespondentPicker = survey.SelectionOfRespondentOnMobileEnabled;
+            // Inverse of the selection setting, so this is true exactly when selection is
+            // disabled.
+            HideRespondentPicker = !survey.SelectionOfRespondentOnMobileEnabled;
 
             //.. populate List/Picker
             LoadRespondents(workflowInfo.LocationId);
