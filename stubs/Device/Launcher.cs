@@ -56,7 +56,7 @@ namespace Jalveren.Phone
 
     public static class Launcher
     {
-        /// <summary>Launches the app in 002 (Jalveren.Mobile.Droid) on the device the options describe.</summary>
+        /// <summary>Launches the app in Jalveren.Mobile.Droid on the device the options describe.</summary>
         public static LaunchedApp Launch(LaunchOptions options)
         {
             DeviceSettings.Reset();

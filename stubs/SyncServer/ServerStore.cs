@@ -1,5 +1,5 @@
 // Stand-in for the Jalveren sync server's store (see Program.cs): the entities as JSON files in
-// the data folder, the selection a scout downloads (what 001's stores call getSyncable…), logins
+// the data folder, the selection a scout downloads (what Jalveren.Core's stores call getSyncable…), logins
 // by mobile and PIN (getByMobileLogin), and what phones push.
 using System;
 using System.Collections.Generic;

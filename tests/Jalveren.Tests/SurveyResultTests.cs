@@ -10,7 +10,7 @@ using Built = Jalveren.Tests.SurveyDefinitionTests.Built;
 
 namespace Jalveren.Tests
 {
-    // Issue 5: answering a survey through SurveyResultWorkflow, screen by screen (SurveyHelper).
+    // Answering a survey through SurveyResultWorkflow, screen by screen (SurveyHelper).
     public class SurveyResultTests
     {
         static T Ok<T>(Result<T, DomainMessage> result) => SurveyDefinitionTests.Ok(result);
@@ -19,7 +19,7 @@ namespace Jalveren.Tests
 
         static readonly ClientId.T Client = ClientId.T.NewClientId(Guid.NewGuid());
 
-        // A started result on the survey set live, as 003 starts one, and its workflow wrapper.
+        // A started result on the survey set live, as Jalveren.Core.Mobile starts one, and its workflow wrapper.
         static SurveyResultWorkflowWrapper Started(SurveyDefinition survey)
         {
             var live = Ok(ManageSurvey.setLive(survey));

@@ -196,7 +196,7 @@ namespace Jalveren.Core.Mobile
             return previous == null ? (Guid?)null : previous.Id.Item;
         }
 
-        // The numbers of 001's display types and screen statuses, one higher.
+        // The numbers of Jalveren.Core's display types and screen statuses, one higher.
         static ScreenQuestionDisplayType displayType(QuestionDisplayType type) => (ScreenQuestionDisplayType)(type.Tag + 1);
 
         static ScreenCompletionStatus screenStatus(ScreenStatus status) => (ScreenCompletionStatus)(status.Tag + 1);

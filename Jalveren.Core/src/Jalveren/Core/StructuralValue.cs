@@ -2,14 +2,14 @@ using System;
 using System.Collections;
 using Microsoft.FSharp.Core;
 
-// 003 (Jalveren.Core.Mobile) builds its own records and unions on these bases.
+// Jalveren.Core.Mobile builds its own records and unions on these bases.
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Jalveren.Core.Mobile")]
 
 namespace Jalveren.Core
 {
     /// <summary>
     /// The equality, hashing and ordering F# gives every record and union, for the records and
-    /// unions of 001 (StructuralRecord and StructuralUnion build on it): F# generic comparison over the values
+    /// unions of Jalveren.Core (StructuralRecord and StructuralUnion build on it): F# generic comparison over the values
     /// Fields lists, in declaration order (a union's tag first), so None sorts before Some and
     /// strings compare ordinally. A type whose App.Logging comparer orders or hashes it overrides
     /// the matching members. The subclass carries the F# record or union attributes.
