@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Jalveren.Tests
 {
-    // Issue 13, the scout's account jobs from the app's start (launched into a fresh folder, the
+    // The scout's account jobs from the app's start (launched into a fresh folder, the
     // sync server in-process): log in to the server and with the PIN pad, the permissions page,
     // sync, change PIN, the menu and log out.
     public class AccountTests : WithServer

@@ -8,7 +8,7 @@ using static Jalveren.Core.WrappedString;
 
 namespace Jalveren.Tests
 {
-    // Issue 6: users, entities and tasks, which travel as JSON in the sync zip and in pushes.
+    // Users, entities and tasks, which travel as JSON in the sync zip and in pushes.
     public class EntitiesTests
     {
         internal static UserInfo Info(string first, string mobile)

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Jalveren.Tests
 {
-    // Issue 7: the local database (JalverenDb), the settings and the log, on a fresh device.
+    // The local database (JalverenDb), the settings and the log, on a fresh device.
     public class LocalDatabaseTests
     {
         readonly Client client = new Client(ClientId.T.NewClientId(Guid.NewGuid()), CustomerId.T.NewCustomerId(Guid.NewGuid()), "Acme",

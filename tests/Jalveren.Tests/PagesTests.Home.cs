@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Jalveren.Tests
 {
-    // Issue 13, jobs 4, 6, 14 and 16, through the pages: the home overview and its tabs, the
+    // Jobs 4, 6, 14 and 16, through the pages: the home overview and its tabs, the
     // surveys list, a survey's results list and the scout's tasks.
     public partial class PagesTests
     {

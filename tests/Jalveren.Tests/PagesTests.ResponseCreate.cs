@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Jalveren.Tests
 {
-    // Issue 13, jobs 7-10 and 15, through the pages: a new response from a survey's options page,
+    // Jobs 7-10 and 15, through the pages: a new response from a survey's options page,
     // its route, location and respondent picked or added on the way ("Customer visit" asks for
     // them), and the account page's routes and additions.
     public partial class PagesTests

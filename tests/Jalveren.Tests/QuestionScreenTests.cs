@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Jalveren.Tests
 {
-    // Issue 11 and jobs 11-13 of issue 13: the question screens of a new "Shop audit" response
+    // Jobs 11-13: the question screens of a new "Shop audit" response
     // (the launch gives the fix the survey's geo capture needs), its completion, its summary.
     public class QuestionScreenTests : WithServer
     {

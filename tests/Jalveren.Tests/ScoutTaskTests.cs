@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Jalveren.Tests
 {
-    // Issue 6: a scout task's steps (ManageScoutTask), and the task as sync and push JSON.
+    // A scout task's steps (ManageScoutTask), and the task as sync and push JSON.
     public class ScoutTaskTests
     {
         internal static ScoutTask NewTask() => new ScoutTask(ScoutTaskId.create(Guid.NewGuid()), UserId.create(Guid.NewGuid()),

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Jalveren.Tests
 {
-    // Issue 4: building a survey definition with ManageSurvey and ManageSurveyRules.
+    // Building a survey definition with ManageSurvey and ManageSurveyRules.
     public class SurveyDefinitionTests
     {
         internal static T Ok<T>(Result<T, DomainMessage> result) => Assert.IsType<Result<T, DomainMessage>.Ok>(result).Item1;

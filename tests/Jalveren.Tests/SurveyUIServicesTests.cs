@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Jalveren.Tests
 {
-    // Issue 9: the services the pages call, on a fresh device logged in to the sync server's
+    // The services the pages call, on a fresh device logged in to the sync server's
     // stand-in and synced from it (its seed: two live surveys of every question kind, the
     // scout's route, locations, respondents and tasks).
     public class SurveyUIServicesTests : WithServer

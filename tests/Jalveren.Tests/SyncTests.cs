@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Jalveren.Tests
 {
-    // Issue 8: a fresh device against the sync server's stand-in, started in-process on a free
+    // A fresh device against the sync server's stand-in, started in-process on a free
     // loopback port with its store in a temp folder: the download after a login. (Login, push and
     // PIN change through the pages: AccountTests.)
     public class SyncTests : WithServer

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Jalveren.Tests
 {
-    // Issue 6: the sync download's format, written by the server's zipSyncDownload.
+    // The sync download's format, written by the server's zipSyncDownload.
     public class SyncZipTests
     {
         [Fact]

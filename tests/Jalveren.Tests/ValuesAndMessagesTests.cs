@@ -8,7 +8,7 @@ using static Jalveren.Core.WrappedString;
 
 namespace Jalveren.Tests
 {
-    // Issue 3: wrapped strings, postal address lines, DomainMessage, the text rule.
+    // Wrapped strings, postal address lines, DomainMessage, the text rule.
     public class ValuesAndMessagesTests
     {
         static readonly string TooLong = new string('x', 101);
