@@ -303,7 +303,7 @@ namespace Jalveren.Core.Mobile
         /// <summary>
         /// The stored task with this id, or Bad when there is none.
         /// </summary>
-        internal static Result<ScoutTask, DomainMessage> abs(string taskId)
+        internal static Result<ScoutTask, DomainMessage> loadTask(string taskId)
         {
             var ent = JalverenDb.ScoutTaskRepository.getByEntityId(taskId);
             return ent == null ? Result<ScoutTask, DomainMessage>.FailWith(DomainMessage.NewMobile_Error("Task not found"))
@@ -313,7 +313,7 @@ namespace Jalveren.Core.Mobile
         /// <summary>
         /// The stored survey definition with this id, or Bad when there is none.
         /// </summary>
-        internal static Result<SurveyDefinition, DomainMessage> abt(string surveyId)
+        internal static Result<SurveyDefinition, DomainMessage> loadSurveyDefinition(string surveyId)
         {
             var survey = JalverenDb.SurveyDefinitionRepository.getByEntityIdUnwrapped(surveyId);
             return survey == null ? Result<SurveyDefinition, DomainMessage>.FailWith(DomainMessage.NewMobile_Error("Survey not found"))
@@ -321,9 +321,9 @@ namespace Jalveren.Core.Mobile
         }
 
         /// <summary>
-        /// The task to complete: loaded as abs loads it.
+        /// The task to complete: loaded as loadTask loads it.
         /// </summary>
-        internal static Result<ScoutTask, DomainMessage> abu(string taskId) => abs(taskId);
+        internal static Result<ScoutTask, DomainMessage> loadTaskToComplete(string taskId) => loadTask(taskId);
 
 
         /// <summary>
@@ -334,10 +334,10 @@ namespace Jalveren.Core.Mobile
         internal static Result<ScoutTaskInfoFlattened, DomainMessage> startSurveyResponse(Guid taskId)
         {
             return Trial.trial.Bind(
-                abs(taskId.ToString()),
+                loadTask(taskId.ToString()),
                 FSharpFunc<ScoutTask, Result<ScoutTaskInfoFlattened, DomainMessage>>.FromConverter(task =>
                     Trial.trial.Bind(
-                        abt(task.SurveyId.Item.ToString()),
+                        loadSurveyDefinition(task.SurveyId.Item.ToString()),
                         FSharpFunc<SurveyDefinition, Result<ScoutTaskInfoFlattened, DomainMessage>>.FromConverter(survey =>
                             Trial.trial.Bind(
                                 SurveyResultWorkflow.initializeSurveyResult(
@@ -384,7 +384,7 @@ namespace Jalveren.Core.Mobile
         {
 
             return Trial.trial.Bind(
-                abu(taskId.ToString()),
+                loadTaskToComplete(taskId.ToString()),
                 FSharpFunc<ScoutTask, Result<ScoutTaskInfoFlattened, DomainMessage>>.FromConverter(task =>
                 {
                     // The completion date is the device's local time, and the scout message is

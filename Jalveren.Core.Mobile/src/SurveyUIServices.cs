@@ -59,7 +59,7 @@ namespace Jalveren.Core.Mobile
             return JalverenDb.SurveyDefinitionRepository.getAll().Select(x => listItem(x.Entity, user)).ToArray();
         }
 
-        public static OperationResult<ListSurveyItem> GetSurvey(Guid surveyId) => operationResult(ScoutTaskServices.abt(surveyId.ToString()), x => listItem(x, scout()));
+        public static OperationResult<ListSurveyItem> GetSurvey(Guid surveyId) => operationResult(ScoutTaskServices.loadSurveyDefinition(surveyId.ToString()), x => listItem(x, scout()));
 
         /// <summary>
         /// The scout on the device (its stored user; "--" before the first sync brings it).
@@ -105,7 +105,7 @@ namespace Jalveren.Core.Mobile
         /// one setting a survey has) lets every position through.
         /// </summary>
         public static OperationResult<GeoFencingResult> ValidateGeoFencing(Guid surveyId, Guid locationId, GeoRefPosition position) =>
-            operationResult(ScoutTaskServices.abt(surveyId.ToString()), x => new GeoFencingResult());
+            operationResult(ScoutTaskServices.loadSurveyDefinition(surveyId.ToString()), x => new GeoFencingResult());
 
         /// <summary>
         /// A new result of the live survey for the client, scout, location, respondent (anonymous
@@ -113,7 +113,7 @@ namespace Jalveren.Core.Mobile
         /// </summary>
         public static OperationResult<SurveyResultWorkflowItem> StartSurveyResponse(Guid surveyId, Guid appId, Guid scoutId, Guid? locationId, Guid respondentId,
             Guid? routeId, GeoRefPosition position) =>
-            operationResult(ScoutTaskServices.abt(surveyId.ToString()).Bind(survey =>
+            operationResult(ScoutTaskServices.loadSurveyDefinition(surveyId.ToString()).Bind(survey =>
                 SurveyResultWorkflow.initializeSurveyResult(null, ClientId.T.NewClientId(appId), survey).Bind(initialized =>
                 {
                     var result = SurveyResultWorkflow.updateScout(UserId.create(scoutId), initialized);
