@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Jalveren.Tests
 {
-    // Issues 10 and 12: the app launched through the device's launcher into a fresh folder, logged
+    // The app launched through the device's launcher into a fresh folder, logged
     // in on its login page against the sync server's stand-in, and used through its pages.
     public partial class PagesTests : WithServer
     {
