@@ -193,7 +193,7 @@ namespace Jalveren.Core
     /// <summary>
     /// The answer to one question, one case per question kind (the phone's
     /// QuestionScreenResponseType numbers them the same). Ordered, compared and hashed by
-    /// SurveyComparers2; different cases order by tag.
+    /// SurveyResultComparers; different cases order by tag.
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
@@ -234,30 +234,30 @@ namespace Jalveren.Core
         public override int CompareTo(QuestionResponse obj)
         {
             if (obj == null) return 1;
-            return _tag != obj._tag ? _tag - obj._tag : SurveyComparers2.CompareQuestionResponses(this, obj, null);
+            return _tag != obj._tag ? _tag - obj._tag : SurveyResultComparers.CompareQuestionResponses(this, obj, null);
         }
 
         public override int CompareTo(object obj, IComparer comp)
         {
             QuestionResponse other = (QuestionResponse)obj;
             if (other == null) return 1;
-            return _tag != other._tag ? _tag - other._tag : SurveyComparers2.CompareQuestionResponsesWith(comp, this, other, null);
+            return _tag != other._tag ? _tag - other._tag : SurveyResultComparers.CompareQuestionResponsesWith(comp, this, other, null);
         }
 
         public override int GetHashCode(IEqualityComparer comp)
         {
-            return SurveyComparers2.HashQuestionResponse(comp, this, null);
+            return SurveyResultComparers.HashQuestionResponse(comp, this, null);
         }
 
         public override bool Equals(object obj, IEqualityComparer comp)
         {
             QuestionResponse other = obj as QuestionResponse;
-            return other != null && _tag == other._tag && SurveyComparers2.QuestionResponsesEqual(this, other, comp, null);
+            return other != null && _tag == other._tag && SurveyResultComparers.QuestionResponsesEqual(this, other, comp, null);
         }
 
         public override bool Equals(QuestionResponse obj)
         {
-            return SurveyComparers2.QuestionResponseValuesEqual(this, obj, null);
+            return SurveyResultComparers.QuestionResponseValuesEqual(this, obj, null);
         }
 
         [Serializable]
@@ -335,7 +335,7 @@ namespace Jalveren.Core
 
     /// <summary>
     /// One question's place in a result: its answer, status, photo and comment. Ordered, compared
-    /// and hashed by SurveyComparers2 after the three ids.
+    /// and hashed by SurveyResultComparers after the three ids.
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
@@ -380,7 +380,7 @@ namespace Jalveren.Core
         {
             if (obj == null) return 1;
             int c = LanguagePrimitives.GenericComparisonWithComparer(LanguagePrimitives.GenericComparer, Leading(3), obj.Leading(3));
-            return c != 0 ? c : SurveyComparers2.CompareQuestionResponseItems(this, obj, null);
+            return c != 0 ? c : SurveyResultComparers.CompareQuestionResponseItems(this, obj, null);
         }
 
         public override int CompareTo(object obj, IComparer comp)
@@ -388,18 +388,18 @@ namespace Jalveren.Core
             QuestionResponseItem other = (QuestionResponseItem)obj;
             if (other == null) return 1;
             int c = LanguagePrimitives.GenericComparisonWithComparer(comp, Leading(3), other.Leading(3));
-            return c < 0 ? c : SurveyComparers2.CompareQuestionResponseItemsWith(comp, this, other, c, null);
+            return c < 0 ? c : SurveyResultComparers.CompareQuestionResponseItemsWith(comp, this, other, c, null);
         }
 
         public override int GetHashCode(IEqualityComparer comp)
         {
-            return SurveyComparers2.HashQuestionResponseItem(comp, this, null);
+            return SurveyResultComparers.HashQuestionResponseItem(comp, this, null);
         }
 
         public override bool Equals(object obj, IEqualityComparer comp)
         {
             QuestionResponseItem other = obj as QuestionResponseItem;
-            return other != null && SurveyComparers2.QuestionResponseItemsEqual(this, other, comp, null);
+            return other != null && SurveyResultComparers.QuestionResponseItemsEqual(this, other, comp, null);
         }
     }
 
@@ -428,7 +428,7 @@ namespace Jalveren.Core
     /// <summary>
     /// A scout's answers to one survey: who, where, on which route or task, when, and a response
     /// item per question. The phone stores it and pushes it to the server as JSON. Ordered and
-    /// compared by SurveyComparers2 after the leading fields.
+    /// compared by SurveyResultComparers after the leading fields.
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
@@ -505,14 +505,14 @@ namespace Jalveren.Core
         /// </summary>
         public FSharpOption<QuestionResponseItem> GetByQuestionId(SurveyItemId.T questionId)
         {
-            return ListModule.TryFind(new SurveyComparers2.MatchItemId(questionId), questionResponseItems);
+            return ListModule.TryFind(new SurveyResultComparers.MatchItemId(questionId), questionResponseItems);
         }
 
         public override int CompareTo(SurveyResult obj)
         {
             if (obj == null) return 1;
             int c = LanguagePrimitives.GenericComparisonWithComparer(LanguagePrimitives.GenericComparer, Leading(5), obj.Leading(5));
-            return c != 0 ? c : SurveyComparers2.CompareSurveyResults(this, obj, null);
+            return c != 0 ? c : SurveyResultComparers.CompareSurveyResults(this, obj, null);
         }
 
         public override int CompareTo(object obj, IComparer comp)
@@ -520,20 +520,20 @@ namespace Jalveren.Core
             SurveyResult other = (SurveyResult)obj;
             if (other == null) return 1;
             int c = LanguagePrimitives.GenericComparisonWithComparer(comp, Leading(5), other.Leading(5));
-            return c != 0 ? c : SurveyComparers2.CompareSurveyResultsWith(comp, this, other, null);
+            return c != 0 ? c : SurveyResultComparers.CompareSurveyResultsWith(comp, this, other, null);
         }
 
         public override bool Equals(object obj, IEqualityComparer comp)
         {
             SurveyResult other = obj as SurveyResult;
             return other != null && LanguagePrimitives.GenericEqualityWithComparer(comp, Leading(6), other.Leading(6))
-                && SurveyComparers2.SurveyResultsEqual(this, other, comp, null);
+                && SurveyResultComparers.SurveyResultsEqual(this, other, comp, null);
         }
 
         public override bool Equals(SurveyResult obj)
         {
             return obj != null && LanguagePrimitives.GenericEqualityWithComparer(LanguagePrimitives.GenericEqualityERComparer, Leading(4), obj.Leading(4))
-                && SurveyComparers2.SurveyResultsStructurallyEqual(this, obj, null);
+                && SurveyResultComparers.SurveyResultsStructurallyEqual(this, obj, null);
         }
     }
 

@@ -12,7 +12,7 @@ namespace App.Logging {
     /// plus closures that filter response items. Each comparison checks one field at a time and
     /// returns the first non-zero result, so the order of fields is the sort order.
     /// </summary>
-    static class SurveyComparers2 {
+    static class SurveyResultComparers {
         /// <summary>
         /// Second half of the SurveyResult ordering. It is reached only when respondent, routeId,
         /// startDate and endDate all tie. Keys, in order: submittedDate,
