@@ -345,17 +345,17 @@ namespace Jalveren.Core
                 if (item is SurveyItem.SurveyQuestion)
                 {
                     QuestionItem question = ((SurveyItem.SurveyQuestion)item).item;
-                    reordered = SurveyItem.NewSurveyQuestion(new QuestionItem(question.zu, question.zv, question.zw, order, question.zy));
+                    reordered = SurveyItem.NewSurveyQuestion(new QuestionItem(question.id, question.parentInfo, question.question, order, question.rules));
                 }
                 else if (item is SurveyItem.SurveyForm)
                 {
                     FormItem form = ((SurveyItem.SurveyForm)item).item;
-                    reordered = SurveyItem.NewSurveyForm(new FormItem(form.zp, form.zq, form.zr, form.zs, order));
+                    reordered = SurveyItem.NewSurveyForm(new FormItem(form.id, form.parentId, form.name, form.intro, order));
                 }
                 else
                 {
                     SurveySection section = ((SurveyItem.SurveySection)item).item;
-                    reordered = SurveyItem.NewSurveySection(new SurveySection(section.zk, section.zl, section.zm, section.zn, order));
+                    reordered = SurveyItem.NewSurveySection(new SurveySection(section.id, section.parentId, section.title, section.intro, order));
                 }
 
                 // Reordering is done by dropping the item and appending the rebuilt one, so the
@@ -448,13 +448,13 @@ namespace Jalveren.Core
                 if (x is SurveyItem.SurveySection)
                 {
                     SurveySection section = ((SurveyItem.SurveySection)x).item;
-                    return Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new Microsoft.FSharp.Core.PrintfFormat<FSharpFunc<string, string>, Microsoft.FSharp.Core.Unit, string, string, string>("Section - %s,")).Invoke(section.zm);
+                    return Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new Microsoft.FSharp.Core.PrintfFormat<FSharpFunc<string, string>, Microsoft.FSharp.Core.Unit, string, string, string>("Section - %s,")).Invoke(section.title);
                 }
 
                 if (x is SurveyItem.SurveyForm)
                 {
                     FormItem form = ((SurveyItem.SurveyForm)x).item;
-                    return Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new Microsoft.FSharp.Core.PrintfFormat<FSharpFunc<string, string>, Microsoft.FSharp.Core.Unit, string, string, string>("Form - %s,")).Invoke(form.zr);
+                    return Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new Microsoft.FSharp.Core.PrintfFormat<FSharpFunc<string, string>, Microsoft.FSharp.Core.Unit, string, string, string>("Form - %s,")).Invoke(form.name);
                 }
 
                 return "--,";
@@ -540,7 +540,7 @@ namespace Jalveren.Core
             /// </summary>
             public override SurveyQuestionOptionId.T Invoke(QuestionOption x)
             {
-                return x.aag;
+                return x.id;
             }
         }
 
@@ -549,7 +549,7 @@ namespace Jalveren.Core
         {
             public override SurveyQuestionOptionId.T Invoke(QuestionOption x)
             {
-                return x.aag;
+                return x.id;
             }
         }
 
@@ -590,7 +590,7 @@ namespace Jalveren.Core
                 // The map indexer throws KeyNotFoundException when the option id is not in
                 // optionIdMappings. The mapping must be built from every option of the copied
                 // items before this runs.
-                return new QuestionOption(optionIdMappings[x.aag], x.aah, x.aai, x.aaj);
+                return new QuestionOption(optionIdMappings[x.id], x.text, x.value, x.order);
             }
         }
 
@@ -608,7 +608,7 @@ namespace Jalveren.Core
             {
                 // Same rule as OptionIdRemapper: every option id must already be a key in the map,
                 // or this throws.
-                return new QuestionOption(optionIdMappings[x.aag], x.aah, x.aai, x.aaj);
+                return new QuestionOption(optionIdMappings[x.id], x.text, x.value, x.order);
             }
         }
 

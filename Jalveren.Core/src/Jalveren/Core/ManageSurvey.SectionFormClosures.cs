@@ -35,10 +35,10 @@ namespace Jalveren.Core {
         this.category = category;
       }
       public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinition definition) {
-        // All twelve fields are copied except the sixth, which takes category.ym. A new definition
+        // All twelve fields are copied except the sixth, which takes category.id. A new definition
         // is built, so the passed-in one is left as it was. The result is always Ok with an empty
         // warning list; the status gate runs earlier in CategoryValidator.
-        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(definition.Id, definition.Name, definition.Intro, definition.MobileOptions, definition.CustomerId, category.ym, definition.Items, definition.Status, definition.GeoLocationCaptureEnforcement, definition.GeoFencingEnforcement, definition.RespondentRequirement, definition.CustomLabels), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(definition.Id, definition.Name, definition.Intro, definition.MobileOptions, definition.CustomerId, category.id, definition.Items, definition.Status, definition.GeoLocationCaptureEnforcement, definition.GeoFencingEnforcement, definition.RespondentRequirement, definition.CustomLabels), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -65,7 +65,7 @@ namespace Jalveren.Core {
       }
     }
     /// <summary>
-    /// This is a list predicate that is true only for a section whose zk equals sectionId. Forms
+    /// This is a list predicate that is true only for a section whose id equals sectionId. Forms
     /// never match.
     /// </summary>
     [Serializable]
@@ -79,7 +79,7 @@ namespace Jalveren.Core {
         if(x is SurveyItem.SurveySection) {
           SurveyItem.SurveySection sectionCase = (SurveyItem.SurveySection)x;
           SurveySection section = sectionCase.item;
-          return section.zk.Equals(this.sectionId);
+          return section.id.Equals(this.sectionId);
         }
         else {
           return false;
@@ -156,9 +156,9 @@ namespace Jalveren.Core {
         if(item is SurveyItem.SurveySection) {
           SurveyItem.SurveySection sectionCase = (SurveyItem.SurveySection)item;
           SurveySection section = sectionCase.item;
-          // Only the third field, zm, takes the new name. zk, zl, zn and zo are carried over, so
+          // Only the third field, title, takes the new name. id, parentId, intro and order are carried over, so
           // the section keeps its id.
-          renamed = SurveyItem.NewSurveySection(new SurveySection(section.zk, section.zl, this.name, section.zn, section.zo));
+          renamed = SurveyItem.NewSurveySection(new SurveySection(section.id, section.parentId, this.name, section.intro, section.order));
         }
         else {
           // An item that is not a section is kept as it is and still goes through the
@@ -213,8 +213,8 @@ namespace Jalveren.Core {
         if(item is SurveyItem.SurveySection) {
           SurveyItem.SurveySection sectionCase = (SurveyItem.SurveySection)item;
           SurveySection section = sectionCase.item;
-          // Only the fourth field, zn, takes the new intro. The id and the other fields are kept.
-          changed = SurveyItem.NewSurveySection(new SurveySection(section.zk, section.zl, section.zm, this.intro, section.zo));
+          // Only the fourth field, intro, takes the new intro. The id and the other fields are kept.
+          changed = SurveyItem.NewSurveySection(new SurveySection(section.id, section.parentId, section.title, this.intro, section.order));
         }
         else {
           changed = item;
@@ -243,7 +243,7 @@ namespace Jalveren.Core {
       }
     }
     /// <summary>
-    /// This is the same test as SectionExistsCheck: true only for a section whose zk equals
+    /// This is the same test as SectionExistsCheck: true only for a section whose id equals
     /// sectionId.
     /// </summary>
     [Serializable]
@@ -257,7 +257,7 @@ namespace Jalveren.Core {
         if(x is SurveyItem.SurveySection) {
           SurveyItem.SurveySection sectionCase = (SurveyItem.SurveySection)x;
           SurveySection section = sectionCase.item;
-          return section.zk.Equals(this.sectionId);
+          return section.id.Equals(this.sectionId);
         }
         else {
           return false;
@@ -265,7 +265,7 @@ namespace Jalveren.Core {
       }
     }
     /// <summary>
-    /// This matches forms whose zp equals parentId. The rename and intro steps keep zp unchanged,
+    /// This matches forms whose id equals parentId. The rename and intro steps keep id unchanged,
     /// so edited forms still match. Sections never match.
     /// </summary>
     [Serializable]
@@ -279,7 +279,7 @@ namespace Jalveren.Core {
         if(x is SurveyItem.SurveyForm) {
           SurveyItem.SurveyForm formCase = (SurveyItem.SurveyForm)x;
           FormItem form = formCase.item;
-          return form.zp.Equals(this.parentId);
+          return form.id.Equals(this.parentId);
         }
         else {
           return false;
@@ -287,7 +287,7 @@ namespace Jalveren.Core {
       }
     }
     /// <summary>
-    /// This is true only for sections whose zk equals SectionId. Forms are always rejected.
+    /// This is true only for sections whose id equals SectionId. Forms are always rejected.
     /// </summary>
     [Serializable]
     internal sealed class ParentOfSectionCheck: FSharpFunc<SurveyItem, bool> {
@@ -300,7 +300,7 @@ namespace Jalveren.Core {
         if(x is SurveyItem.SurveySection) {
           SurveyItem.SurveySection sectionCase = (SurveyItem.SurveySection)x;
           SurveySection section = sectionCase.item;
-          return section.zk.Equals(this.SectionId);
+          return section.id.Equals(this.SectionId);
         }
         else {
           return false;
@@ -380,8 +380,8 @@ namespace Jalveren.Core {
         if(item is SurveyItem.SurveyForm) {
           SurveyItem.SurveyForm formCase = (SurveyItem.SurveyForm)item;
           FormItem form = formCase.item;
-          // Only the third field, zr, takes the new name. zp and the remaining fields are kept.
-          renamed = SurveyItem.NewSurveyForm(new FormItem(form.zp, form.zq, this.name, form.zs, form.zt));
+          // Only the third field, name, takes the new name. id and the remaining fields are kept.
+          renamed = SurveyItem.NewSurveyForm(new FormItem(form.id, form.parentId, this.name, form.intro, form.order));
         }
         else {
           // A non-form item passes through unchanged but is still moved to the end.
@@ -432,8 +432,8 @@ namespace Jalveren.Core {
         if(item is SurveyItem.SurveyForm) {
           SurveyItem.SurveyForm formCase = (SurveyItem.SurveyForm)item;
           FormItem form = formCase.item;
-          // Only the fourth field, zs, takes the new intro.
-          changed = SurveyItem.NewSurveyForm(new FormItem(form.zp, form.zq, form.zr, this.intro, form.zt));
+          // Only the fourth field, intro, takes the new intro.
+          changed = SurveyItem.NewSurveyForm(new FormItem(form.id, form.parentId, form.name, this.intro, form.order));
         }
         else {
           changed = item;

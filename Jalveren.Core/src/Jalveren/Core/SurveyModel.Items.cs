@@ -121,37 +121,37 @@ namespace Jalveren.Core
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class SurveySection : StructuralRecord<SurveySection>
     {
-        internal SurveyItemId.T zk;
-        internal FSharpOption<SurveyItemId.T> zl;
-        internal string zm;
-        internal string zn;
-        internal int zo;
+        internal SurveyItemId.T id;
+        internal FSharpOption<SurveyItemId.T> parentId;
+        internal string title;
+        internal string intro;
+        internal int order;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public SurveyItemId.T Id => zk;
+        public SurveyItemId.T Id => id;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public FSharpOption<SurveyItemId.T> ParentId => zl;
+        public FSharpOption<SurveyItemId.T> ParentId => parentId;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
-        public string Title => zm;
+        public string Title => title;
 
         [CompilationMapping(SourceConstructFlags.Field, 3)]
-        public string Intro => zn;
+        public string Intro => intro;
 
         [CompilationMapping(SourceConstructFlags.Field, 4)]
-        public int Order => zo;
+        public int Order => order;
 
         public SurveySection(SurveyItemId.T id, FSharpOption<SurveyItemId.T> parentId, string title, string intro, int order)
         {
-            zk = id;
-            zl = parentId;
-            zm = title;
-            zn = intro;
-            zo = order;
+            this.id = id;
+            this.parentId = parentId;
+            this.title = title;
+            this.intro = intro;
+            this.order = order;
         }
 
-        internal override object[] FieldValues => new object[] { zk, zl, zm, zn, zo };
+        internal override object[] FieldValues => new object[] { id, parentId, title, intro, order };
     }
 
     /// <summary>
@@ -161,74 +161,74 @@ namespace Jalveren.Core
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class FormItem : StructuralRecord<FormItem>
     {
-        internal SurveyItemId.T zp;
-        internal SurveyItemId.T zq;
-        internal string zr;
-        internal string zs;
-        internal int zt;
+        internal SurveyItemId.T id;
+        internal SurveyItemId.T parentId;
+        internal string name;
+        internal string intro;
+        internal int order;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public SurveyItemId.T Id => zp;
+        public SurveyItemId.T Id => id;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public SurveyItemId.T ParentId => zq;
+        public SurveyItemId.T ParentId => parentId;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
-        public string Name => zr;
+        public string Name => name;
 
         [CompilationMapping(SourceConstructFlags.Field, 3)]
-        public string Intro => zs;
+        public string Intro => intro;
 
         [CompilationMapping(SourceConstructFlags.Field, 4)]
-        public int Order => zt;
+        public int Order => order;
 
         public FormItem(SurveyItemId.T id, SurveyItemId.T parentId, string name, string intro, int order)
         {
-            zp = id;
-            zq = parentId;
-            zr = name;
-            zs = intro;
-            zt = order;
+            this.id = id;
+            this.parentId = parentId;
+            this.name = name;
+            this.intro = intro;
+            this.order = order;
         }
 
-        internal override object[] FieldValues => new object[] { zp, zq, zr, zs, zt };
+        internal override object[] FieldValues => new object[] { id, parentId, name, intro, order };
     }
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class QuestionItem : StructuralRecord<QuestionItem>
     {
-        internal SurveyItemId.T zu;
-        internal QuestionParentInfo zv;
-        internal SurveyQuestion zw;
-        internal int zx;
-        internal FSharpList<QuestionRule> zy;
+        internal SurveyItemId.T id;
+        internal QuestionParentInfo parentInfo;
+        internal SurveyQuestion question;
+        internal int order;
+        internal FSharpList<QuestionRule> rules;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public SurveyItemId.T Id => zu;
+        public SurveyItemId.T Id => id;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public QuestionParentInfo ParentInfo => zv;
+        public QuestionParentInfo ParentInfo => parentInfo;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
-        public SurveyQuestion Question => zw;
+        public SurveyQuestion Question => question;
 
         [CompilationMapping(SourceConstructFlags.Field, 3)]
-        public int Order => zx;
+        public int Order => order;
 
         [CompilationMapping(SourceConstructFlags.Field, 4)]
-        public FSharpList<QuestionRule> Rules => zy;
+        public FSharpList<QuestionRule> Rules => rules;
 
         public QuestionItem(SurveyItemId.T id, QuestionParentInfo parentInfo, SurveyQuestion question, int order, FSharpList<QuestionRule> rules)
         {
-            zu = id;
-            zv = parentInfo;
-            zw = question;
-            zx = order;
-            zy = rules;
+            this.id = id;
+            this.parentInfo = parentInfo;
+            this.question = question;
+            this.order = order;
+            this.rules = rules;
         }
 
-        internal override object[] FieldValues => new object[] { zu, zv, zw, zx, zy };
+        internal override object[] FieldValues => new object[] { id, parentInfo, question, order, rules };
     }
 
     /// <summary>
@@ -339,34 +339,34 @@ namespace Jalveren.Core
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class SurveyOptions : StructuralRecord<SurveyOptions>
     {
-        internal SurveyOptionSetting yr;
-        internal SurveyOptionSetting ys;
-        internal SurveyOptionSetting yt;
-        internal SurveyOptionSetting yu;
+        internal SurveyOptionSetting selectionOfLocationOnMobile;
+        internal SurveyOptionSetting creationOfLocationOnMobile;
+        internal SurveyOptionSetting selectionOfRespondentOnMobile;
+        internal SurveyOptionSetting creationOfRespondentOnMobile;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public SurveyOptionSetting SelectionOfLocationOnMobile => yr;
+        public SurveyOptionSetting SelectionOfLocationOnMobile => selectionOfLocationOnMobile;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public SurveyOptionSetting CreationOfLocationOnMobile => ys;
+        public SurveyOptionSetting CreationOfLocationOnMobile => creationOfLocationOnMobile;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
-        public SurveyOptionSetting SelectionOfRespondentOnMobile => yt;
+        public SurveyOptionSetting SelectionOfRespondentOnMobile => selectionOfRespondentOnMobile;
 
         [CompilationMapping(SourceConstructFlags.Field, 3)]
-        public SurveyOptionSetting CreationOfRespondentOnMobile => yu;
+        public SurveyOptionSetting CreationOfRespondentOnMobile => creationOfRespondentOnMobile;
 
         public SurveyOptions(SurveyOptionSetting selectionOfLocationOnMobile, SurveyOptionSetting creationOfLocationOnMobile, SurveyOptionSetting selectionOfRespondentOnMobile, SurveyOptionSetting creationOfRespondentOnMobile)
         {
-            yr = selectionOfLocationOnMobile;
-            ys = creationOfLocationOnMobile;
-            yt = selectionOfRespondentOnMobile;
-            yu = creationOfRespondentOnMobile;
+            this.selectionOfLocationOnMobile = selectionOfLocationOnMobile;
+            this.creationOfLocationOnMobile = creationOfLocationOnMobile;
+            this.selectionOfRespondentOnMobile = selectionOfRespondentOnMobile;
+            this.creationOfRespondentOnMobile = creationOfRespondentOnMobile;
         }
 
         public static SurveyOptions defaultOptions => new SurveyOptions(SurveyOptionSetting.Disabled, SurveyOptionSetting.Disabled, SurveyOptionSetting.Disabled, SurveyOptionSetting.Disabled);
 
-        internal override object[] FieldValues => new object[] { yr, ys, yt, yu };
+        internal override object[] FieldValues => new object[] { selectionOfLocationOnMobile, creationOfLocationOnMobile, selectionOfRespondentOnMobile, creationOfRespondentOnMobile };
     }
 
     /// <summary>
@@ -376,64 +376,64 @@ namespace Jalveren.Core
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class SurveyCustomLabels : StructuralRecord<SurveyCustomLabels>
     {
-        internal string yv;
-        internal string yw;
-        internal string yx;
+        internal string routeLabel;
+        internal string respondentLabel;
+        internal string locationLabel;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public string RouteLabel => yv;
+        public string RouteLabel => routeLabel;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public string RespondentLabel => yw;
+        public string RespondentLabel => respondentLabel;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
-        public string LocationLabel => yx;
+        public string LocationLabel => locationLabel;
 
         public SurveyCustomLabels(string routeLabel, string respondentLabel, string locationLabel)
         {
-            yv = routeLabel;
-            yw = respondentLabel;
-            yx = locationLabel;
+            this.routeLabel = routeLabel;
+            this.respondentLabel = respondentLabel;
+            this.locationLabel = locationLabel;
         }
 
-        internal override object[] FieldValues => new object[] { yv, yw, yx };
+        internal override object[] FieldValues => new object[] { routeLabel, respondentLabel, locationLabel };
     }
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class SurveyCategory : StructuralRecord<SurveyCategory>
     {
-        internal SurveyCategoryId.T ym;
-        internal string yn;
-        internal string yo;
-        internal CustomerId.T yp;
-        internal int yq;
+        internal SurveyCategoryId.T id;
+        internal string description;
+        internal string name;
+        internal CustomerId.T customerId;
+        internal int order;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public SurveyCategoryId.T Id => ym;
+        public SurveyCategoryId.T Id => id;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public string Description => yn;
+        public string Description => description;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
-        public string Name => yo;
+        public string Name => name;
 
         [CompilationMapping(SourceConstructFlags.Field, 3)]
-        public CustomerId.T CustomerId => yp;
+        public CustomerId.T CustomerId => customerId;
 
         [CompilationMapping(SourceConstructFlags.Field, 4)]
-        public int Order => yq;
+        public int Order => order;
 
         public SurveyCategory(SurveyCategoryId.T id, string description, string name, CustomerId.T customerId, int order)
         {
-            ym = id;
-            yn = description;
-            yo = name;
-            yp = customerId;
-            yq = order;
+            this.id = id;
+            this.description = description;
+            this.name = name;
+            this.customerId = customerId;
+            this.order = order;
         }
 
-        internal override object[] FieldValues => new object[] { ym, yn, yo, yp, yq };
+        internal override object[] FieldValues => new object[] { id, description, name, customerId, order };
     }
 
     /// <summary>

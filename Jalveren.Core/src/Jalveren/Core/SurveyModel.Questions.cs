@@ -155,71 +155,71 @@ namespace Jalveren.Core
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class SurveyQuestionCommon : StructuralRecord<SurveyQuestionCommon>
     {
-        internal string zz;
-        internal string aaa;
-        internal QuestionDisplayType aab;
+        internal string text;
+        internal string help;
+        internal QuestionDisplayType displayType;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public string Text => zz;
+        public string Text => text;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public string Help => aaa;
+        public string Help => help;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
-        public QuestionDisplayType DisplayType => aab;
+        public QuestionDisplayType DisplayType => displayType;
 
         public SurveyQuestionCommon(string text, string help, QuestionDisplayType displayType)
         {
-            zz = text;
-            aaa = help;
-            aab = displayType;
+            this.text = text;
+            this.help = help;
+            this.displayType = displayType;
         }
 
-        internal override object[] FieldValues => new object[] { zz, aaa, aab };
+        internal override object[] FieldValues => new object[] { text, help, displayType };
     }
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class SingleOptionQuestion : StructuralRecord<SingleOptionQuestion>
     {
-        internal SurveyQuestionCommon aac;
-        internal FSharpList<QuestionOption> aad;
+        internal SurveyQuestionCommon common;
+        internal FSharpList<QuestionOption> options;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public SurveyQuestionCommon Common => aac;
+        public SurveyQuestionCommon Common => common;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public FSharpList<QuestionOption> Options => aad;
+        public FSharpList<QuestionOption> Options => options;
 
         public SingleOptionQuestion(SurveyQuestionCommon common, FSharpList<QuestionOption> options)
         {
-            aac = common;
-            aad = options;
+            this.common = common;
+            this.options = options;
         }
 
-        internal override object[] FieldValues => new object[] { aac, aad };
+        internal override object[] FieldValues => new object[] { common, options };
     }
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class MultiOptionQuestion : StructuralRecord<MultiOptionQuestion>
     {
-        internal SurveyQuestionCommon aae;
-        internal FSharpList<QuestionOption> aaf;
+        internal SurveyQuestionCommon common;
+        internal FSharpList<QuestionOption> options;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public SurveyQuestionCommon Common => aae;
+        public SurveyQuestionCommon Common => common;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public FSharpList<QuestionOption> Options => aaf;
+        public FSharpList<QuestionOption> Options => options;
 
         public MultiOptionQuestion(SurveyQuestionCommon common, FSharpList<QuestionOption> options)
         {
-            aae = common;
-            aaf = options;
+            this.common = common;
+            this.options = options;
         }
 
-        internal override object[] FieldValues => new object[] { aae, aaf };
+        internal override object[] FieldValues => new object[] { common, options };
     }
 
     [Serializable]
@@ -252,32 +252,32 @@ namespace Jalveren.Core
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class QuestionOption : StructuralRecord<QuestionOption>
     {
-        internal SurveyQuestionOptionId.T aag;
-        internal string aah;
-        internal string aai;
-        internal int aaj;
+        internal SurveyQuestionOptionId.T id;
+        internal string text;
+        internal string value;
+        internal int order;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public SurveyQuestionOptionId.T Id => aag;
+        public SurveyQuestionOptionId.T Id => id;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public string Text => aah;
+        public string Text => text;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
-        public string Value => aai;
+        public string Value => value;
 
         [CompilationMapping(SourceConstructFlags.Field, 3)]
-        public int Order => aaj;
+        public int Order => order;
 
         public QuestionOption(SurveyQuestionOptionId.T id, string text, string value, int order)
         {
-            aag = id;
-            aah = text;
-            aai = value;
-            aaj = order;
+            this.id = id;
+            this.text = text;
+            this.value = value;
+            this.order = order;
         }
 
-        internal override object[] FieldValues => new object[] { aag, aah, aai, aaj };
+        internal override object[] FieldValues => new object[] { id, text, value, order };
     }
 
     /// <summary>
