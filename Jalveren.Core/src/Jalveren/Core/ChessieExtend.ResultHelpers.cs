@@ -37,7 +37,7 @@ namespace Jalveren.Core
         /// <summary>
         /// A success whose earlier warnings come before the new ones.
         /// </summary>
-        internal static Result<b, c> azn<b, c>(FSharpList<c> msgs, b x, FSharpList<c> msgs2)
+        internal static Result<b, c> okWithPriorWarnings<b, c>(FSharpList<c> msgs, b x, FSharpList<c> msgs2)
         {
             return Result<b, c>.NewOk(x, Operators.op_Append<c>(msgs, msgs2));
         }

@@ -39,9 +39,9 @@ namespace Jalveren.Core
                 else
                 {
                     Result<b, c>.Ok ok = (Result<b, c>.Ok)_arg1;
-                    // On success, azn combines the earlier warnings with the new value and its
+                    // On success, okWithPriorWarnings combines the earlier warnings with the new value and its
                     // warnings.
-                    result = ChessieExtend.azn<b, c>(this.tupledArg1, ok.Item1, ok.Item2);
+                    result = ChessieExtend.okWithPriorWarnings<b, c>(this.tupledArg1, ok.Item1, ok.Item2);
                 }
                 // Only wraps the already computed result; no further asynchronous work happens
                 // here.

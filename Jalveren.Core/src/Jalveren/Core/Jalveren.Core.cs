@@ -404,10 +404,10 @@ namespace Jalveren.Core
         }
 
         /// <summary>
-        /// Despite its name, this returns the item's parent id, not its own id.
+        /// Returns the item's parent id.
         /// </summary>
         [Serializable]
-        internal sealed class ItemIdSelector : FSharpFunc<SurveyItem, FSharpOption<SurveyItemId.T>>
+        internal sealed class ParentIdSelector : FSharpFunc<SurveyItem, FSharpOption<SurveyItemId.T>>
         {
             public override FSharpOption<SurveyItemId.T> Invoke(SurveyItem x)
             {
@@ -426,12 +426,12 @@ namespace Jalveren.Core
             }
 
             /// <summary>
-            /// Keeps an item, as Some, when ValidateItemIdUniqueness picks it out. The whole survey
+            /// Keeps an item, as Some, when FindEmptyContainer picks it out. The whole survey
             /// is passed in so every item can be checked against all the others.
             /// </summary>
             public override FSharpOption<SurveyItem> Invoke(SurveyItem x)
             {
-                return Jalveren.Core.ManageSurvey.ValidateItemIdUniqueness(survey, x);
+                return Jalveren.Core.ManageSurvey.FindEmptyContainer(survey, x);
             }
         }
 

@@ -103,14 +103,14 @@ namespace Jalveren.Core
         }
 
         /// <summary>
-        /// Some(item) when no id taken from the survey's items equals id. Null is F# None and means
-        /// the id is already in use.
+        /// Some(item) when no item of the survey has id as its parent, so the form or section is
+        /// empty. Null is F# None and means it holds items.
         /// </summary>
-        internal static FSharpOption<SurveyItem> EnsureItemIdUnique(SurveyDefinition survey, SurveyItem item, SurveyItemId.T id)
+        internal static FSharpOption<SurveyItem> SomeIfEmpty(SurveyDefinition survey, SurveyItem item, SurveyItemId.T id)
         {
             IdEqualityPredicate sameId = new IdEqualityPredicate(id);
             var children = survey.Items;
-            IEnumerable<SurveyItemId.T> ids = SeqModule.Choose<SurveyItem, SurveyItemId.T>(new ItemIdSelector(), children);
+            IEnumerable<SurveyItemId.T> ids = SeqModule.Choose<SurveyItem, SurveyItemId.T>(new ParentIdSelector(), children);
             if (SeqModule.Length(SeqModule.Filter<SurveyItemId.T>(sameId, ids)) == 0)
             {
                 return FSharpOption<SurveyItem>.Some(item);
@@ -125,13 +125,13 @@ namespace Jalveren.Core
         /// Only forms and sections are checked, each by its own Id. Every other item kind yields
         /// None.
         /// </summary>
-        internal static FSharpOption<SurveyItem> ValidateItemIdUniqueness(SurveyDefinition survey, SurveyItem item)
+        internal static FSharpOption<SurveyItem> FindEmptyContainer(SurveyDefinition survey, SurveyItem item)
         {
             if (item.IsSurveyForm)
             {
                 SurveyItem.SurveyForm subform = (SurveyItem.SurveyForm)item;
                 FormItem _1 = subform.Item;
-                return ManageSurvey.EnsureItemIdUnique(survey, item, _1.Id);
+                return ManageSurvey.SomeIfEmpty(survey, item, _1.Id);
             }
             else
             {
@@ -139,7 +139,7 @@ namespace Jalveren.Core
                 {
                     SurveyItem.SurveySection section = (SurveyItem.SurveySection)item;
                     SurveySection _2 = section.Item;
-                    return ManageSurvey.EnsureItemIdUnique(survey, item, _2.Id);
+                    return ManageSurvey.SomeIfEmpty(survey, item, _2.Id);
                 }
                 else
                 {
