@@ -16,7 +16,7 @@ namespace Jalveren.Core {
         // Renaming is allowed only while Status.IsActive. Otherwise a single InvalidStatus message is
         // returned and SurveyRenamer is never invoked, because trial.Bind stops at the first Bad
         // result.
-        return Trial.trial.Bind<SurveyDefinition, DomainMessage, SurveyDefinition>(survey.Status.IsActive ? Result<SurveyDefinition, DomainMessage>.NewOk(survey, (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>()) : Result<SurveyDefinition, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreation_InvalidStatus("Invalid status")})), (FSharpFunc<SurveyDefinition, Result<SurveyDefinition, DomainMessage>>)(new ManageSurvey.SurveyRenamer(name)));
+        return Trial.trial.Bind<SurveyDefinition, DomainMessage, SurveyDefinition>(survey.Status.IsActive ? Result<SurveyDefinition, DomainMessage>.NewOk(survey, ListModule.Empty<DomainMessage>()) : Result<SurveyDefinition, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreation_InvalidStatus("Invalid status")})), (FSharpFunc<SurveyDefinition, Result<SurveyDefinition, DomainMessage>>)(new ManageSurvey.SurveyRenamer(name)));
       }
     }
     [Serializable]
@@ -38,7 +38,7 @@ namespace Jalveren.Core {
         // All twelve fields are copied except the sixth, which takes category.id. A new definition
         // is built, so the passed-in one is left as it was. The result is always Ok with an empty
         // warning list; the status gate runs earlier in CategoryValidator.
-        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(definition.Id, definition.Name, definition.Intro, definition.MobileOptions, definition.CustomerId, category.id, definition.Items, definition.Status, definition.GeoLocationCaptureEnforcement, definition.GeoFencingEnforcement, definition.RespondentRequirement, definition.CustomLabels), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(definition.Id, definition.Name, definition.Intro, definition.MobileOptions, definition.CustomerId, category.id, definition.Items, definition.Status, definition.GeoLocationCaptureEnforcement, definition.GeoFencingEnforcement, definition.RespondentRequirement, definition.CustomLabels), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -53,7 +53,7 @@ namespace Jalveren.Core {
       public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyCategory checkedCategory) {
         // This is the same Status.IsActive gate as renaming. An inactive survey yields InvalidStatus
         // and CategorySetter is not reached.
-        return Trial.trial.Bind<SurveyDefinition, DomainMessage, SurveyDefinition>(survey.Status.IsActive ? Result<SurveyDefinition, DomainMessage>.NewOk(survey, (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>()) : Result<SurveyDefinition, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreation_InvalidStatus("Invalid status")})), (FSharpFunc<SurveyDefinition, Result<SurveyDefinition, DomainMessage>>)(new ManageSurvey.CategorySetter(category)));
+        return Trial.trial.Bind<SurveyDefinition, DomainMessage, SurveyDefinition>(survey.Status.IsActive ? Result<SurveyDefinition, DomainMessage>.NewOk(survey, ListModule.Empty<DomainMessage>()) : Result<SurveyDefinition, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreation_InvalidStatus("Invalid status")})), (FSharpFunc<SurveyDefinition, Result<SurveyDefinition, DomainMessage>>)(new ManageSurvey.CategorySetter(category)));
       }
     }
     [Serializable]
@@ -114,7 +114,7 @@ namespace Jalveren.Core {
         SurveyItem section = ManageSurvey.CreateSection(this.name, this.intro, this.sectionId);
         // The new section is appended after all existing items, so their order is kept: [A; B]
         // becomes [A; B; S]. The survey's other eleven fields are copied unchanged.
-        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(section, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(section, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(section, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(section, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -169,7 +169,7 @@ namespace Jalveren.Core {
         // The old entry is removed by id and the updated one appended, so the item moves to the
         // end of Items: renaming B in [A; B; C] gives [A; C; B']. The item is returned with the new
         // definition so the caller need not search for it.
-        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(updatedItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.sectionId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(updatedItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.sectionId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -188,7 +188,7 @@ namespace Jalveren.Core {
         // is the absence check and .Value is read only after it passes. A missing section gives
         // one AddSection_InvalidSurveyStatus message and RenameSectionFunc never runs. The status
         // argument is not read.
-        return Trial.trial.Bind<SurveyItem, DomainMessage, Tuple<SurveyItem, SurveyDefinition>>((this.survey.GetSectionById(this.sectionId) != null) ? Result<SurveyItem, DomainMessage>.NewOk(this.survey.GetSectionById(this.sectionId).Value, (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>()) : Result<SurveyItem, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreation_AddSection_InvalidSurveyStatus("failed to lookup section")})), (FSharpFunc<SurveyItem, Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>>)(new ManageSurvey.RenameSectionFunc(this.name, this.sectionId, this.survey)));
+        return Trial.trial.Bind<SurveyItem, DomainMessage, Tuple<SurveyItem, SurveyDefinition>>((this.survey.GetSectionById(this.sectionId) != null) ? Result<SurveyItem, DomainMessage>.NewOk(this.survey.GetSectionById(this.sectionId).Value, ListModule.Empty<DomainMessage>()) : Result<SurveyItem, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreation_AddSection_InvalidSurveyStatus("failed to lookup section")})), (FSharpFunc<SurveyItem, Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>>)(new ManageSurvey.RenameSectionFunc(this.name, this.sectionId, this.survey)));
       }
     }
     [Serializable]
@@ -222,7 +222,7 @@ namespace Jalveren.Core {
         SurveyItem updatedItem = changed;
         // This is the same remove-and-append as renaming, so an edited section also moves to the
         // end of Items.
-        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(updatedItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.sectionId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(updatedItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.sectionId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -239,7 +239,7 @@ namespace Jalveren.Core {
       public override Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage> Invoke(SurveyDefinitionStatus status) {
         // This uses the same option-as-null lookup as SectionLookupRename. A missing section ends
         // the chain with a lookup error before SetSectionIntroFunc runs.
-        return Trial.trial.Bind<SurveyItem, DomainMessage, Tuple<SurveyItem, SurveyDefinition>>((this.survey.GetSectionById(this.sectionId) != null) ? Result<SurveyItem, DomainMessage>.NewOk(this.survey.GetSectionById(this.sectionId).Value, (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>()) : Result<SurveyItem, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreation_AddSection_InvalidSurveyStatus("failed to lookup section")})), (FSharpFunc<SurveyItem, Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>>)(new ManageSurvey.SetSectionIntroFunc(this.intro, this.sectionId, this.survey)));
+        return Trial.trial.Bind<SurveyItem, DomainMessage, Tuple<SurveyItem, SurveyDefinition>>((this.survey.GetSectionById(this.sectionId) != null) ? Result<SurveyItem, DomainMessage>.NewOk(this.survey.GetSectionById(this.sectionId).Value, ListModule.Empty<DomainMessage>()) : Result<SurveyItem, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreation_AddSection_InvalidSurveyStatus("failed to lookup section")})), (FSharpFunc<SurveyItem, Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>>)(new ManageSurvey.SetSectionIntroFunc(this.intro, this.sectionId, this.survey)));
       }
     }
     /// <summary>
@@ -334,7 +334,7 @@ namespace Jalveren.Core {
         SurveyItem form = ManageSurvey.CreateForm(parentId, this.name, this.intro);
         // The form goes to the end of Items wherever its parent sits in the list. The pair lets the
         // caller reach the new form directly.
-        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(form, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(form, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(form, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(form, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -390,7 +390,7 @@ namespace Jalveren.Core {
         SurveyItem updatedItem = renamed;
         // Unlike the section steps, only the new definition is returned, not the item. The form is
         // removed by formId and re-appended, so it moves to the end of Items.
-        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.formId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.formId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -407,7 +407,7 @@ namespace Jalveren.Core {
       public override Result<SurveyDefinition, DomainMessage> Invoke(SurveyDefinitionStatus status) {
         // This uses the same option-as-null lookup as for sections. RenameFormFunc runs only when
         // GetFormById finds the form; otherwise one lookup message is returned.
-        return Trial.trial.Bind<SurveyItem, DomainMessage, SurveyDefinition>((this.survey.GetFormById(this.formId) != null) ? Result<SurveyItem, DomainMessage>.NewOk(this.survey.GetFormById(this.formId).Value, (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>()) : Result<SurveyItem, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreateion_AddForm_InvalidSurveyStatus("failed to lookup form")})), (FSharpFunc<SurveyItem, Result<SurveyDefinition, DomainMessage>>)(new ManageSurvey.RenameFormFunc(this.name, this.formId, this.survey)));
+        return Trial.trial.Bind<SurveyItem, DomainMessage, SurveyDefinition>((this.survey.GetFormById(this.formId) != null) ? Result<SurveyItem, DomainMessage>.NewOk(this.survey.GetFormById(this.formId).Value, ListModule.Empty<DomainMessage>()) : Result<SurveyItem, DomainMessage>.NewBad(ListModule.OfArray<DomainMessage>(new DomainMessage[]{DomainMessage.NewSurveyCreateion_AddForm_InvalidSurveyStatus("failed to lookup form")})), (FSharpFunc<SurveyItem, Result<SurveyDefinition, DomainMessage>>)(new ManageSurvey.RenameFormFunc(this.name, this.formId, this.survey)));
       }
     }
     [Serializable]
@@ -441,7 +441,7 @@ namespace Jalveren.Core {
         SurveyItem updatedItem = changed;
         // This is the same remove-and-append as renaming a form, so the form moves to the end of
         // Items.
-        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.formId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), (FSharpList<DomainMessage>)ListModule.Empty<DomainMessage>());
+        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.formId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
