@@ -484,9 +484,9 @@ namespace Jalveren.Core
             {
                 SurveyDefinition liveSurvey;
 
-                // The survey goes live only when the validated survey's status has tag 0. For any
+                // The survey goes live only when the validated survey's status is Edit. For any
                 // other status the survey comes back unchanged, still as Ok.
-                if (validatedSurvey.Status.Tag == 0)
+                if (validatedSurvey.Status.IsEdit)
                 {
                     // The new survey is built from the captured survey, not from validatedSurvey,
                     // so only the status field changes. Changes made during validation are not
