@@ -81,7 +81,7 @@ namespace Jalveren.Core.Mobile.Repository
         public Int32 CompareTo(LocalEntity<a> obj) {
             if (this != null) {
                 if (obj != null) {
-                    return c.ps.ait(this, obj, null);
+                    return LocalEntityComparison.ByFields.Compare(this, obj, null);
                 }else {
                     return 1;
                 }
@@ -104,7 +104,7 @@ namespace Jalveren.Core.Mobile.Repository
             // The cast throws for an argument of any other type before the comparer is used.
             LocalEntity<a> tupledArg = (LocalEntity<a>)obj;
             if (this != null) {
-                return c.ps.aiu(comp, this, obj, tupledArg, null);
+                return LocalEntityComparison.ByFields.CompareWith(comp, this, obj, tupledArg, null);
             } else {
                 if ((LocalEntity<a>)obj != null) {
                     return -1;

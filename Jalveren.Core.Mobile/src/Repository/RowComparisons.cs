@@ -35,15 +35,15 @@ namespace Jalveren.Core.Mobile.Repository
     /// <summary>
     /// LocalEntity's ordering: ID, EntityId, the entity, EntityType.
     /// </summary>
-    internal static class c
+    internal static class LocalEntityComparison
     {
-        internal static class ps
+        internal static class ByFields
         {
             static object[] Fields<a>(LocalEntity<a> e) => new object[] { e.id, e.entityId, e.entity, e.entityType };
 
-            internal static int ait<a>(LocalEntity<a> @this, LocalEntity<a> obj, Unit unitVar) => RowOrder.Compare(null, Fields(@this), Fields(obj));
+            internal static int Compare<a>(LocalEntity<a> @this, LocalEntity<a> obj, Unit unitVar) => RowOrder.Compare(null, Fields(@this), Fields(obj));
 
-            internal static int aiu<a>(IComparer comp, LocalEntity<a> @this, object obj, LocalEntity<a> other, Unit unitVar) =>
+            internal static int CompareWith<a>(IComparer comp, LocalEntity<a> @this, object obj, LocalEntity<a> other, Unit unitVar) =>
                 other == null ? 1 : RowOrder.Compare(comp, Fields(@this), Fields(other));
         }
     }
