@@ -88,7 +88,7 @@ namespace Jalveren.Core.Mobile
             MobilePushItem[] entitiesToPush =
                 SeqModule.ToArray(
                     SeqModule.Choose(
-                        new PushUtils.da(),
+                        new PushUtils.TryLoadPushItem(),
                         pushItems
                     )
                 );
@@ -128,7 +128,7 @@ namespace Jalveren.Core.Mobile
             // Delay postpones the Push call until the async is started, so building the async does
             // no I/O.
             return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(
-                new PushUtils.dd(syncUtil, endPoint, wrappedToPushEntities));
+                new PushUtils.DeferredEntityPush(syncUtil, endPoint, wrappedToPushEntities));
 
         }
         /// <summary>
@@ -170,7 +170,7 @@ namespace Jalveren.Core.Mobile
                 throw new System.Exception("should always be an image at this point");
             }
             return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(
-                new PushUtils.df(syncUtil, endPoint, scoutId, fileName));
+                new PushUtils.DeferredAttachmentPush(syncUtil, endPoint, scoutId, fileName));
 
         }
         /// <summary>
@@ -183,13 +183,13 @@ namespace Jalveren.Core.Mobile
             FSharpList<MobilePushInfoItem> pushInfoItems = JalverenDb.MobileToServerPushRepository.get().entity.items;
             // Filtering and choosing run before the sort, so only the remaining entries are
             // sorted.
-            FSharpList<MobilePushInfoItem> sortedOnEntityId =
+            FSharpList<MobilePushInfoItem> newestFirst =
                 Microsoft.FSharp.Collections.ListModule.SortWith(
-                    new PushUtils.dg(),
+                    new PushUtils.NewestEntityFirst(),
                     Microsoft.FSharp.Collections.ListModule.Choose(
-                        new PushUtils.dh(),
+                        new PushUtils.ExcludeImages(),
                         ListModule.Filter(
-                            new PushUtils.di(),
+                            new PushUtils.IsPendingEntityPush(),
                             pushInfoItems
                         )
                     )
@@ -197,7 +197,7 @@ namespace Jalveren.Core.Mobile
             FSharpList<FSharpList<MobilePushInfoItem>> itemPushPages =
                 Microsoft.FSharp.Collections.ListModule.ChunkBySize(
                     pageSize,
-                    sortedOnEntityId
+                    newestFirst
                 );
             return itemPushPages;
         }
@@ -207,13 +207,13 @@ namespace Jalveren.Core.Mobile
         internal static FSharpList<FSharpList<MobilePushInfoItem>> getAttachmentItemsToPushInPages(int pageSize)
         {
             FSharpList<MobilePushInfoItem> pushInfoItems = JalverenDb.MobileToServerPushRepository.get().entity.items;
-            FSharpList<MobilePushInfoItem> sortedOnEntityId =
+            FSharpList<MobilePushInfoItem> newestFirst =
                 Microsoft.FSharp.Collections.ListModule.SortWith(
-                    new PushUtils.dj(),
+                    new PushUtils.NewestAttachmentFirst(),
                     Microsoft.FSharp.Collections.ListModule.Choose(
-                        new PushUtils.dk(),
+                        new PushUtils.OnlyImages(),
                         ListModule.Filter(
-                            new PushUtils.dl(),
+                            new PushUtils.IsPendingAttachmentPush(),
                             pushInfoItems
                         )
                     )
@@ -221,7 +221,7 @@ namespace Jalveren.Core.Mobile
             FSharpList<FSharpList<MobilePushInfoItem>> itemPushPages =
                 Microsoft.FSharp.Collections.ListModule.ChunkBySize(
                     pageSize,
-                    sortedOnEntityId
+                    newestFirst
                 );
             return itemPushPages;
         }
@@ -231,13 +231,13 @@ namespace Jalveren.Core.Mobile
         internal static void updateAcknowledgedPage(MobilePushResponse serverResponse)
         {
             MobilePushResponseItem[] pushedAckItems = serverResponse.PushedAckItems;
-            Microsoft.FSharp.Collections.SeqModule.Iterate(new PushUtils.dm(), pushedAckItems);
+            Microsoft.FSharp.Collections.SeqModule.Iterate(new PushUtils.MarkAckedEntryPushed(), pushedAckItems);
         }
         [System.Serializable]
-        internal sealed class da : FSharpFunc<MobilePushInfoItem, FSharpOption<MobilePushItem>>
+        internal sealed class TryLoadPushItem : FSharpFunc<MobilePushInfoItem, FSharpOption<MobilePushItem>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal da()
+            internal TryLoadPushItem()
             {
             }
 
@@ -252,10 +252,10 @@ namespace Jalveren.Core.Mobile
         /// unchanged.
         /// </summary>
         [System.Serializable]
-        internal sealed class dc : FSharpFunc<MobilePushResponse, FSharpAsync<MobilePushResponse>>
+        internal sealed class ReturnPushResponse : FSharpFunc<MobilePushResponse, FSharpAsync<MobilePushResponse>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal dc()
+            internal ReturnPushResponse()
             {
             }
 
@@ -270,13 +270,13 @@ namespace Jalveren.Core.Mobile
         /// exception when the async runs.
         /// </summary>
         [System.Serializable]
-        internal sealed class dd : FSharpFunc<Unit, FSharpAsync<MobilePushResponse>>
+        internal sealed class DeferredEntityPush : FSharpFunc<Unit, FSharpAsync<MobilePushResponse>>
         {
             public ISyncServices syncUtil;
             public string endPoint;
             public MobilePush wrappedToPushEntities;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal dd(ISyncServices syncUtil, string endPoint, MobilePush wrappedToPushEntities)
+            internal DeferredEntityPush(ISyncServices syncUtil, string endPoint, MobilePush wrappedToPushEntities)
             {
                 this.syncUtil = syncUtil;
                 this.endPoint = endPoint;
@@ -288,7 +288,7 @@ namespace Jalveren.Core.Mobile
                 return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Bind
                     (
                     Microsoft.FSharp.Control.FSharpAsync.AwaitTask(syncUtil.Push(wrappedToPushEntities, endPoint)),
-                    new dc()
+                    new ReturnPushResponse()
                     );
             }
         }
@@ -298,11 +298,11 @@ namespace Jalveren.Core.Mobile
         /// go through the same path as entity acks.
         /// </summary>
         [System.Serializable]
-        internal sealed class de : FSharpFunc<string, FSharpAsync<MobilePushResponse>>
+        internal sealed class AttachmentAckToResponse : FSharpFunc<string, FSharpAsync<MobilePushResponse>>
         {
             public System.Guid scoutId;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal de(System.Guid scoutId)
+            internal AttachmentAckToResponse(System.Guid scoutId)
             {
                 this.scoutId = scoutId;
             }
@@ -321,14 +321,14 @@ namespace Jalveren.Core.Mobile
         /// Holds the values captured for a deferred attachment upload.
         /// </summary>
         [System.Serializable]
-        internal sealed class df : FSharpFunc<Unit, FSharpAsync<MobilePushResponse>>
+        internal sealed class DeferredAttachmentPush : FSharpFunc<Unit, FSharpAsync<MobilePushResponse>>
         {
             public ISyncServices syncUtil;
             public string endPoint;
             public System.Guid scoutId;
             public string fileName;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal df(ISyncServices syncUtil, string endPoint, System.Guid scoutId, string fileName)
+            internal DeferredAttachmentPush(ISyncServices syncUtil, string endPoint, System.Guid scoutId, string fileName)
             {
                 this.syncUtil = syncUtil;
                 this.endPoint = endPoint;
@@ -341,7 +341,7 @@ namespace Jalveren.Core.Mobile
                 return Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Bind
                     (
                     FSharpAsync.AwaitTask(syncUtil.PushAttachment(fileName, endPoint)),
-                    new de(scoutId)
+                    new AttachmentAckToResponse(scoutId)
                     );
             }
         }
@@ -351,10 +351,10 @@ namespace Jalveren.Core.Mobile
         /// For example, a=5 and b=3 gives -1, so 5 sorts before 3.
         /// </summary>
         [System.Serializable]
-        internal sealed class dg : OptimizedClosures.FSharpFunc<MobilePushInfoItem, MobilePushInfoItem, int>
+        internal sealed class NewestEntityFirst : OptimizedClosures.FSharpFunc<MobilePushInfoItem, MobilePushInfoItem, int>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal dg()
+            internal NewestEntityFirst()
             {
             }
 
@@ -374,10 +374,10 @@ namespace Jalveren.Core.Mobile
         /// Excludes image entries, which are sent through the attachment path instead.
         /// </summary>
         [System.Serializable]
-        internal sealed class dh : FSharpFunc<MobilePushInfoItem, FSharpOption<MobilePushInfoItem>>
+        internal sealed class ExcludeImages : FSharpFunc<MobilePushInfoItem, FSharpOption<MobilePushInfoItem>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal dh()
+            internal ExcludeImages()
             {
             }
 
@@ -396,10 +396,10 @@ namespace Jalveren.Core.Mobile
         /// Keeps only entries whose status is PendingPush, using F# structural equality.
         /// </summary>
         [System.Serializable]
-        internal sealed class di : FSharpFunc<MobilePushInfoItem, bool>
+        internal sealed class IsPendingEntityPush : FSharpFunc<MobilePushInfoItem, bool>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal di()
+            internal IsPendingEntityPush()
             {
             }
 
@@ -409,13 +409,13 @@ namespace Jalveren.Core.Mobile
             }
         }
         /// <summary>
-        /// Same descending createdTime order as dg, for attachment entries.
+        /// Same descending createdTime order as NewestEntityFirst, for attachment entries.
         /// </summary>
         [System.Serializable]
-        internal sealed class dj : OptimizedClosures.FSharpFunc<MobilePushInfoItem, MobilePushInfoItem, int>
+        internal sealed class NewestAttachmentFirst : OptimizedClosures.FSharpFunc<MobilePushInfoItem, MobilePushInfoItem, int>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal dj()
+            internal NewestAttachmentFirst()
             {
             }
 
@@ -435,10 +435,10 @@ namespace Jalveren.Core.Mobile
         /// Keeps only image entries; everything else goes through the entity path.
         /// </summary>
         [System.Serializable]
-        internal sealed class dk : FSharpFunc<MobilePushInfoItem, FSharpOption<MobilePushInfoItem>>
+        internal sealed class OnlyImages : FSharpFunc<MobilePushInfoItem, FSharpOption<MobilePushInfoItem>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal dk()
+            internal OnlyImages()
             {
             }
 
@@ -453,13 +453,13 @@ namespace Jalveren.Core.Mobile
         }
 
         /// <summary>
-        /// Keeps only entries whose status is PendingPush, as di does.
+        /// Keeps only entries whose status is PendingPush, as IsPendingEntityPush does.
         /// </summary>
         [System.Serializable]
-        internal sealed class dl : FSharpFunc<MobilePushInfoItem, bool>
+        internal sealed class IsPendingAttachmentPush : FSharpFunc<MobilePushInfoItem, bool>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal dl()
+            internal IsPendingAttachmentPush()
             {
             }
 
@@ -473,10 +473,10 @@ namespace Jalveren.Core.Mobile
         /// marks that entry Pushed in the stored queue, so the next push leaves it out.
         /// </summary>
         [System.Serializable]
-        internal sealed class dm : FSharpFunc<MobilePushResponseItem, Unit>
+        internal sealed class MarkAckedEntryPushed : FSharpFunc<MobilePushResponseItem, Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal dm()
+            internal MarkAckedEntryPushed()
             {
             }
 
