@@ -15,7 +15,7 @@ namespace Jalveren.Core.Mobile
         /// Flattens the login union. A device with no local login gets NotSetup with empty mobile
         /// and PIN strings rather than nulls.
         /// </summary>
-        internal static LoginInfoFlat ack(LocalLoginInfo li)
+        internal static LoginInfoFlat mapLoginInfo(LocalLoginInfo li)
         {
             if (li.IsLoginInfo)
             {
@@ -40,7 +40,7 @@ namespace Jalveren.Core.Mobile
                 var f = (MobileSettings.MobileInitialized)ms;
                 var a = f.Item;
                 var scoutId = a.ScoutId.Item;
-                var loginInfo = ack(a.LoginInfo);
+                var loginInfo = mapLoginInfo(a.LoginInfo);
                 var syncInfo = a.SyncInfo;
                 // A device that has never synced yields ticks of 0 and 0.
                 var syncInfoFlat = syncInfo.IsLastSync ? new LastSyncFlat(((SyncInfo.LastSync)syncInfo).Item.LastSync_ServerEpochTimestamp, ((SyncInfo.LastSync)syncInfo).Item.LastSync_MobileEpochTimestamp) : new LastSyncFlat(0, 0);
