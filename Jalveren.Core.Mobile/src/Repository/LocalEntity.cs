@@ -106,7 +106,7 @@ namespace Jalveren.Core.Mobile.Repository
             if (this != null) {
                 return LocalEntityComparison.ByFields.CompareWith(comp, this, obj, tupledArg, null);
             } else {
-                if ((LocalEntity<a>)obj != null) {
+                if (tupledArg != null) {
                     return -1;
                 }else {
                     return 0;
@@ -124,7 +124,7 @@ namespace Jalveren.Core.Mobile.Repository
                 tmp = -1640531527 + ((Int32)this.entityType + ((tmp << 6) + (tmp >> 2)));
                 Int32 arg20_ = -1640531527;
                 a arg10_ = this.entity;
-                tmp = arg20_ + ((Int32)LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, arg10_) + ((tmp << 6) + (tmp >> 2)));
+                tmp = arg20_ + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, arg10_) + ((tmp << 6) + (tmp >> 2)));
                 Int32 arg30_ = -1640531527;
                 String arg00_ = this.entityId;
                 // A null entityId hashes as 0, which matches Equals treating two null ids as
@@ -167,7 +167,7 @@ namespace Jalveren.Core.Mobile.Repository
                     return false;
                 }
             }else {
-                return !((Object)obj != null);
+                return obj == null;
             }
         }
 
@@ -205,7 +205,7 @@ namespace Jalveren.Core.Mobile.Repository
                     return false;
                 }
             }else {
-                return !((Object)obj != null);
+                return obj == null;
             }
         }
         
