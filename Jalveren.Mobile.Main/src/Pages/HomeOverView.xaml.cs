@@ -71,10 +71,10 @@ namespace Jalveren.Mobile.Main.Pages
             // no series, even when completed results exist.
             if (noPending != 0)
             {
-                double valuePending = double.Parse(noPending.ToString());
-                double valueCompleted = double.Parse(noCompleted.ToString());
-                double valuePendingToday = double.Parse(noPendingToday.ToString());
-                double valueCompletedToday = double.Parse(noCompletedToday.ToString());
+                double valuePending = noPending;
+                double valueCompleted = noCompleted;
+                double valuePendingToday = noPendingToday;
+                double valueCompletedToday = noCompletedToday;
                 // The slice order is pending, completed, pending today, completed today. For
                 // example, 3 pending (1 today) and 5 completed (2 today) give slices of 3, 5, 1
                 // and 2, so each of today's results is counted in two slices.
