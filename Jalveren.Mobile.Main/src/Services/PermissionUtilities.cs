@@ -39,7 +39,7 @@ namespace Jalveren.Mobile.Main.Services
             }
 
             //Is calendar permission enabled
-            var calendarResult = await CheckCalenderPermision();
+            var calendarResult = await CheckCalendarPermission();
             if (!calendarResult)
             {
                 noPermissions.Add(Permission.Calendar);
@@ -53,19 +53,19 @@ namespace Jalveren.Mobile.Main.Services
 
         public static async Task<bool> CheckCameraPermissions()
         {
-            return await GetPermission(Permission.Camera);
+            return await IsPermissionGranted(Permission.Camera);
         }
 
-        public static async Task<bool> CheckCalenderPermision()
+        public static async Task<bool> CheckCalendarPermission()
         {
-            return await GetPermission(Permission.Calendar);
+            return await IsPermissionGranted(Permission.Calendar);
         }
 
         /// <summary>
         /// Only reads the current status and never prompts the user. Denied, unknown or restricted
         /// all count as not granted.
         /// </summary>
-        private static async Task<bool> GetPermission(Permission permission)
+        private static async Task<bool> IsPermissionGranted(Permission permission)
         {
             try
             {
@@ -88,12 +88,12 @@ namespace Jalveren.Mobile.Main.Services
 
         public static async Task<bool> CheckLocationPermissions()
         {
-            return await GetPermission(Permission.Location);
+            return await IsPermissionGranted(Permission.Location);
         }
 
         public static async Task<bool> CheckStoragePermissions()
         {
-            return await GetPermission(Permission.Storage);
+            return await IsPermissionGranted(Permission.Storage);
         }
     }
 }
