@@ -10,7 +10,7 @@ namespace Jalveren.Core.Mobile
     {        
         internal static FSharpList<MobileLog> getAllLogsForLastFewHours()
         {
-            // Unwraps each stored LocalEntity to its MobileLog through qq. The 0.1 argument sets
+            // Unwraps each stored LocalEntity to its MobileLog. The 0.1 argument sets
             // the time window.
             return SeqModule.ToList(SeqModule.Map(FSharpFunc<LocalEntity<MobileLog>, MobileLog>.FromConverter(x => x.Entity), JalverenDb.MobileLogRepository.get(0.1)));
         }

@@ -19,14 +19,14 @@ namespace Jalveren.Core.Mobile
             if (entityId is MobilePushId.SurveyResultPushId)
             {
                 SurveyResultId.T id = ((MobilePushId.SurveyResultPushId)(entityId)).item;
-                FSharpOption<LocalEntity<SurveyResult>> surveyResulyOption = JalverenDb.SurveyResultRepository.getByEntityId(id.Item.ToString());
+                FSharpOption<LocalEntity<SurveyResult>> surveyResultOption = JalverenDb.SurveyResultRepository.getByEntityId(id.Item.ToString());
                 // A null FSharpOption is F#'s None, so this branch means no local row has that
                 // entity id.
-                if (surveyResulyOption == null)
+                if (surveyResultOption == null)
                 {
                     return null;
                 }
-                LocalEntity<SurveyResult> surveyResultInDb = surveyResulyOption.Value;
+                LocalEntity<SurveyResult> surveyResultInDb = surveyResultOption.Value;
                 return FSharpOption<MobilePushItem>.Some(MobilePushItem.NewSurveyResultPushItem(surveyResultInDb.entity));
             }
             if (entityId is MobilePushId.TaskPushId)

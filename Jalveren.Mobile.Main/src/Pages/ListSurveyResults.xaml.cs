@@ -77,18 +77,18 @@ namespace Jalveren.Mobile.Main.Pages
             //Update title label via vm prop
             if (resultItem != null)
             {
-                Guid surveyResultI = resultItem.SurveyResultId;
+                Guid surveyResultId = resultItem.SurveyResultId;
 
                 // Outside clone mode a tap opens the tapped result's summary; in clone mode the
                 // summary opened is for the new copy.
                 if (!_isCloneMode)
                 {
-                  MessagingCenter.Send<MessageInfo>(new MessageInfo { Id = surveyResultI, Message = "OK" },
+                  MessagingCenter.Send<MessageInfo>(new MessageInfo { Id = surveyResultId, Message = "OK" },
                         MenuType.SurveyResultSummary.ToString());
                 }
                 else
                 {
-                    var clonedResultId = vm.CloneExistingResult(surveyResultI);
+                    var clonedResultId = vm.CloneExistingResult(surveyResultId);
                     // When cloning yields no id, no message is sent and the page stays on the
                     // list.
                     if (clonedResultId != null)

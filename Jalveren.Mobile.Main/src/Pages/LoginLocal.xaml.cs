@@ -107,7 +107,7 @@ namespace Jalveren.Mobile.Main.Pages
                 // The message name is the Surveys enum name, so subscribers must listen for that
                 // same string to navigate away.
                 MessagingCenter.Send(new MessageInfo(), Mobile.Main.Viewmodels.MenuType.Surveys.ToString());
-                SendHockeAppAnalytics(loginInfo);
+                SendHockeyAppAnalytics(loginInfo);
             }
             else
             {
@@ -120,7 +120,7 @@ namespace Jalveren.Mobile.Main.Pages
             
         }
 
-        public void SendHockeAppAnalytics(JalverenMobileSettingsFlat settings)
+        public void SendHockeyAppAnalytics(JalverenMobileSettingsFlat settings)
         {
 
             var eventName = "Login_event";

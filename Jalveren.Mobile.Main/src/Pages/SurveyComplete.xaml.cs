@@ -70,10 +70,10 @@ namespace Jalveren.Mobile.Main.Pages
                 }
             }
 
-            SendHockeAppAnalytics();
+            SendHockeyAppAnalytics();
         }
 
-        public void SendHockeAppAnalytics()
+        public void SendHockeyAppAnalytics()
         {
             // Blocks on the task's Result on the calling UI thread, so the wait holds up the page
             // until the workflow loads.

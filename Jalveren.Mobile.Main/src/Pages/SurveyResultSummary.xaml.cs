@@ -116,7 +116,7 @@ namespace Jalveren.Mobile.Main.Pages
                 }
             }
 
-            SendHockeAppAnalytics();
+            SendHockeyAppAnalytics();
         }
 
         protected override bool OnBackButtonPressed()
@@ -125,7 +125,7 @@ namespace Jalveren.Mobile.Main.Pages
             return true;
         }
 
-        public void SendHockeAppAnalytics()
+        public void SendHockeyAppAnalytics()
         {
             // Blocks on the task's Result on the calling UI thread before building the event tags.
             SurveyResultWorkflowItem wf = SurveyUIServices.GetSurveyResultWorkflow(_surveyResultId).Result;

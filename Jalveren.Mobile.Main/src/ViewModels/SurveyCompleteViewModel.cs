@@ -51,7 +51,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
 
             // Runs at the end of Setup, so every construction of this view model sends one
             // analytics event.
-            SendHockeAppAnalytics();
+            SendHockeyAppAnalytics();
         }
 
 
@@ -59,7 +59,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
         /// LocationName and RouteName are never set in this class, so unless a caller assigns them
         /// first they go out as null.
         /// </summary>
-        public void SendHockeAppAnalytics()
+        public void SendHockeyAppAnalytics()
         {
             // The event name embeds the survey name, so each survey produces a distinct event name
             // rather than one shared name with properties.

@@ -105,7 +105,7 @@ namespace Jalveren.Mobile.Main.Viewmodels
         /// Sends a "survey started" event. The survey name comes from Subtitle, so the constructor
         /// has to run first.
         /// </summary>
-        public void SendHockeAppAnalytics()
+        public void SendHockeyAppAnalytics()
         {
             var eventName = $"SurveyResultStarted_event(surveyId:{WorkflowInfo.SurveyId})(SurveyName:{Subtitle})_LocationName:{LocationName}";
 

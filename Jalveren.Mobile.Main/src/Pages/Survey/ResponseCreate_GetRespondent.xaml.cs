@@ -90,7 +90,7 @@ namespace Jalveren.Mobile.Main.Pages.Survey
 
             // Analytics is sent only after the navigation message, and only when every check
             // passed.
-            _vm.SendHockeAppAnalytics();
+            _vm.SendHockeyAppAnalytics();
         }
         private void RespondentPicker_SelectedIndexChanged(object sender, EventArgs e)
         {
