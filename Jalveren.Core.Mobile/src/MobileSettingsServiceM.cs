@@ -65,11 +65,11 @@ namespace Jalveren.Core.Mobile
         /// </summary>
         public static OperationResult<JalverenMobileSettingsFlat> getSettings()
         {
-            var LocalEntity = JalverenDb.MobileSettingsRepository.get();
-            if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(LocalEntity))
+            var settingsOption = JalverenDb.MobileSettingsRepository.get();
+            if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(settingsOption))
             {
                 return new OperationResult<JalverenMobileSettingsFlat>(
-                    map(LocalEntity.Value.Entity),
+                    map(settingsOption.Value.Entity),
                     new string[] { },
                     OperationStatus.OK);
             }
@@ -83,10 +83,10 @@ namespace Jalveren.Core.Mobile
         }
         public static bool isMobileInitialized()
         {
-            var LocalEntity = JalverenDb.MobileSettingsRepository.get();
-            if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(LocalEntity))
+            var settingsOption = JalverenDb.MobileSettingsRepository.get();
+            if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(settingsOption))
             {
-                var mobileSettings = LocalEntity.Value.Entity;
+                var mobileSettings = settingsOption.Value.Entity;
                 return mobileSettings.IsMobileInitialized;
             }
             else
@@ -99,10 +99,10 @@ namespace Jalveren.Core.Mobile
         /// </summary>
         public static bool initialSyncComplete()
         {
-            var LocalEntity = JalverenDb.MobileSettingsRepository.get();
-            if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(LocalEntity))
+            var settingsOption = JalverenDb.MobileSettingsRepository.get();
+            if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(settingsOption))
             {
-                var mobileSettings = LocalEntity.Value.Entity;
+                var mobileSettings = settingsOption.Value.Entity;
                 if (mobileSettings.IsMobileInitialized)
                 {
                     var a = (MobileSettings.MobileInitialized)mobileSettings;
@@ -125,14 +125,14 @@ namespace Jalveren.Core.Mobile
         /// </summary>
         public static JalverenMobileSettingsFlat UpdateServerLastSync(int serverTick)
         {
-            var LocalEntity = JalverenDb.MobileSettingsRepository.get();
-            if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(LocalEntity))
+            var settingsOption = JalverenDb.MobileSettingsRepository.get();
+            if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(settingsOption))
             {
-                var mobileSettings = LocalEntity.Value.Entity;
+                var mobileSettings = settingsOption.Value.Entity;
                 // Keeps the stored mobile tick and replaces only the server tick. Falls back to 0
                 // when the settings are not initialized or no sync has been recorded yet.
                 var mobileTick = mobileSettings.IsMobileInitialized ? ((MobileSettings.MobileInitialized)mobileSettings).Item.SyncInfo.IsLastSync ? ((SyncInfo.LastSync)((MobileSettings.MobileInitialized)mobileSettings).Item.SyncInfo).Item.LastSync_MobileEpochTimestamp : 0 : 0;
-                var updated = MobileSettingsMapping.createLocalEntity(MobileSettingsService.setLastSyncInfo(serverTick, mobileTick, LocalEntity.Value.Entity));
+                var updated = MobileSettingsMapping.createLocalEntity(MobileSettingsService.setLastSyncInfo(serverTick, mobileTick, settingsOption.Value.Entity));
                 var save = JalverenDb.MobileSettingsRepository.save(updated);
                 return map(updated.Entity);
             }
@@ -147,14 +147,14 @@ namespace Jalveren.Core.Mobile
         /// </summary>
         public static JalverenMobileSettingsFlat UpdateMobileLastSync(int mobileTick)
         {
-            var LocalEntity = JalverenDb.MobileSettingsRepository.get();
-            if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(LocalEntity))
+            var settingsOption = JalverenDb.MobileSettingsRepository.get();
+            if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(settingsOption))
             {
-                var mobileSettings = LocalEntity.Value.Entity;
+                var mobileSettings = settingsOption.Value.Entity;
                 // Both arms default to 0, so the first sync writes a server tick of 0 next to the
                 // given mobile tick.
                 var serverTick = mobileSettings.IsMobileInitialized ? ((MobileSettings.MobileInitialized)mobileSettings).Item.SyncInfo.IsLastSync ? ((SyncInfo.LastSync)((MobileSettings.MobileInitialized)mobileSettings).Item.SyncInfo).Item.LastSync_ServerEpochTimestamp : 0 : 0;
-                var updated = MobileSettingsMapping.createLocalEntity(MobileSettingsService.setLastSyncInfo(serverTick, mobileTick, LocalEntity.Value.Entity));
+                var updated = MobileSettingsMapping.createLocalEntity(MobileSettingsService.setLastSyncInfo(serverTick, mobileTick, settingsOption.Value.Entity));
                 var save = JalverenDb.MobileSettingsRepository.save(updated);
                 return map(updated.Entity);
             }
@@ -169,10 +169,10 @@ namespace Jalveren.Core.Mobile
         /// </summary>
         public static OperationResult<JalverenMobileSettingsFlat> LoginLocal(string pin)
         {
-            var LocalEntity = JalverenDb.MobileSettingsRepository.get();
-            if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(LocalEntity))
+            var settingsOption = JalverenDb.MobileSettingsRepository.get();
+            if (FSharpOption<LocalEntity<MobileSettings>>.get_IsSome(settingsOption))
             {
-                var mobileSettings = LocalEntity.Value.Entity;
+                var mobileSettings = settingsOption.Value.Entity;
                 if (mobileSettings.IsMobileInitialized)
                 {
                     var a = (MobileSettings.MobileInitialized)mobileSettings;
@@ -187,7 +187,7 @@ namespace Jalveren.Core.Mobile
                         if (string.Equals(d.LocalPin, pin))
                         {
                             return new OperationResult<JalverenMobileSettingsFlat>(
-                                map(LocalEntity.Value.Entity),
+                                map(settingsOption.Value.Entity),
                                 new string[] { },
                                 OperationStatus.OK);
                         }
