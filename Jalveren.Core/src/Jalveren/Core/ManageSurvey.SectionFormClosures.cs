@@ -114,7 +114,7 @@ namespace Jalveren.Core {
         SurveyItem section = ManageSurvey.CreateSection(this.name, this.intro, this.sectionId);
         // The new section is appended after all existing items, so their order is kept: [A; B]
         // becomes [A; B; S]. The survey's other eleven fields are copied unchanged.
-        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(section, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(section, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), ListModule.Empty<DomainMessage>());
+        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(section, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(section, ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -169,7 +169,7 @@ namespace Jalveren.Core {
         // The old entry is removed by id and the updated one appended, so the item moves to the
         // end of Items: renaming B in [A; B; C] gives [A; C; B']. The item is returned with the new
         // definition so the caller need not search for it.
-        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(updatedItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.sectionId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), ListModule.Empty<DomainMessage>());
+        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(updatedItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.sectionId), FSharpList<SurveyItem>.Cons(updatedItem, ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -222,7 +222,7 @@ namespace Jalveren.Core {
         SurveyItem updatedItem = changed;
         // This is the same remove-and-append as renaming, so an edited section also moves to the
         // end of Items.
-        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(updatedItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.sectionId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), ListModule.Empty<DomainMessage>());
+        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(updatedItem, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.sectionId), FSharpList<SurveyItem>.Cons(updatedItem, ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -334,7 +334,7 @@ namespace Jalveren.Core {
         SurveyItem form = ManageSurvey.CreateForm(parentId, this.name, this.intro);
         // The form goes to the end of Items wherever its parent sits in the list. The pair lets the
         // caller reach the new form directly.
-        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(form, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(form, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), ListModule.Empty<DomainMessage>());
+        return Result<Tuple<SurveyItem, SurveyDefinition>, DomainMessage>.NewOk(new Tuple<SurveyItem, SurveyDefinition>(form, new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.Items, FSharpList<SurveyItem>.Cons(form, ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels)), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -390,7 +390,7 @@ namespace Jalveren.Core {
         SurveyItem updatedItem = renamed;
         // Unlike the section steps, only the new definition is returned, not the item. The form is
         // removed by formId and re-appended, so it moves to the end of Items.
-        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.formId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), ListModule.Empty<DomainMessage>());
+        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.formId), FSharpList<SurveyItem>.Cons(updatedItem, ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
@@ -441,7 +441,7 @@ namespace Jalveren.Core {
         SurveyItem updatedItem = changed;
         // This is the same remove-and-append as renaming a form, so the form moves to the end of
         // Items.
-        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.formId), FSharpList<SurveyItem>.Cons(updatedItem, (FSharpList<SurveyItem>)ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), ListModule.Empty<DomainMessage>());
+        return Result<SurveyDefinition, DomainMessage>.NewOk(new SurveyDefinition(this.survey.Id, this.survey.Name, this.survey.Intro, this.survey.MobileOptions, this.survey.CustomerId, this.survey.CategoryId, Operators.op_Append<SurveyItem>(this.survey.ExcludeSurveyItem(this.formId), FSharpList<SurveyItem>.Cons(updatedItem, ListModule.Empty<SurveyItem>())), this.survey.Status, this.survey.GeoLocationCaptureEnforcement, this.survey.GeoFencingEnforcement, this.survey.RespondentRequirement, this.survey.CustomLabels), ListModule.Empty<DomainMessage>());
       }
     }
     [Serializable]
