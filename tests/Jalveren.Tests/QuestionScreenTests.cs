@@ -100,6 +100,11 @@ namespace Jalveren.Tests
             brand = In<Picker>(Cell<PickerCell>(screen), "Answer");
             brand.SelectedIndex = brand.Items.IndexOf("Other");
             screen = await Next(screen);
+            // List on the refused empty name, back to the list: its screens; the name's (the sixth) opens again.
+            DeviceSettings.AlertAnswers.Enqueue("Back to list? Questions will not be saved");
+            screen = await Leave(screen, s => s.Tap("btnList"));
+            (await app.OnScreen<ListScreens>()).View<ListView>("ScreensListView").NotifyRowTapped(5, null);
+            screen = await app.OnScreen<QuestionScreen>();
             DeviceSettings.AlertAnswers.Enqueue("Correct validation errors?");
             screen.Tap("btnNext");
             await UI.Until(() => In<Label>(Cell<TextQuestionCell>(screen), "Validation").Text == "SurveyResult_BuildTextResponse_RuleFail - This is a required field");

@@ -153,8 +153,6 @@ namespace Jalveren.Mobile.Main.Pages
         {
             //Validate and persist
             OperationResult<SurveyResultWorkflowItem> result = vm.ValidatateAndSaveResponses();
-            // The workflow item is read before the status check and is used in both branches, so a
-            // failed result must still carry it.
             var srwi = result.Result;
 
             if (result.Status == OperationStatus.OK)
@@ -181,7 +179,7 @@ namespace Jalveren.Mobile.Main.Pages
                     MessagingCenter.Send<MessageEnableNav>(new MessageEnableNav(true), "EnableNavigation");
 
                     //Goto next question in results list
-                    MessagingCenter.Send<MessageInfo>(new MessageInfo { Id = srwi.SurveyResultId, Message = "OK" },
+                    MessagingCenter.Send<MessageInfo>(new MessageInfo { Id = _surveyResultId, Message = "OK" },
                         MenuType.Forms.ToString());
 
                 }
