@@ -58,6 +58,13 @@ namespace Jalveren.Tests
                 app.Menu("History");
                 home = (TabbedPage)(await app.OnScreen<HomeOverView>()).Parent;
             }
+
+            // With only completed results the pie still has its four slices.
+            Assert.True(SurveyUIServices.MarkSurveyCompleteAndQueueToServer(started["Customer visit"]).Result);
+            app.Menu("History");
+            await UI.Until(() => app.PageOnScreen() is HomeOverView again && again != home.Children[0], () => "a new overview");
+            pie = Assert.IsType<PieSeries>(Assert.Single(app.PageOnScreen().Views<PlotView>().Single().Model.Series));
+            Assert.Equal(new[] { 0.0, 2, 0, 2 }, pie.Slices.Select(s => s.Value));
         }
 
         [Fact]

@@ -67,9 +67,8 @@ namespace Jalveren.Mobile.Main.Pages
             var series1 = new OxyPlot.Series.PieSeries { StrokeThickness = 0.5, InsideLabelPosition = 1, AngleSpan = 360, StartAngle = 0, OutsideLabelFormat="", TickHorizontalLength=0.0, TickRadialLength=0.0 };
 
 
-            // Slices are added only when at least one result is pending; otherwise the model has
-            // no series, even when completed results exist.
-            if (noPending != 0)
+            // Slices are added when there is at least one pending or completed result.
+            if (noPending != 0 || noCompleted != 0)
             {
                 double valuePending = noPending;
                 double valueCompleted = noCompleted;
