@@ -62,6 +62,7 @@ namespace Jalveren.Tests
             login.View<Entry>("txtPin").Text = "1234";
             login.Tap("btnLogin");
             var surveys = await app.OnScreen<ListSurveys>();
+            await UI.Until(() => login.View<ProgressBar>("progress").Progress == 1, () => "the download's progress at 1");
             Assert.Equal(new[] { "Customer visit", "Shop audit" }, surveys.View<ListView>("listView").ItemsSource
                 .Cast<IEnumerable<ListSurveyItem>>().SelectMany(g => g).Select(s => s.Name));
             var settings = MobileSettingsServiceM.getSettings().Result;

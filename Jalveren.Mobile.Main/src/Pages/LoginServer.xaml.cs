@@ -104,9 +104,7 @@ namespace Jalveren.Mobile.Main.Pages
             // keeps the Surveys navigation until it ends.
             var res = await TriggerSync();
 
-            // Passing "sync" matches none of the progress markers, so this call leaves the bar
-            // where it is.
-            PullProgress("sync");
+            PullProgress("SyncComplete");
 
             MessagingCenter.Send(new MessageInfo(), Mobile.Main.Viewmodels.MenuType.Surveys.ToString());
         }
