@@ -146,6 +146,7 @@ namespace Jalveren.Tests
             Type(edit, "Mobile", "0731112222");
             edit.Tap("btnSubmit");
             await app.OnScreen<HomeOverView>();
+            Assert.Equal("Respondent has been saved", DeviceSettings.AlertsShown.Last().Message);
 
             app.Menu("Surveys");
             (await NewCustomerVisit(app, await app.OnScreen<ListSurveys>())).Tap("btnOk");

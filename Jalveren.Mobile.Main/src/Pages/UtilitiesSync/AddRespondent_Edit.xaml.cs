@@ -38,7 +38,7 @@ namespace Jalveren.Mobile.Main.Pages.UtilitiesSync
                 return;
             }
 
-            await DisplayAlert("Success", "Location has been saved", "OK");
+            await DisplayAlert("Success", "Respondent has been saved", "OK");
             MessagingCenter.Send(new MessageInfo(), MenuType.Home.ToString());
         }
 
