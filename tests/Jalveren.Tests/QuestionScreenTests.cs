@@ -102,7 +102,7 @@ namespace Jalveren.Tests
             screen = await Next(screen);
             // List on the refused empty name, back to the list: its screens; the name's (the sixth) opens again.
             DeviceSettings.AlertAnswers.Enqueue("Back to list? Questions will not be saved");
-            screen = await Leave(screen, s => s.Tap("btnList"));
+            await Leave(screen, s => s.Tap("btnList"));
             (await app.OnScreen<ListScreens>()).View<ListView>("ScreensListView").NotifyRowTapped(5, null);
             screen = await app.OnScreen<QuestionScreen>();
             DeviceSettings.AlertAnswers.Enqueue("Correct validation errors?");
