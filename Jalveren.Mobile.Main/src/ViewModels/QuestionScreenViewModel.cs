@@ -687,30 +687,34 @@ namespace Jalveren.Mobile.Main.Viewmodels
                         var rBindingImage = ImageAttachmentFileName(qr.QuestionImageAttachment);
                         // The rating response is cast to int, so any fractional slider value is
                         // truncated before validation.
-                        SurveyUIServices.ValidateRatingResponse(dataService, (int)qr.RatingResponse, qr.Question.QuestionResponseItemId, rBindingImage, qsResponse.QuestionComment);
+                        var ret4 = SurveyUIServices.ValidateRatingResponse(dataService, (int)qr.RatingResponse, qr.Question.QuestionResponseItemId, rBindingImage, qsResponse.QuestionComment);
+                        qr.SetValidationMessages(ret4.FailMessages);
+                        opResults.Add(ret4);
                         break;
                     case QuestionScreenResponseType.DateResponse:
                         var qd = qsResponse as QuestionScreenDateResponse;
                         var dBindingImage = ImageAttachmentFileName(qd.QuestionImageAttachment);
-                        SurveyUIServices.ValidateDateResponse(dataService, qd.DateResponse, qd.Question.QuestionResponseItemId, dBindingImage, qsResponse.QuestionComment);
+                        var ret5 = SurveyUIServices.ValidateDateResponse(dataService, qd.DateResponse, qd.Question.QuestionResponseItemId, dBindingImage, qsResponse.QuestionComment);
+                        qd.SetValidationMessages(ret5.FailMessages);
+                        opResults.Add(ret5);
                         break;
                     case QuestionScreenResponseType.ImageResponse:
                         var qi = qsResponse as QuestionScreenImageResponse;
                         var iBindingImage = ImageAttachmentFileName(qi.QuestionImage);
-                        SurveyUIServices.ValidateImageResponse(dataService, iBindingImage, qi.Question.QuestionResponseItemId, qsResponse.QuestionComment);
+                        var ret6 = SurveyUIServices.ValidateImageResponse(dataService, iBindingImage, qi.Question.QuestionResponseItemId, qsResponse.QuestionComment);
+                        qi.SetValidationMessages(ret6.FailMessages);
+                        opResults.Add(ret6);
                         break;
                     default:
                         break;
                 }
             }
 
-            // Only text, single and multi option results go into opResults, so the save proceeds
-            // when those pass even if rating, date or image validation reports failures; with no
-            // such questions All is true on the empty list.
+            // Every question's result goes into opResults, so one failure stops the save; with no
+            // questions All is true on the empty list.
             if (opResults.All(n => n.Status == OperationStatus.OK))
             {
-                // MapToResponse runs on every binding, including ones whose validation was not
-                // collected, and the whole screen is saved in one call.
+                // MapToResponse runs on every binding, and the whole screen is saved in one call.
                 List<ScreenResponseItem> responseItems = QuestionBindings
                     .Select(n => n.MapToResponse())
                     .ToList();
